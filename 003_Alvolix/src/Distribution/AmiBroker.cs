@@ -51,7 +51,7 @@ using Label = System.Windows.Forms.Label;
 
 #endregion
 
-namespace Distribution
+namespace Alvolix.Distribution
 {
 	public class AmiBroker
 	{

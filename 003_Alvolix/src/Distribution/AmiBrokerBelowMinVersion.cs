@@ -22,7 +22,7 @@ using pelsaliaData;
 using pelsaliaGeneral;
 
 
-namespace Distribution  {
+namespace Alvolix.Distribution  {
 	#region AmiBroker Communication
 
 	public class AmiBrokerBelowMinVersion : System.ApplicationException

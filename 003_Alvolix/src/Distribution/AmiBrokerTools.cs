@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using Alvolix.Utils;
 using Alvolix;
 
-namespace Distribution
+namespace Alvolix.Distribution
 {
     public static class AmiBrokerTools
     {

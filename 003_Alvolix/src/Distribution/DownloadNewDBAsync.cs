@@ -12,7 +12,7 @@ using Pelsalia.Tools;
 using Alvolix;
 using Alvolix.Utils;
 
-namespace Distribution
+namespace Alvolix.Distribution
 {
     public class DownloadNewDBAsync
     {

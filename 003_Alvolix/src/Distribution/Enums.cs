@@ -1,4 +1,4 @@
-namespace Distribution {
+namespace Alvolix.Distribution {
     /// <summary>
     /// Explicit values keep stored numbers stable if members are reordered.
     /// </summary>
@@ -7,11 +7,5 @@ namespace Distribution {
         FilesFound = 1,
         NoSubscription = 2,
         PartialDownload = 3,
-    }
-
-    public enum ThirdPartyDB {
-        AmiBroker = 0,
-        MetaStock = 1,
-        Text = 2,
     }
 }

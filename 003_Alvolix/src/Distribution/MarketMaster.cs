@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Microsoft.Win32;
 using System.IO;
 
-namespace Distribution
+namespace Alvolix.Distribution
 {
   public class MarketMaster
   {

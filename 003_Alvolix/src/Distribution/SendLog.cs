@@ -7,7 +7,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Checksums;
 using Alvolix;
 
-namespace Distribution
+namespace Alvolix.Distribution
 {
     /// <summary>
     /// Builds and posts the multipart body from the constructor, so creating an instance sends the

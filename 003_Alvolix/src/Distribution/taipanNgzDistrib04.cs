@@ -23,7 +23,7 @@ using Alvolix.Download;
 using Alvolix.distribute;
 
 
-namespace Distribution
+namespace Alvolix.Distribution
 {
 	internal class taipanNgzDistrib04
 	{

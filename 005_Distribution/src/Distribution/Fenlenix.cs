@@ -1,6 +1,6 @@
 using System;
 
-namespace Distribution
+namespace Alvolix.Distribution
 {
     /// <summary>
     /// Values here are separate from ThirdPartySources, which starts at 1, so the same product has

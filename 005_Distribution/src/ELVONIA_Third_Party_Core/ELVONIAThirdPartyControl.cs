@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using Distribution = Alvolix.Distribution;
 
 namespace ELVONIA_Third_Party_Core
 {

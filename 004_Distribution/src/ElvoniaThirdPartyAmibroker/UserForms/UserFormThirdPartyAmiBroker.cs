@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Alvolix;
 using Alvolix.Utils.MessageBoxExLib;
-using AmiBroker = Distribution.AmiBrokerTools;
+using AmiBroker = Alvolix.Distribution.AmiBrokerTools;
 
 namespace ElvoniaThirdPartyAmibroker.UserForms
 {
