@@ -27,7 +27,7 @@ namespace Alvolix
             ProxyUsername = (string)ElvoniaRegFuncs.ReadElvoniaTradApps("ProxyUsername", "");
             ProxyPassword = (string)ElvoniaRegFuncs.ReadElvoniaTradApps("ProxyPassword", "");
             ProxyDomain = (string)ElvoniaRegFuncs.ReadElvoniaTradApps("ProxyDomain", "");
-            Timeout = (int)ElvoniaRegFuncs.ReadElvoniaTradApps("timeout", Timeout);
+            Timeout = (int)ElvoniaRegFuncs.ReadElvoniaTradApps("TimeOut", Timeout);
             UseAynch = Convert.ToBoolean(ElvoniaRegFuncs.ReadElvoniaTradApps("aSynch", UseAynch));
         }
 

@@ -1,14 +1,10 @@
 namespace Alvolix
 {
     using ICSharpCode.SharpZipLib.Zip;
-    using Pelsalia.NetClient;
-    using Pelsalia.OdbcDataProvider;
-    using Pelsalia.OdbcDataProvider.Schema;
     using Pelsalia.Tools;
-    using Alvolix.GuiLib.Charts;
     using Alvolix.Subscriptions;
     using Alvolix.UnixTzi;
-    using Alvolix.UpdateProcess;
+    using Alvolix.Utils;
     using System;
     using System.Collections;
     using System.Collections.Generic;

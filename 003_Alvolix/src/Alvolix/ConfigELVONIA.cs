@@ -11,16 +11,13 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using Microsoft.COM;
 
-using HtmlEditor;
 
 using Pelsalia.Tools;
-using Pelsalia.Exceptions;
 using IO = System.IO;
 
 using Alvolix.Utils;
 using Alvolix.Subscriptions;
 using Alvolix.Serializer;
-using Alvolix.Win32Utils;
 using Alvolix.UnixTzi;
 
 using AlvolixSevenZip;
@@ -287,7 +284,7 @@ namespace Alvolix
         /// Critical replaces the count instead of adding. An empty reason counts as "none yet" for
         /// Low.
         /// </summary>
-        public void IncErrorCount(int err, string lastErr, ELVONIAErrorType et)
+        public void IncErrorCount(int err, string lastErr, ELVONIAErrorType et = ELVONIAErrorType.Normal)
         {
             switch (et)
             {
@@ -672,7 +669,7 @@ namespace Alvolix
                 {
                     // Releases the COM archive even after a failure so the file handle is not
                     // held.
-                    if (archive != null)
+                    if (archive != null && Marshal.IsComObject(archive))
                         Marshal.ReleaseComObject(archive);
                 }
             }

@@ -12,7 +12,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using ICSharpCode.SharpZipLib.Zip;
 using Alvolix.Forms;
 using Alvolix.Utils;
-using Pelsalia.Global;
 using onlyconnect;
 using System.Net.Mail;
 using System.Diagnostics.Eventing.Reader;
@@ -31,7 +30,7 @@ namespace Alvolix
     public delegate void GenericImageHandler(Image onImage);
     public delegate void GenericIntHandler(int intValue);
     public delegate void GenericStringHandler(string p);
-    public delegate DialogResult PasswordFormHandler(FormUsernamePass frm);
+    public delegate DialogResult PasswordFormHandler(FormChangePassword frm);
     private delegate void SetItemCallback(string text);
     private delegate void SetItemCallbackState(Flags.UpdateStateType CurrentState);
     private delegate void SetItemCallbackWithColor(string text, Color col);

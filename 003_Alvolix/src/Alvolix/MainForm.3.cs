@@ -7,13 +7,8 @@ using System.Management;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using Alvolix.Features;
-using Alvolix.Glue;
-using Alvolix.Web.Services;
 
 using Alvolix.Properties;
-using ServiceProcess;
-using nData;
 
 namespace Alvolix
 {

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using nsGeneral;
-using nsData;
-using nsFeedInterface;
 
 
 

@@ -5,12 +5,7 @@ using System.ServiceProcess;
 using System.ComponentModel;
 using Microsoft.Win32;
 
-using pelsalia.Analysis;
-using pelsalia.Database;
-using pelsalia.Database.AmiBroker;
-using pelsalia.Log;
 
-using pelsalia.HttpWebClient;
 
 namespace Alvolix
 {

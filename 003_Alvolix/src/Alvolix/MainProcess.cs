@@ -7,13 +7,11 @@ using Pelsalia.Tools;
 using Alvolix.Flags;
 using Alvolix.Utils;
 using Alvolix.Distribution;
-using Alvolix.distribute.Forms;
 using Ngx = Alvolix.Utils;
 using Alvolix.Utils.MessageBoxExLib;
 using Alvolix.Forms;
 using PopupStatus;
 using Alvolix.Classes;
-using Pelsalia.Tools.EditionTypeLib;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using System.Timers;
@@ -2145,7 +2143,7 @@ namespace Alvolix
             if (G.Cfg.UserName.Trim().Length == 0 || G.Cfg.Password.Trim().Length == 0)
             {
                 //Force dialog for login data
-                FormUsernamePass frmUp = new FormUsernamePass(G.Cfg.UserName, G.Cfg.PS.TesterCat, G.Cfg.AgentID == 33);
+                FormChangePassword frmUp = new FormChangePassword(G.Cfg.UserName, G.Cfg.PS.TesterCat, G.Cfg.AgentID == 33);
                 if (mform != null)
                 {
                     if (mform.ShowPasswordBox(frmUp) != DialogResult.OK)
@@ -2163,7 +2161,7 @@ namespace Alvolix
                     currentlyDoingThirdPartySync = false;
                     return;
                 }
-                G.Cfg.UserName = frmUp.UserName;
+                G.Cfg.UserName = frmUp.Username;
                 G.Cfg.Password = NgUtils.EnDeCode(frmUp.Password);
                 G.Cfg.SavePersistentSettings();
             }

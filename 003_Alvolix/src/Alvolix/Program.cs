@@ -12,17 +12,10 @@ namespace Alvolix
     using Microsoft.Win32;
     using System.Text;
     using System.Collections.Generic;
-    using XML;
     using Properties;
-    using Data;
-    using General;
     using System.Timers;
     using System.Management;
-    using HtmlEditor;
     using DevExpress.XtraGrid.Columns;
-    using Data.DatabaseSchema;
-    using Data.Updater;
-    using Data.DevExpressGridTables;
 
     public partial class MainForm : Form
     {

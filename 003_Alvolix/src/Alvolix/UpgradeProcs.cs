@@ -213,7 +213,7 @@ namespace Alvolix
             http.KeepAlive = false;
 
             // Use the configured proxy, or no proxy at all when access is direct
-            if ((G.Http.AccessType == Utils.AccessTypes.useProxy) &&
+            if ((G.Http.AccessType == Utils.AccessTypes.Proxy) &&
                 (G.Http.ProxyServerURI != ""))
             {
                 WebProxy myProxy = new WebProxy(G.Http.ProxyServerURI + ":" + G.Http.ProxyPort, true);
@@ -227,7 +227,7 @@ namespace Alvolix
                 http.Proxy = myProxy;
                 http.KeepAlive = true;
             }
-            else if (G.Http.AccessType == Utils.AccessTypes.none)
+            else if (G.Http.AccessType == Utils.AccessTypes.Direct)
             {
                 http.Proxy = null;
             }

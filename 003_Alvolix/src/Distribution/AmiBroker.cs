@@ -10,8 +10,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Globalization;
 using System.Reflection;
-using Ionic.Zip;
-using Ionic.Zlib;
 using ICSharpCode.SharpZipLib;
 using System.IO;
 using System.Windows.Forms;
@@ -21,14 +19,11 @@ using Microsoft.Win32;
 
 
 using System.Runtime.InteropServices;
-using Alvolix.Web;
 using Alvolix.Utils;
 using Alvolix;
 using Pelsalia.Tools;
 using Pelsalia.Data;
 using Pelsalia.General;
-using Alvolix.Conversion;
-using Alvolix.Export;
 
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
@@ -43,8 +38,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid;
 using DevExpress.Data;
-using Alvolix.UpdateUI;
-using Alvolix.UpdateUI.WinExe;
 
 using Label = System.Windows.Forms.Label;
 

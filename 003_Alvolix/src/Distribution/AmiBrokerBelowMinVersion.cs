@@ -18,8 +18,6 @@ using System.Data.SqlClient;
 using System.ComponentModel.Design;
 using System.Xml.XPath;
 
-using pelsaliaData;
-using pelsaliaGeneral;
 
 
 namespace Alvolix.Distribution  {

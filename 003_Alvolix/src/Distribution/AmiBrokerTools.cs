@@ -131,7 +131,7 @@ namespace Alvolix.Distribution
             return result;
         }
 
-        public enum SearchType { Simple, Scan };
+        public enum SearchType { Simple, Scan, Startup, Intermittant };
         public static String AmiBrokerExeVersion = "Unknown";
         /// <summary>
         /// Finds every AmiBroker folder and installs or upgrades the plugins in each one. Returns

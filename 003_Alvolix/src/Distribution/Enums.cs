@@ -7,5 +7,6 @@ namespace Alvolix.Distribution {
         FilesFound = 1,
         NoSubscription = 2,
         PartialDownload = 3,
+        FailExists = 4,
     }
 }

@@ -19,8 +19,6 @@ using Pelsalia.Data;
 using Alvolix;
 using Alvolix.Utils;
 using Alvolix.Subscriptions;
-using Alvolix.Download;
-using Alvolix.distribute;
 
 
 namespace Alvolix.Distribution

@@ -5,7 +5,6 @@ using System.Drawing;
 
 using DevExpress.XtraEditors;
 
-using Alvolix.Collections;
 using Alvolix.Utils.MessageBoxExLib;
 
 using System.Runtime.InteropServices;

@@ -10,6 +10,15 @@ namespace Alvolix.Forms
       InitializeComponent();
     }
 
+    /// <summary>
+    /// The log-in dialog of an update run: opens with the stored user name filled in.
+    /// </summary>
+    public FormChangePassword(string username, byte testerCat, bool fixedAgent)
+      : this()
+    {
+      Username = username;
+    }
+
     public string Username
     {
       get { return txtUsername.Text; }
