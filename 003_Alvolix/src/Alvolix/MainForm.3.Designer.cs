@@ -6,11 +6,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using DevExpress.LookAndFeel;
-using DevExpress.Skins;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraSplashScreen;
-using DevExpress.XtraTab;
 
 using System.Management;
 using onlyconnect;

@@ -66,14 +66,14 @@ namespace Alvolix.Distribution
                     // current install list.
                     getABState = ab.Process();
 
-                    if (getABState == AmiBroker.GetABState.SyncFailed)
+                    if (getABState == AmiBroker.GetABState.Failed)
                     {
 
                         Alvolix.G.Cfg.NgCallbackProc(Alvolix.CallbackFlag.pdLogLine, 0, 1, "AmiBroker failed to distribute correctly", true);
                         bIsOK = false;
 
                     }
-                    else if (getABState == AmiBroker.GetABState.FilesNotFound)
+                    else if (getABState == AmiBroker.GetABState.NoUpdates)
                     {
 
                         Alvolix.G.Cfg.NgCallbackProc(Alvolix.CallbackFlag.pdLogLine, 0, 1, "No updates found for AmiBroker", true);
@@ -82,7 +82,7 @@ namespace Alvolix.Distribution
                         Alvolix.ElvoniaRegFuncs.WriteElvoniaTradApps("ThirdPartSync", "AmiBroker", DateTime.Now);
 
                     }
-                    else if (getABState == AmiBroker.GetABState.AbRunning)
+                    else if (getABState == AmiBroker.GetABState.UserForcedDelay)
                     {
 
                         Alvolix.G.Cfg.NgCallbackProc(Alvolix.CallbackFlag.pdLogLine, 0, 1, "AmiBroker sync not completed due to AmiBroker already running", true);
