@@ -1,0 +1,87 @@
+namespace Alvolix
+{
+    /// <summary>
+    /// The event handlers that the designer parts (InitializeComponentPart2 .. 8) wire; empty until written.
+    /// </summary>
+    partial class MainForm
+    {
+        private void cboThreadUsage_SelectionChangeCommitted(object sender, System.EventArgs e) { }
+        private void btnBrowseForDB_Click(object sender, System.EventArgs e) { }
+        private void tabOther_Click(object sender, System.EventArgs e) { }
+        private void tabRelatedDatabase_Click(object sender, System.EventArgs e) { }
+        private void HtmlPanelsReadyStateChanged(object sender, onlyconnect.ReadyStateChangedEventArgs e) { }
+        private void picSettProxyConfig_Click(object sender, System.EventArgs e) { }
+        private void lblSettBalloonTips_Click(object sender, System.EventArgs e) { }
+        private void lblSettUserNamePass_Click(object sender, System.EventArgs e) { }
+        private void lblSettProgStart_Click(object sender, System.EventArgs e) { }
+        private void lblSettUpdateType_Click(object sender, System.EventArgs e) { }
+        private void lblSettCompUsage_Click(object sender, System.EventArgs e) { }
+        private void lblSettServer_Click(object sender, System.EventArgs e) { }
+        private void pageOtherDatabases_Enter(object sender, System.EventArgs e) { }
+        private void picAmibroker_Click(object sender, System.EventArgs e) { }
+        private void cboSegmentedDownloadType_SelectedIndexChanged(object sender, System.EventArgs e) { }
+        private void lblSettMAIN_Click(object sender, System.EventArgs e) { }
+        private void timeEditSingleUpdateTime_EditValueChanged(object sender, System.EventArgs e) { }
+        private void rdoServerDefault_CheckedChanged(object sender, System.EventArgs e) { }
+        private void chkScheduledUpdateRelatedDBS_EditValueChanged(object sender, System.EventArgs e) { }
+        private void radioGroupUpdateChoice_SelectedIndexChanged(object sender, System.EventArgs e) { }
+        private void btnResetMiniTrayWindow_Click(object sender, System.EventArgs e) { }
+        private void rdoShowWindowType_SelectedIndexChanged(object sender, System.EventArgs e) { }
+        private void chkRunOnWindowsStart_CheckedChanged(object sender, System.EventArgs e) { }
+        private void chkRunOnWindowsStart_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e) { }
+        private void pageSettingsLogin_Enter(object sender, System.EventArgs e) { }
+        private void btnShowPasswords_Click(object sender, System.EventArgs e) { }
+        private void btnPasswordSave_Click(object sender, System.EventArgs e) { }
+        private void txtUsername_EditValueChanged(object sender, System.EventArgs e) { }
+        private void txtPassword1_EditValueChanged(object sender, System.EventArgs e) { }
+        private void pageDatabase_Enter(object sender, System.EventArgs e) { }
+        private void btnDBDelete_Click(object sender, System.EventArgs e) { }
+        private void btnDBPause_Click(object sender, System.EventArgs e) { }
+        private void btnDBDownload_Click(object sender, System.EventArgs e) { }
+        private void mnuDatabase_Opening(object sender, System.ComponentModel.CancelEventArgs e) { }
+        private void mnuItemRedownload_Click(object sender, System.EventArgs e) { }
+        private void mnuItemDisableDB_Click(object sender, System.EventArgs e) { }
+        private void mnuSelectAll_Click(object sender, System.EventArgs e) { }
+        private void mnuUnselectAll_Click(object sender, System.EventArgs e) { }
+        private void gridViewDBInfo_RowCellStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowCellStyleEventArgs e) { }
+        private void gridViewDBInfo_CustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e) { }
+        private void repCheckBoxActive_EditValueChanged(object sender, System.EventArgs e) { }
+        private void repCheckBoxActive_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e) { }
+        private void pictureBox26_Click(object sender, System.EventArgs e) { }
+        private void pictureBox29_Click(object sender, System.EventArgs e) { }
+        private void pictureBox20_Click(object sender, System.EventArgs e) { }
+        private void pictureBox19_Click(object sender, System.EventArgs e) { }
+        private void pictureBox18_Click(object sender, System.EventArgs e) { }
+        private void lblSubscriptions_Click(object sender, System.EventArgs e) { }
+        private void lblInformation_Click(object sender, System.EventArgs e) { }
+        private void pageSettingManualProxy_Enter(object sender, System.EventArgs e) { }
+        private void txtManualProxyURI_EditValueChanged(object sender, System.EventArgs e) { }
+        private void rdogrpProxySelect_SelectedIndexChanged(object sender, System.EventArgs e) { }
+        private void OnPopBalloonChanged(object sender, System.EventArgs e) { }
+        private void drillDownToExchangeDisplay(object sender, System.EventArgs e) { }
+        private void pageEditions_Enter(object sender, System.EventArgs e) { }
+        private void pageEditions_Leave(object sender, System.EventArgs e) { }
+        private void repTimeTextEdit_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { }
+        private void pageHolidays_Enter(object sender, System.EventArgs e) { }
+        private void pageHolidays_Leave(object sender, System.EventArgs e) { }
+        private void mktStkTZ_Enter(object sender, System.EventArgs e) { }
+        private void mktStkTZ_Leave(object sender, System.EventArgs e) { }
+        private void pageMktFutTZ_Enter(object sender, System.EventArgs e) { }
+        private void pageMktFutTZ_Leave(object sender, System.EventArgs e) { }
+        private void pageTools_Enter(object sender, System.EventArgs e) { }
+        private void pageSubToolsAmibroker_Enter(object sender, System.EventArgs e) { }
+        private void btnAmiBrokerForceDBResync_Click(object sender, System.EventArgs e) { }
+        private void btnAddAmiBrokerInstallation_Click(object sender, System.EventArgs e) { }
+        private void bntReinstallAmiBroker_Click(object sender, System.EventArgs e) { }
+        private void btnSubToolsReturn_Click(object sender, System.EventArgs e) { }
+        private void tabUpdate_Click(object sender, System.EventArgs e) { }
+        private void lblUpdate_Click(object sender, System.EventArgs e) { }
+        private void lblTools_Click(object sender, System.EventArgs e) { }
+        private void timerStockTZTick_Tick(object sender, System.EventArgs e) { }
+        private void timerFuturesTZTick_Tick(object sender, System.EventArgs e) { }
+        private void MainForm_Activated(object sender, System.EventArgs e) { }
+        private void MainForm_Deactivate(object sender, System.EventArgs e) { }
+        private void MainForm_Shown(object sender, System.EventArgs e) { }
+        private void MainForm_SizeChanged_1(object sender, System.EventArgs e) { }
+    }
+}
