@@ -78,8 +78,11 @@ namespace Pelsalia.Data
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 if (fs.Read(head, 0, head.Length) != head.Length || !head.SequenceEqual(from))
                     return false;
+            // The swap is no change to the data: the file keeps its time of last write.
+            DateTime written = File.GetLastWriteTimeUtc(path);
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
                 fs.Write(to, 0, to.Length);
+            File.SetLastWriteTimeUtc(path, written);
             return true;
         }
     }
@@ -290,7 +293,10 @@ namespace Pelsalia.Data
                 }
                 return rows;
             }
-            string held = SafsHeader.Acquire(m.Groups[2].Value);
+            // SQLite takes the attached path as it is: give it this system's separators.
+            string path = Path.GetFullPath(m.Groups[2].Value.Replace('\\', Path.DirectorySeparatorChar));
+            CommandText = CommandText.Replace(m.Groups[2].Value, path);
+            string held = SafsHeader.Acquire(path);
             try
             {
                 int rows = inner.ExecuteNonQuery();

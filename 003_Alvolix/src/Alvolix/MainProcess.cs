@@ -3601,7 +3601,7 @@ namespace Alvolix
             // date. For example, on 1 July a last date of 31 December is stale.
             if (lastTradingDayFromDB.HasValue && lastTradingDayFromDB != DateTime.MinValue)
             {
-                if (typeofdb == DBType.history)
+                if (typeofdb == DBType.price)
                 {
                     if (active)
                     {

@@ -62,6 +62,8 @@ namespace Alvolix
             {
                 return -1;
             }
+            // As ConfigELVONIA.setPaths takes it: the module folders are appended to it.
+            basePath = Utils.NgUtils.AppendTrailingChar(basePath, '\\');
 
             G.Cfg.HasUpgradedAmibroker = false;
 

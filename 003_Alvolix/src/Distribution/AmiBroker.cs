@@ -558,7 +558,8 @@ namespace Alvolix.Distribution
 				string clientdb = s;
 				// The file name is reduced to the part between "core_" and ".ngdb". For example,
 				// "C:\x\core_asx.ngdb" gives "asx".
-				clientdb = Regex.Replace(clientdb, @"^.*\\core_", "");
+				// Mono's GetFiles joins with '/' even to a path written with '\'.
+				clientdb = Regex.Replace(clientdb, @"^.*[\\/]core_", "");
 				clientdb = Regex.Replace(clientdb, @"[.]ngdb$", "");
 				if (clientdb == "worldindex")
 					order = 0;
@@ -1190,7 +1191,8 @@ namespace Alvolix.Distribution
 				}
 			}
 
-            this.brokerType = Type.GetTypeFromProgID("Broker.Application");
+            // Mono has no COM (GetTypeFromProgID throws there): the AmiBroker stand-in (stubs/AmiBroker) takes its place.
+            this.brokerType = Type.GetType("Mono.Runtime") != null ? Type.GetType("Broker.Application, AmiBroker.Stubs") : Type.GetTypeFromProgID("Broker.Application");
 			this.brokerApp = Activator.CreateInstance(this.brokerType);
 
 

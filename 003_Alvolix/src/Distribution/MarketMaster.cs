@@ -71,7 +71,8 @@ namespace Alvolix.Distribution
 
         foreach (string s in keyNames)
         {
-          if (s.StartsWith("PrimeCharts_"))
+          // Key names are case-insensitive (Mono's registry hands them back in lower case).
+          if (s.StartsWith("PrimeCharts_", StringComparison.OrdinalIgnoreCase))
           {
             baseKey = s;
             break;
@@ -83,7 +84,8 @@ namespace Alvolix.Distribution
           return "";
         }
         rKey.Close();
-        regPath = (string)Alvolix.Utils.NgRegUtils.readRegValue(Registry.CurrentUser, @"Software\" + baseKey + @"\Market Master\CGenericCat\", "SXPath", "");
+        // No trailing '\': Mono's registry takes "CGenericCat\" for another key.
+        regPath = (string)Alvolix.Utils.NgRegUtils.readRegValue(Registry.CurrentUser, @"Software\" + baseKey + @"\Market Master\CGenericCat", "SXPath", "");
 
         return regPath;
       }

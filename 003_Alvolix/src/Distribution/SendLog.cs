@@ -115,13 +115,15 @@ namespace Alvolix.Distribution
                 ms.Read(values, 0, (int)ms.Length);
                 ms.Close();
                 // posting url.
-                string postingurl = "http://datafeed-host.example/datafeed/logproblem2.php";
+                string postingurl = "logproblem2.php";
                 // Agents 33 and 41 have their own endpoints, and every other agent posts to the
                 // default one.
                 if (G.Cfg.AgentID == 33)
-                    postingurl = "http://datafeed-host.example/datafeed/logproblemSWS.php";
+                    postingurl = "logproblemSWS.php";
                 else if (G.Cfg.AgentID == 41)
-                    postingurl = "http://datafeed-host.example/datafeed/logproblemBC.php";
+                    postingurl = "logproblemBC.php";
+                // On the first server of the cascade, like the program's other requests.
+                G.Http.GetBestUrlForPage(ref postingurl, 0);
                 string response = "";
                 G.Cfg.AddMbLine("Log being sent", true, false, true, 3);
                 G.Http.SendPostData(postingurl, contentType, values, ref response);
