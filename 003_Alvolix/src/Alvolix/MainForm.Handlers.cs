@@ -6,8 +6,6 @@ namespace Alvolix
     partial class MainForm
     {
         private void cboThreadUsage_SelectionChangeCommitted(object sender, System.EventArgs e) { }
-        private void btnBrowseForDB_Click(object sender, System.EventArgs e) { }
-        private void tabOther_Click(object sender, System.EventArgs e) { }
         private void tabRelatedDatabase_Click(object sender, System.EventArgs e) { }
         private void HtmlPanelsReadyStateChanged(object sender, onlyconnect.ReadyStateChangedEventArgs e) { }
         private void picSettProxyConfig_Click(object sender, System.EventArgs e) { }
@@ -17,7 +15,6 @@ namespace Alvolix
         private void lblSettUpdateType_Click(object sender, System.EventArgs e) { }
         private void lblSettCompUsage_Click(object sender, System.EventArgs e) { }
         private void lblSettServer_Click(object sender, System.EventArgs e) { }
-        private void pageOtherDatabases_Enter(object sender, System.EventArgs e) { }
         private void picAmibroker_Click(object sender, System.EventArgs e) { }
         private void cboSegmentedDownloadType_SelectedIndexChanged(object sender, System.EventArgs e) { }
         private void lblSettMAIN_Click(object sender, System.EventArgs e) { }
@@ -34,40 +31,11 @@ namespace Alvolix
         private void btnPasswordSave_Click(object sender, System.EventArgs e) { }
         private void txtUsername_EditValueChanged(object sender, System.EventArgs e) { }
         private void txtPassword1_EditValueChanged(object sender, System.EventArgs e) { }
-        private void pageDatabase_Enter(object sender, System.EventArgs e) { }
-        private void btnDBDelete_Click(object sender, System.EventArgs e) { }
-        private void btnDBPause_Click(object sender, System.EventArgs e) { }
-        private void btnDBDownload_Click(object sender, System.EventArgs e) { }
-        private void mnuDatabase_Opening(object sender, System.ComponentModel.CancelEventArgs e) { }
-        private void mnuItemRedownload_Click(object sender, System.EventArgs e) { }
-        private void mnuItemDisableDB_Click(object sender, System.EventArgs e) { }
-        private void mnuSelectAll_Click(object sender, System.EventArgs e) { }
-        private void mnuUnselectAll_Click(object sender, System.EventArgs e) { }
-        private void gridViewDBInfo_RowCellStyle(object sender, DevExpress.XtraGrid.Views.Grid.RowCellStyleEventArgs e) { }
-        private void gridViewDBInfo_CustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e) { }
-        private void repCheckBoxActive_EditValueChanged(object sender, System.EventArgs e) { }
-        private void repCheckBoxActive_EditValueChanging(object sender, DevExpress.XtraEditors.Controls.ChangingEventArgs e) { }
-        private void pictureBox26_Click(object sender, System.EventArgs e) { }
         private void pictureBox29_Click(object sender, System.EventArgs e) { }
-        private void pictureBox20_Click(object sender, System.EventArgs e) { }
-        private void pictureBox19_Click(object sender, System.EventArgs e) { }
-        private void pictureBox18_Click(object sender, System.EventArgs e) { }
-        private void lblSubscriptions_Click(object sender, System.EventArgs e) { }
-        private void lblInformation_Click(object sender, System.EventArgs e) { }
         private void pageSettingManualProxy_Enter(object sender, System.EventArgs e) { }
         private void txtManualProxyURI_EditValueChanged(object sender, System.EventArgs e) { }
         private void rdogrpProxySelect_SelectedIndexChanged(object sender, System.EventArgs e) { }
         private void OnPopBalloonChanged(object sender, System.EventArgs e) { }
-        private void drillDownToExchangeDisplay(object sender, System.EventArgs e) { }
-        private void pageEditions_Enter(object sender, System.EventArgs e) { }
-        private void pageEditions_Leave(object sender, System.EventArgs e) { }
-        private void repTimeTextEdit_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e) { }
-        private void pageHolidays_Enter(object sender, System.EventArgs e) { }
-        private void pageHolidays_Leave(object sender, System.EventArgs e) { }
-        private void mktStkTZ_Enter(object sender, System.EventArgs e) { }
-        private void mktStkTZ_Leave(object sender, System.EventArgs e) { }
-        private void pageMktFutTZ_Enter(object sender, System.EventArgs e) { }
-        private void pageMktFutTZ_Leave(object sender, System.EventArgs e) { }
         private void pageTools_Enter(object sender, System.EventArgs e) { }
         private void pageSubToolsAmibroker_Enter(object sender, System.EventArgs e) { }
         private void btnAmiBrokerForceDBResync_Click(object sender, System.EventArgs e) { }
@@ -77,8 +45,6 @@ namespace Alvolix
         private void tabUpdate_Click(object sender, System.EventArgs e) { }
         private void lblUpdate_Click(object sender, System.EventArgs e) { }
         private void lblTools_Click(object sender, System.EventArgs e) { }
-        private void timerStockTZTick_Tick(object sender, System.EventArgs e) { }
-        private void timerFuturesTZTick_Tick(object sender, System.EventArgs e) { }
         private void MainForm_Activated(object sender, System.EventArgs e) { }
         private void MainForm_Deactivate(object sender, System.EventArgs e) { }
         private void MainForm_Shown(object sender, System.EventArgs e) { }

@@ -72,15 +72,16 @@ namespace Alvolix.Classes
             ExchangeInfoClass result = null;
             foreach (ExchangeInfoClass e in EIList)
             {
+                // The exchange's first state follows its last one (the next day).
                 if (e.ExchangeName == eci.ExchangeName && result == null)
-                    result = eci;
+                    result = e;
 
                 if (e.ExchangeName == eci.ExchangeName && e.ID == eci.ID)
                 {
                     founditem = true;
                     continue;
                 }
-                else if (founditem)
+                else if (founditem && e.ExchangeName == eci.ExchangeName)
                 {
                     result = e;
                     break;
