@@ -122,7 +122,7 @@ namespace Alvolix.Tests
         // A fresh user_amibroker.ngdb; the program's plug-in files in its bin folder (as installed
         // with the program); and one client database, abtest (core_ and price_), holding an equity, an
         // index and a navigation group that AmiBroker gets as a watch list.
-        private static void ResetSync()
+        internal static void ResetSync()
         {
             TestEnv.Init();
             File.Delete(Path.Combine(TestEnv.BasePath, "data", "bin", "user_amibroker.ngdb"));
@@ -148,7 +148,7 @@ namespace Alvolix.Tests
 
         // An AmiBroker installation as the program looks for one: broker.exe (carrying its version)
         // and a plugins folder, in the folder AmiBroker records as LastGoodPath.
-        private static string NewInstallation(string version)
+        internal static string NewInstallation(string version)
         {
             string folder = Path.Combine(TestEnv.BasePath, "AmiBroker " + version);
             Directory.CreateDirectory(Path.Combine(folder, "plugins"));
@@ -161,7 +161,7 @@ namespace Alvolix.Tests
         // The user's AmiBroker database, made in AmiBroker with the given symbols and set to take its
         // data from the program's plug-in (broker.workspace holds the plug-in's id, ADRP, where
         // AmiBroker keeps it); the plug-in registers it in user_amibroker.ngdb when AmiBroker opens it.
-        private static string NewWorkspace(int id, params string[] tickers)
+        internal static string NewWorkspace(int id, params string[] tickers)
         {
             string path = Path.Combine(TestEnv.BasePath, "AmiBroker databases", "db" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(path);

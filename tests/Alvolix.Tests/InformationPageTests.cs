@@ -22,7 +22,7 @@ namespace Alvolix.Tests
     {
         private static readonly string DataBin = Path.Combine(TestEnv.BasePath, "data", "bin");
 
-        private static T Get<T>(MainForm form, string field)
+        internal static T Get<T>(MainForm form, string field)
         {
             return (T)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
         }
@@ -33,12 +33,12 @@ namespace Alvolix.Tests
             target.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e ?? EventArgs.Empty });
         }
 
-        private static void Click(MainForm form, string control)
+        internal static void Click(MainForm form, string control)
         {
             Raise(Get<object>(form, control), "OnClick");
         }
 
-        private static void Enter(MainForm form, string page)
+        internal static void Enter(MainForm form, string page)
         {
             Raise(Get<TabPage>(form, page), "OnEnter");
         }
@@ -46,7 +46,7 @@ namespace Alvolix.Tests
         /// <summary>
         /// Runs action while answering each modal window it opens; returns the windows' texts.
         /// </summary>
-        private static List<string> Answering(Action<Form> answer, Action action)
+        internal static List<string> Answering(Action<Form> answer, Action action)
         {
             List<string> seen = new List<string>();
             List<Form> done = new List<Form>();
@@ -75,7 +75,7 @@ namespace Alvolix.Tests
             return seen;
         }
 
-        private static void Ok(Form f)
+        internal static void Ok(Form f)
         {
             f.DialogResult = DialogResult.OK;
         }

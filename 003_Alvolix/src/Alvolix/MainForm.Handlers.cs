@@ -6,7 +6,6 @@ namespace Alvolix
     partial class MainForm
     {
         private void cboThreadUsage_SelectionChangeCommitted(object sender, System.EventArgs e) { }
-        private void tabRelatedDatabase_Click(object sender, System.EventArgs e) { }
         private void HtmlPanelsReadyStateChanged(object sender, onlyconnect.ReadyStateChangedEventArgs e) { }
         private void picSettProxyConfig_Click(object sender, System.EventArgs e) { }
         private void lblSettBalloonTips_Click(object sender, System.EventArgs e) { }
@@ -15,7 +14,6 @@ namespace Alvolix
         private void lblSettUpdateType_Click(object sender, System.EventArgs e) { }
         private void lblSettCompUsage_Click(object sender, System.EventArgs e) { }
         private void lblSettServer_Click(object sender, System.EventArgs e) { }
-        private void picAmibroker_Click(object sender, System.EventArgs e) { }
         private void cboSegmentedDownloadType_SelectedIndexChanged(object sender, System.EventArgs e) { }
         private void lblSettMAIN_Click(object sender, System.EventArgs e) { }
         private void timeEditSingleUpdateTime_EditValueChanged(object sender, System.EventArgs e) { }
@@ -36,15 +34,8 @@ namespace Alvolix
         private void txtManualProxyURI_EditValueChanged(object sender, System.EventArgs e) { }
         private void rdogrpProxySelect_SelectedIndexChanged(object sender, System.EventArgs e) { }
         private void OnPopBalloonChanged(object sender, System.EventArgs e) { }
-        private void pageTools_Enter(object sender, System.EventArgs e) { }
-        private void pageSubToolsAmibroker_Enter(object sender, System.EventArgs e) { }
-        private void btnAmiBrokerForceDBResync_Click(object sender, System.EventArgs e) { }
-        private void btnAddAmiBrokerInstallation_Click(object sender, System.EventArgs e) { }
-        private void bntReinstallAmiBroker_Click(object sender, System.EventArgs e) { }
-        private void btnSubToolsReturn_Click(object sender, System.EventArgs e) { }
         private void tabUpdate_Click(object sender, System.EventArgs e) { }
         private void lblUpdate_Click(object sender, System.EventArgs e) { }
-        private void lblTools_Click(object sender, System.EventArgs e) { }
         private void MainForm_Activated(object sender, System.EventArgs e) { }
         private void MainForm_Deactivate(object sender, System.EventArgs e) { }
         private void MainForm_Shown(object sender, System.EventArgs e) { }
