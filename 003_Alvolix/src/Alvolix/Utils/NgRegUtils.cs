@@ -14,7 +14,7 @@ namespace Alvolix.Utils
         {
             using (RegistryKey key = root.OpenSubKey(subKey, false))
             {
-                return key == null ? defVal : key.GetValue(name, defVal);
+                return key == null ? defVal : key.GetValue(storedName(key, name), defVal);
             }
         }
 
@@ -28,7 +28,7 @@ namespace Alvolix.Utils
             {
                 if (key == null)
                     return false;
-                key.SetValue(name, value);
+                key.SetValue(storedName(key, name), value);
                 return true;
             }
         }
@@ -38,7 +38,7 @@ namespace Alvolix.Utils
             using (RegistryKey key = root.OpenSubKey(subKey, true))
             {
                 if (key != null)
-                    key.DeleteValue(name, false);
+                    key.DeleteValue(storedName(key, name), false);
             }
         }
 
@@ -46,8 +46,23 @@ namespace Alvolix.Utils
         {
             using (RegistryKey key = root.OpenSubKey(subKey, false))
             {
-                return key != null && key.GetValue(name) != null;
+                return key != null && key.GetValue(storedName(key, name)) != null;
             }
+        }
+
+        /// <summary>
+        /// Value names are not case-sensitive (the program writes "UserName" and reads
+        /// "Username"): the name of the stored value that matches, else name. Windows does this
+        /// itself; Mono's registry does not.
+        /// </summary>
+        private static string storedName(RegistryKey key, string name)
+        {
+            foreach (string n in key.GetValueNames())
+            {
+                if (string.Equals(n, name, System.StringComparison.OrdinalIgnoreCase))
+                    return n;
+            }
+            return name;
         }
 
         /// <summary>
