@@ -10,11 +10,17 @@
 //   server.txt                name=value lines: errorlevel, logemail, systemmessage, warningmessage
 //   upgrades/versions.txt     program modules, a line each: file=version,localfolder,type,remotefolder
 //   upgrades/<remotefolder>/<file>.lzma   a module, LZMA-packed
+//   history/<db>.lzma         a history database, LZMA-packed, with its MD5 in history/<db>.md5
+//                             (hex; computed when there is none)
+//   ngz/<db>/<db>.<item>.<yyyymmdd>.<edition>[.<editionid>].ngz   data updates to a database
 // and the server writes: hwkeys/<user>.txt (the hardware keys he logged on from, no more than his
 // licences), logons.txt (a line per log-on and log-off), logs/ (logs sent in, <user>.<date>.<n>.zip
 // with the other form fields in .txt).
+// Files are served (with Range) only once a list has offered them: history databases under
+// taipanhistory/<group>/<name>, updates under ngz/<db>/<name>.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -36,18 +42,21 @@ namespace DataServer
         readonly string data;
         readonly HttpListener listener = new HttpListener();
         readonly Dictionary<string, Script> scripts;
+        // Files a list has offered, by the name they are fetched under.
+        readonly Dictionary<string, string> offered = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         public Server(string dataFolder, int port)
         {
             data = Path.GetFullPath(dataFolder);
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            // By script name, under whatever folder the server url names (e.g. /datafeed/). Still to
-            // come (issue 8): elvonia.historydownloads.php, getngzfilelist.php, taipanhistory/ files.
+            // By script name, under whatever folder the server url names (e.g. /datafeed/).
             scripts = new Dictionary<string, Script>(StringComparer.OrdinalIgnoreCase)
             {
                 { "elvonia.logon.php", Logon },
                 { "elvonia.logoff.php", Logoff },
                 { "getupgradefiles4.php", UpgradeFiles },
+                { "elvonia.historydownloads.php", HistoryDownloads },
+                { "getngzfilelist.php", NgzFileList },
                 { "logproblem2.php", LogProblem },
                 { "logproblemSWS.php", LogProblem },
                 { "logproblemBC.php", LogProblem },
@@ -90,7 +99,11 @@ namespace DataServer
                 MemoryStream body = new MemoryStream();
                 ctx.Request.InputStream.CopyTo(body);
                 Script script;
-                if (scripts.TryGetValue(Path.GetFileName(ctx.Request.Url.AbsolutePath), out script))
+                string name = Path.GetFileName(ctx.Request.Url.AbsolutePath), file;
+                bool isFile;
+                lock (this)
+                    isFile = offered.TryGetValue(name, out file);
+                if (scripts.TryGetValue(name, out script))
                 {
                     byte[] reply;
                     lock (this)
@@ -98,6 +111,8 @@ namespace DataServer
                     res.ContentLength64 = reply.Length;
                     res.OutputStream.Write(reply, 0, reply.Length);
                 }
+                else if (isFile)
+                    Serve(ctx.Request, res, File.ReadAllBytes(file));
                 else
                     res.StatusCode = 404;
             }
@@ -119,12 +134,12 @@ namespace DataServer
             string[] account = Account(user);
             XElement auth = new XElement("auth");
             string status = "ok";
-            if (account == null || account[1] != Field(u, "password"))
+            if (!PasswordOk(u))
                 status = "badlogin";
             else
             {
                 XElement sub = Subscription(user);
-                List<string> dbs = sub.Descendants("DbClass").Select(d => (string)d.Element("Name")).Distinct().ToList();
+                List<string> dbs = Dbs(sub);
                 int licences = sub.Descendants("Licences").Select(l => (int)l).DefaultIfEmpty(1).Max();
                 if (dbs.Count == 0)
                     status = "nosubscription";
@@ -190,6 +205,82 @@ namespace DataServer
             return ms.ToArray();
         }
 
+        // userdetails: encrypted username, password (DownloadNewDBProcs, DownloadNewDBAsync). Reply:
+        // <historydownloads><cloudserverhistoryurlprefixes/><files><file><filename>, a file for each
+        // database in history/ that the user's subscription allows, and core with any:
+        // <db>.<yyyymmdd>.<size>.<md5>.lzma, core.<yyyymmdd>.<md5>.lzma. No cloud servers: the
+        // client fetches them from taipanhistory/<group>/<filename> on the server urls.
+        byte[] HistoryDownloads(HttpListenerRequest req, byte[] body)
+        {
+            Dictionary<string, string> u = UserDetails(body, "userdetails");
+            List<string> dbs = PasswordOk(u) ? Dbs(Subscription(Field(u, "username"))) : new List<string>();
+            XElement files = new XElement("files");
+            foreach (string db in dbs.Concat(dbs.Count > 0 ? new[] { "core" } : new string[0]))
+            {
+                FileInfo fi = new FileInfo(Path.Combine(data, "history", db + ".lzma"));
+                if (!fi.Exists)
+                    continue;
+                string md5File = Path.ChangeExtension(fi.FullName, ".md5");
+                string md5 = File.Exists(md5File) ? File.ReadAllText(md5File).Trim() : Md5Hex(fi.FullName);
+                string name = db == "core" ? string.Format("core.{0:yyyyMMdd}.{1}.lzma", fi.LastWriteTime, md5)
+                    : string.Format("{0}.{1:yyyyMMdd}.{2}.{3}.lzma", db, fi.LastWriteTime, fi.Length, md5);
+                offered[name] = fi.FullName;
+                files.Add(new XElement("file", new XElement("filename", name)));
+            }
+            return Encoding.UTF8.GetBytes(new XElement("historydownloads", new XElement("cloudserverhistoryurlprefixes", ""), files).ToString());
+        }
+
+        // filedetails: encrypted username, machid, Volid, agendid, machname, then <db>.<item>=<edition>
+        // for each database the client holds, and excludefiles="<name>",... (taipanNgzDistrib04).
+        // Reply: <ngzfilelist><cloudserverurlprefixes> this server's ngz/ folder, <files><file>
+        // <filename/><md5/><filesize/>: the updates in ngz/ to databases the user's subscription
+        // allows and the client holds, newer than the client's edition of their item (editions are
+        // yyyymmdd.nnnn: an update's date and edition), not excluded.
+        byte[] NgzFileList(HttpListenerRequest req, byte[] body)
+        {
+            Dictionary<string, string> f = UserDetails(body, "filedetails");
+            string user = Field(f, "username");
+            List<string> dbs = Account(user) != null ? Dbs(Subscription(user)) : new List<string>();
+            string[] exclude = Field(f, "excludefiles").Split(',').Select(x => x.Trim('"')).ToArray();
+            XElement files = new XElement("files");
+            string dir = Path.Combine(data, "ngz");
+            foreach (string fn in Directory.Exists(dir) ? Directory.GetFiles(dir, "*.ngz", SearchOption.AllDirectories) : new string[0])
+            {
+                string name = Path.GetFileName(fn).ToLower();
+                string[] p = name.Split('.');
+                string held;
+                if (p.Length < 5 || !dbs.Contains(p[0]) || exclude.Contains(name) || !f.Keys.Any(k => k.StartsWith(p[0] + "."))
+                    || f.TryGetValue(p[0] + "." + p[1], out held) && decimal.Parse(held, CultureInfo.InvariantCulture) >= decimal.Parse(p[2]) + int.Parse(p[3]) / 10000m)
+                    continue;
+                offered[name] = fn;
+                files.Add(new XElement("file", new XElement("filename", name), new XElement("md5", Md5Hex(fn)), new XElement("filesize", new FileInfo(fn).Length)));
+            }
+            string prefix = req.Url.GetLeftPart(UriPartial.Path);
+            return Encoding.UTF8.GetBytes(new XElement("ngzfilelist",
+                new XElement("cloudserverurlprefixes", prefix.Substring(0, prefix.LastIndexOf('/') + 1) + "ngz/"), files).ToString());
+        }
+
+        // An offered file, whole or the bytes a Range header asks for.
+        static void Serve(HttpListenerRequest req, HttpListenerResponse res, byte[] b)
+        {
+            long from = 0, to = b.Length - 1;
+            Match m = Regex.Match(req.Headers["Range"] ?? "", @"bytes=(\d+)-(\d*)");
+            if (m.Success)
+            {
+                from = long.Parse(m.Groups[1].Value);
+                if (m.Groups[2].Value != "")
+                    to = Math.Min(to, long.Parse(m.Groups[2].Value));
+                res.AddHeader("Content-Range", from > to ? "bytes */" + b.Length : string.Format("bytes {0}-{1}/{2}", from, to, b.Length));
+                res.StatusCode = from > to ? 416 : 206;
+                if (from > to)
+                    return;
+            }
+            res.AddHeader("Accept-Ranges", "bytes");
+            res.ContentLength64 = to - from + 1;
+            if (req.HttpMethod != "HEAD")
+                res.OutputStream.Write(b, (int)from, (int)(to - from + 1));
+        }
+
         // SendLog's multipart form: un, agentid, date, subject, MAX_FILE_SIZE, ZIP_FILE_SIZE, logemail
         // and the zipped log as "log".
         byte[] LogProblem(HttpListenerRequest req, byte[] body)
@@ -216,6 +307,23 @@ namespace DataServer
         string[] Account(string user)
         {
             return Lines("users.txt").Select(l => l.Split('\t')).FirstOrDefault(a => a.Length > 1 && a[0] == user && user != "");
+        }
+
+        bool PasswordOk(Dictionary<string, string> u)
+        {
+            string[] account = Account(Field(u, "username"));
+            return account != null && account[1] == Field(u, "password");
+        }
+
+        static List<string> Dbs(XElement sub)
+        {
+            return sub.Descendants("DbClass").Select(d => (string)d.Element("Name")).Distinct().ToList();
+        }
+
+        static string Md5Hex(string file)
+        {
+            using (MD5 md5 = MD5.Create())
+                return BitConverter.ToString(md5.ComputeHash(File.ReadAllBytes(file))).Replace("-", "").ToLower();
         }
 
         // The user's subscription without its expired packages.

@@ -18,24 +18,27 @@ using Xunit;
 namespace Alvolix.Tests
 {
     /// <summary>
-    /// The update run's log-on, upgrade check and log-off against the data server stand-in, started
-    /// on a free port with a data folder of its own that holds the user alice (password pw1).
+    /// The data server stand-in, started on a free port with a data folder of its own that holds
+    /// the user alice (password pw1); the program's server urls point at it and G.Cfg holds alice's
+    /// log-on. The update run's callbacks are collected in flags and messages.
     /// </summary>
-    public class LogonTests : IDisposable
+    public abstract class ServerTestBase : IDisposable
     {
-        private readonly string data = Path.Combine(TestEnv.BasePath, "server-" + Guid.NewGuid().ToString("N"));
-        private readonly DataServer.Server server;
+        protected readonly string data = Path.Combine(TestEnv.BasePath, "server-" + Guid.NewGuid().ToString("N"));
+        protected readonly DataServer.Server server;
+        protected readonly int port;
         private readonly string[] savedUrls = new string[5];
-        private readonly List<CallbackFlag> flags = new List<CallbackFlag>();
+        protected readonly List<CallbackFlag> flags = new List<CallbackFlag>();
+        protected readonly List<string> messages = new List<string>();
 
-        public LogonTests()
+        protected ServerTestBase()
         {
             TestEnv.Init();
             Directory.CreateDirectory(data);
             File.WriteAllText(Path.Combine(data, "users.txt"), "alice\tpw1\n");
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             server = new DataServer.Server(data, port);
             server.Start();
@@ -52,17 +55,29 @@ namespace Alvolix.Tests
             HWKeys.StoreHwKeyAndCpuInfo();
             G.Cfg.UserName = "alice";
             G.Cfg.Password = NgUtils.EnDeCode("pw1");
-            G.Cfg.NgCallbackProc = (flag, p1, p2, msg, log) => { lock (flags) flags.Add(flag); };
+            G.Cfg.NgCallbackProc = Callback;
         }
 
-        public void Dispose()
+        protected void Callback(CallbackFlag flag, int p1, int p2, string msg, bool log)
+        {
+            lock (flags)
+            {
+                flags.Add(flag);
+                messages.Add(msg);
+            }
+        }
+
+        public virtual void Dispose()
         {
             server.Stop();
             for (int i = 1; i <= 4; i++)
                 ElvoniaRegFuncs.WriteElvoniaTradApps("url.0" + i, savedUrls[i]);
         }
 
-        private void Subscribe(DateTime expiry)
+        /// <summary>
+        /// Gives alice the package ASX (id 7) holding price_asx and core_asx.
+        /// </summary>
+        protected void Subscribe(DateTime expiry)
         {
             PackageClass p = new PackageClass { packageid = 7, Name = "ASX", Licences = 1, Expiry = expiry, DBList = new DbListClass() };
             p.DBList.Add(new DbClass("price_asx", 1, 1));
@@ -73,7 +88,13 @@ namespace Alvolix.Tests
             using (StreamWriter w = new StreamWriter(Path.Combine(data, "subscriptions", "alice.xml")))
                 new SubscriptionClassSerializer().Serialize(w, sub);
         }
+    }
 
+    /// <summary>
+    /// The update run's log-on, upgrade check and log-off against the data server stand-in.
+    /// </summary>
+    public class LogonTests : ServerTestBase
+    {
         [Fact]
         public void LogonFillsTheConfigFromTheSubscription()
         {

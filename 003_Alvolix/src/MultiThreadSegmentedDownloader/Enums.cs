@@ -6,6 +6,7 @@ namespace MultiThreadSegmentedDownloader {
         Success = 0,
         Cancelled = 1,
         Failed = 2,
+        Finished = Success,
     }
 
     public enum FileHandleType {
