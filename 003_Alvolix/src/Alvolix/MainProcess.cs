@@ -543,7 +543,8 @@ namespace Alvolix
         /// </summary>
         public void Start(bool startUpdating)
         {
-            ELVONIAMessageID = RegisterWindowMessage(ELVONIAMessagename);
+            // Window messages are Windows' own (user32); elsewhere none is registered or broadcast.
+            try { ELVONIAMessageID = RegisterWindowMessage(ELVONIAMessagename); } catch (TypeLoadException) { }
 
             HWKeys.StoreHwKeyAndCpuInfo();
 
@@ -1569,7 +1570,7 @@ namespace Alvolix
                     }
                     // Uses ShowWindow with no activation. The window is then raised by briefly
                     // setting TopMost, which brings it forward without leaving it always on top.
-                    ShowWindow(mform.Handle, 4 /* SW_SHOWNOACTIVATE */);
+                    try { ShowWindow(mform.Handle, 4 /* SW_SHOWNOACTIVATE */); } catch (TypeLoadException) { mform.Show(); }
                     hidden = false;
                     if (mform.WindowState == System.Windows.Forms.FormWindowState.Minimized)
                         mform.WindowState = System.Windows.Forms.FormWindowState.Normal;
@@ -1778,7 +1779,7 @@ namespace Alvolix
         /// </summary>
         private void mform_PostNotifyMessage(int intValue)
         {
-            SendNotifyMessage(new System.IntPtr(HWND_BROADCAST), this.ELVONIAMessageID, 0, intValue);
+            try { SendNotifyMessage(new System.IntPtr(HWND_BROADCAST), this.ELVONIAMessageID, 0, intValue); } catch (TypeLoadException) { }
         }
 
         private void mform_ResizeBegin(object sender, System.EventArgs e)

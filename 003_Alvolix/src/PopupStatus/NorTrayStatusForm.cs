@@ -636,8 +636,12 @@ namespace PopupStatus
                 // window can be moved from any control wired to this handler. Without
                 // ReleaseCapture the control that got the click keeps the mouse and the drag does
                 // not start.
-                NorTrayStatusForm.ReleaseCapture();
-                NorTrayStatusForm.SendMessage(this.Handle, NorTrayStatusForm.WM_NCLBUTTONDOWN, NorTrayStatusForm.HT_CAPTION, 0);
+                try
+                {
+                    NorTrayStatusForm.ReleaseCapture();
+                    NorTrayStatusForm.SendMessage(this.Handle, NorTrayStatusForm.WM_NCLBUTTONDOWN, NorTrayStatusForm.HT_CAPTION, 0);
+                }
+                catch (TypeLoadException) { }
             }
         }
 
