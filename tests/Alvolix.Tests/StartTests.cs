@@ -1,0 +1,66 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Alvolix.Tests
+{
+    public class StartTests
+    {
+        // The switches the program writes for its restarts and its Run-key entry.
+        [Fact]
+        public void SwitchesBecomeMainProcessArguments()
+        {
+            bool startUpdate;
+            Assert.Equal(WindowStartStateType.Maximised, Startup.ParseSwitches(new[] { "STARTUPDATE", "ONUPGRADE=MAXIMISED" }, out startUpdate));
+            Assert.True(startUpdate);
+            Assert.Equal(WindowStartStateType.Minimised, Startup.ParseSwitches(new[] { "ONUPGRADE=MINIMISED" }, out startUpdate));
+            Assert.False(startUpdate);
+            Assert.Equal(WindowStartStateType.ObeyUserSetting, Startup.ParseSwitches(new[] { "ONWINDOWSSTART" }, out startUpdate));
+            Assert.Equal(WindowStartStateType.NoneSpecified, Startup.ParseSwitches(new string[0], out startUpdate));
+        }
+
+        private static T Field<T>(MainProcess mp, string name)
+        {
+            return (T)typeof(MainProcess).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mp);
+        }
+
+        // Main's MainProcess, started minimised in manual mode: the tray menu shows and hides the
+        // main window, pauses the automatic checks, and Exit (no question in manual mode) leaves
+        // the settings saved.
+        [Fact]
+        public void StartKeepsTheSettingsAndTheTrayMenuActs()
+        {
+            TestEnv.Init();
+            ElvoniaRegFuncs.WriteElvoniaTradApps("FirstRun", true);
+            ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
+            File.Delete(G.Cfg.BinPth + "elvonia.bin");
+            MainProcess mp = new MainProcess(false, WindowStartStateType.Minimised, false);
+            try
+            {
+                MenuItem[] items = new MenuItem[Field<ContextMenu>(mp, "m_menu").MenuItems.Count];
+                Field<ContextMenu>(mp, "m_menu").MenuItems.CopyTo(items, 0);
+                MenuItem show = System.Array.Find(items, m => m.Text == "Show Main Window");
+                MenuItem hide = System.Array.Find(items, m => m.Text == "Hide");
+                MenuItem pause = System.Array.Find(items, m => m.Text == "Pause Automatic Checks");
+                MenuItem exit = System.Array.Find(items, m => m.Text == "Exit");
+
+                show.PerformClick();
+                MainForm mform = Field<MainForm>(mp, "mform");
+                Assert.True(mform.Visible);
+                hide.PerformClick();
+                Assert.False(mform.Visible);
+                pause.PerformClick();
+                Assert.True(pause.Checked);
+                exit.PerformClick();
+                Assert.True(File.Exists(G.Cfg.BinPth + "elvonia.bin"));
+            }
+            finally
+            {
+                NotifyIcon icon = Field<NotifyIcon>(mp, "m_notifyicon");
+                if (icon != null)
+                    icon.Dispose();
+            }
+        }
+    }
+}
