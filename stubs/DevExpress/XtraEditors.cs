@@ -168,9 +168,10 @@ namespace DevExpress.XtraEditors
             set { showCaption = value; base.Text = value ? caption : ""; }
         }
 
+        // Mono's GroupBox paints Text: a hidden caption reads as empty.
         public override string Text
         {
-            get { return caption; }
+            get { return showCaption ? caption : ""; }
             set { caption = value ?? ""; base.Text = showCaption ? caption : ""; }
         }
 

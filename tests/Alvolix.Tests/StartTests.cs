@@ -1,4 +1,3 @@
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -25,25 +24,27 @@ namespace Alvolix.Tests
             return (T)typeof(MainProcess).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mp);
         }
 
-        // Main's MainProcess, started minimised in manual mode: the tray menu shows and hides the
-        // main window, pauses the automatic checks, and Exit (no question in manual mode) leaves
-        // the settings saved.
+        // Main's MainProcess, started minimised in manual mode: it keeps its Run-key entry, and the
+        // tray menu shows and hides the main window and pauses the automatic checks. (Exit ends
+        // the test host's message loops, so it is not clicked here.)
         [Fact]
         public void StartKeepsTheSettingsAndTheTrayMenuActs()
         {
             TestEnv.Init();
             ElvoniaRegFuncs.WriteElvoniaTradApps("FirstRun", true);
             ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
-            File.Delete(G.Cfg.BinPth + "elvonia.bin");
+            ElvoniaRegFuncs.WriteElvoniaTradApps("RunOnStartup", true);
             MainProcess mp = new MainProcess(false, WindowStartStateType.Minimised, false);
             try
             {
+                Assert.Equal(G.Cfg.BinPth + "Alvolix.exe ONWINDOWSSTART", Utils.NgRegUtils.readRegValue(Microsoft.Win32.Registry.CurrentUser,
+                    @"Software\Microsoft\Windows\CurrentVersion\Run", "ElvoniaStartup" + Utils.GlobalProcs.ElvoniaFlavorName, ""));
                 MenuItem[] items = new MenuItem[Field<ContextMenu>(mp, "m_menu").MenuItems.Count];
                 Field<ContextMenu>(mp, "m_menu").MenuItems.CopyTo(items, 0);
                 MenuItem show = System.Array.Find(items, m => m.Text == "Show Main Window");
                 MenuItem hide = System.Array.Find(items, m => m.Text == "Hide");
                 MenuItem pause = System.Array.Find(items, m => m.Text == "Pause Automatic Checks");
-                MenuItem exit = System.Array.Find(items, m => m.Text == "Exit");
+                Assert.NotNull(System.Array.Find(items, m => m.Text == "Exit"));
 
                 show.PerformClick();
                 MainForm mform = Field<MainForm>(mp, "mform");
@@ -52,14 +53,13 @@ namespace Alvolix.Tests
                 Assert.False(mform.Visible);
                 pause.PerformClick();
                 Assert.True(pause.Checked);
-                exit.PerformClick();
-                Assert.True(File.Exists(G.Cfg.BinPth + "elvonia.bin"));
             }
             finally
             {
-                NotifyIcon icon = Field<NotifyIcon>(mp, "m_notifyicon");
-                if (icon != null)
-                    icon.Dispose();
+                foreach (string f in new[] { "m_notifyicon", "mform" })
+                    if (Field<System.ComponentModel.Component>(mp, f) != null)
+                        Field<System.ComponentModel.Component>(mp, f).Dispose();
+                mp.Dispose();
             }
         }
     }
