@@ -217,7 +217,7 @@ namespace Alvolix
             return false;
         }
 
-        private HttpWebRequest CreateRequest(string url)
+        internal HttpWebRequest CreateRequest(string url)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
             req.ProtocolVersion = HttpVersion.Version10;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Alvolix;
-using Alvolix.Utils;
 
 namespace AsyncHttpTools
 {
@@ -56,23 +55,9 @@ namespace AsyncHttpTools
         /// </summary>
         internal static HttpWebRequest CreateRequest(string url)
         {
-            HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+            HttpWebRequest req = G.Http.CreateRequest(url);
             req.UserAgent = string.Format("ELVONIA ({0}  {1} {2})", G.Cfg.verStrLong, G.Cfg.UserName, G.Cfg.AgentID);
-            req.Timeout = G.Http.Timeout;
             req.ReadWriteTimeout = G.Http.Timeout;
-            req.KeepAlive = false;
-            if ((G.Http.AccessType == AccessTypes.Proxy) && (G.Http.ProxyServerURI != ""))
-            {
-                WebProxy prox = new WebProxy(G.Http.ProxyServerURI + ":" + G.Http.ProxyPort.ToString(), true);
-                if ((G.Http.ProxyPassword != "") && (G.Http.ProxyUsername != ""))
-                    prox.Credentials = new NetworkCredential(G.Http.ProxyUsername, G.Http.ProxyPassword, G.Http.ProxyDomain);
-                req.Proxy = prox;
-                req.KeepAlive = true;
-            }
-            else if (G.Http.AccessType == AccessTypes.Direct)
-            {
-                req.Proxy = null;
-            }
             return req;
         }
     }
