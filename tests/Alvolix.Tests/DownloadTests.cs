@@ -90,6 +90,12 @@ namespace Alvolix.Tests
             // core's post-update ran once. Which of its two queries is not checked: the
             // subscription serializer has no packageid, so every package LogonClass reads has id 0.
             Assert.Equal(1.0, Read("price_asx", "SELECT COUNT(*) FROM notes"));
+
+            // The next run finds nothing new, which is no failed download.
+            ClearCallbacks();
+            new DistributeDataClass().DistributeNgzFiles();
+            Assert.Contains(CallbackFlag.SuccessDistributionNoUpdates, flags);
+            Assert.DoesNotContain(CallbackFlag.FailDownload, flags);
         }
 
         [Theory]

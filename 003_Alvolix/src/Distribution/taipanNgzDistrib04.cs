@@ -372,7 +372,9 @@ namespace Alvolix.Distribution
 			ngzFiles = new NgzFiles(G.Cfg.NgzPth);
 			ngzFiles.SortNgzs();
 
-			if (ngzFiles.ngzList.Count == 0)
+			// Only a list that could not be fetched counts as a failed download; a fetched list with
+			// nothing new goes on to "No new updates to process".
+			if (!success && ngzFiles.ngzList.Count == 0)
 			{
 				retVal = GetNGZState.NoNewFiles;
 			}

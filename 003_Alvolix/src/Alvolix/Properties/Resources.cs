@@ -2,42 +2,23 @@ namespace Alvolix.Properties
 {
     /// <summary>
     /// The program's images, in the shape of a generated Resources.Designer.cs. The image files are
-    /// not in the source: each image is a blank placeholder of its size, made once and cached.
+    /// not in the source: each image is a blank placeholder of its size, made anew on each
+    /// call as a resource manager hands out a new object each time (the timers' threads draw them too).
     /// </summary>
     internal class Resources
     {
-        private static readonly System.Collections.Generic.Dictionary<string, object> cache = new System.Collections.Generic.Dictionary<string, object>();
-
         internal Resources()
         {
         }
 
         private static System.Drawing.Bitmap GetBitmap(string name, int size)
         {
-            lock (cache)
-            {
-                object o;
-                if (!cache.TryGetValue(name, out o))
-                {
-                    o = new System.Drawing.Bitmap(size, size);
-                    cache[name] = o;
-                }
-                return (System.Drawing.Bitmap)o;
-            }
+            return new System.Drawing.Bitmap(size, size);
         }
 
         private static System.Drawing.Icon GetIcon(string name)
         {
-            lock (cache)
-            {
-                object o;
-                if (!cache.TryGetValue(name, out o))
-                {
-                    o = System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
-                    cache[name] = o;
-                }
-                return (System.Drawing.Icon)o;
-            }
+            return System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon());
         }
 
         internal static System.Drawing.Bitmap back { get { return GetBitmap("back", 32); } }
