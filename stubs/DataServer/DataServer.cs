@@ -4,8 +4,6 @@
 //
 // Usage: mono DataServer.exe <datafolder> [port]   (port 8765 by default). The data folder holds:
 //   users.txt                 a user a line: name<TAB>password[<TAB>agentid]
-//   subscriptions/<user>.xml  his subscription as the program serializes it (SubscriptionClass);
-//                             without one, or with every package expired, he has none
 //   editions.xml              <editions><edition>..<primarydb>db</primarydb>..</edition></editions>
 //   server.txt                name=value lines: errorlevel, logemail, systemmessage, warningmessage
 //   upgrades/versions.txt     program modules, a line each: file=version,localfolder,type,remotefolder
@@ -18,6 +16,9 @@
 // with the other form fields in .txt).
 // Files are served (with Range) only once a list has offered them: history databases under
 // taipanhistory/<group>/<name>, updates under ngz/<db>/<name>.
+// Subscriptions are kept in memory and set only by a test's own call to Subscribe, in the test's
+// process; started from the command line the server gives nobody a subscription and reads none
+// from files. A user without one, or with every package expired, has none.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -44,6 +45,8 @@ namespace DataServer
         readonly Dictionary<string, Script> scripts;
         // Files a list has offered, by the name they are fetched under.
         readonly Dictionary<string, string> offered = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        // Subscriptions by user, as the program serializes them (SubscriptionClass).
+        readonly Dictionary<string, string> subscriptions = new Dictionary<string, string>();
 
         public Server(string dataFolder, int port)
         {
@@ -84,6 +87,13 @@ namespace DataServer
                     ThreadPool.QueueUserWorkItem(_ => Handle(ctx));
                 }
             }) { IsBackground = true }.Start();
+        }
+
+        // Gives the user the subscription (SubscriptionClass XML); for tests only.
+        public void Subscribe(string user, string subscriptionXml)
+        {
+            lock (this)
+                subscriptions[user] = subscriptionXml;
         }
 
         public void Stop()
@@ -329,8 +339,8 @@ namespace DataServer
         // The user's subscription without its expired packages.
         XElement Subscription(string user)
         {
-            string fn = Path.Combine(data, "subscriptions", user + ".xml");
-            XElement sub = File.Exists(fn) ? XElement.Load(fn) : new XElement("SubscriptionClass", new XElement("Packages"));
+            string xml;
+            XElement sub = subscriptions.TryGetValue(user, out xml) ? XElement.Parse(xml) : new XElement("SubscriptionClass", new XElement("Packages"));
             sub.Descendants("PackageClass")
                 .Where(p => XmlConvert.ToDateTime((string)p.Element("Expiry") ?? "0001-01-01", XmlDateTimeSerializationMode.RoundtripKind).Date < DateTime.Today)
                 .Remove();

@@ -84,9 +84,9 @@ namespace Alvolix.Tests
             p.DBList.Add(new DbClass("core_asx", 2, 1));
             SubscriptionClass sub = new SubscriptionClass();
             sub.Packages.Add(p);
-            Directory.CreateDirectory(Path.Combine(data, "subscriptions"));
-            using (StreamWriter w = new StreamWriter(Path.Combine(data, "subscriptions", "alice.xml")))
-                new SubscriptionClassSerializer().Serialize(w, sub);
+            StringWriter w = new StringWriter();
+            new SubscriptionClassSerializer().Serialize(w, sub);
+            server.Subscribe("alice", w.ToString());
         }
     }
 
