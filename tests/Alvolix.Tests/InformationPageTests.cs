@@ -7,8 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Alvolix.Subscriptions;
 using Alvolix.UnixTzi;
-using Alvolix.Utils;
-using Microsoft.Win32;
 using Pelsalia.Tools;
 using Xunit;
 
@@ -397,46 +395,28 @@ namespace Alvolix.Tests
             }
         }
 
-        // World Clock: each city's time from the program's time zone table (registry tzi, read by
-        // UnixTimeZoneInfo), kept running while the page is open.
+        // World Clock: each city's time now by this machine's zone data, through the program's time
+        // zone table (registry tzi, read by UnixTimeZoneInfo), kept running while the page is open.
         [Fact]
         public void WorldClockShowsTheCitiesTimes()
         {
             TestEnv.Init();
-            string key = @"software\elvonia\" + GlobalProcs.ElvoniaFlavorName + @"\tzi";
-            using (RegistryKey tzi = Registry.CurrentUser.CreateSubKey(key))
+            using (MainForm form = new MainForm())
             {
-                tzi.SetValue("AUS Eastern Standard Time", 600);
-                tzi.SetValue("Eastern Standard Time", -300);
-                tzi.SetValue("South Africa Standard Time", 120);
-                tzi.SetValue("Singapore Standard Time", 480);
-                tzi.SetValue("W. Europe Standard Time", 60);
-            }
-            UnixTimeZoneInfo utzi = G.Cfg.Utzi;
-            G.Cfg.Utzi = new UnixTimeZoneInfo();
-            try
-            {
-                using (MainForm form = new MainForm())
-                {
-                    Func<int, string[]> at = minutes => new[] { 0, 1 }.Select(m => DateTime.UtcNow.AddMinutes(minutes - m).ToString("dd/MM HH:mm")).ToArray();
-                    Click(form, "lblWorldClock");
-                    Enter(form, "pageMktStkTZ");
-                    Assert.Contains(Get<Control>(form, "lblTZ_Sydney").Text, at(600));
-                    Assert.Contains(Get<Control>(form, "lblTZ_Tokyo").Text, at(540));
-                    Assert.Contains(Get<Control>(form, "lblTZ_Bombay").Text, at(330));
-                    Assert.Contains(Get<Control>(form, "lblTZ_London").Text, at(0));
-                    Assert.Contains(Get<Control>(form, "lblTZ_fChicago").Text, at(-360));
-                    Assert.Contains(Get<Control>(form, "lblTZ_fJhb").Text, at(120));
-                    Assert.Equal("World Clock", Get<Control>(form, "lblSubInformation").Text);
-                    Assert.True(Get<Timer>(form, "timerStockTZTick").Enabled);
-                    Raise(Get<TabPage>(form, "pageMktStkTZ"), "OnLeave");
-                    Assert.False(Get<Timer>(form, "timerStockTZTick").Enabled);
-                }
-            }
-            finally
-            {
-                Registry.CurrentUser.DeleteSubKeyTree(key, false);
-                G.Cfg.Utzi = utzi;
+                Func<string, string[]> at = zone => new[] { 0, 1 }.Select(m => TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow.AddMinutes(-m), TimeZoneInfo.FindSystemTimeZoneById(zone)).ToString("dd/MM HH:mm")).ToArray();
+                Click(form, "lblWorldClock");
+                Enter(form, "pageMktStkTZ");
+                Assert.Contains(Get<Control>(form, "lblTZ_Sydney").Text, at("Australia/Sydney"));
+                Assert.Contains(Get<Control>(form, "lblTZ_Tokyo").Text, at("Asia/Tokyo"));
+                Assert.Contains(Get<Control>(form, "lblTZ_Bombay").Text, at("Asia/Kolkata"));
+                Assert.Contains(Get<Control>(form, "lblTZ_London").Text, at("Europe/London"));
+                Assert.Contains(Get<Control>(form, "lblTZ_NewYork").Text, at("America/New_York"));
+                Assert.Contains(Get<Control>(form, "lblTZ_fChicago").Text, at("America/Chicago"));
+                Assert.Contains(Get<Control>(form, "lblTZ_fJhb").Text, at("Africa/Johannesburg"));
+                Assert.Equal("World Clock", Get<Control>(form, "lblSubInformation").Text);
+                Assert.True(Get<Timer>(form, "timerStockTZTick").Enabled);
+                Raise(Get<TabPage>(form, "pageMktStkTZ"), "OnLeave");
+                Assert.False(Get<Timer>(form, "timerStockTZTick").Enabled);
             }
         }
     }

@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using Alvolix.Utils;
+using Microsoft.Win32;
 
 namespace Alvolix.Tests
 {
     /// <summary>
     /// A temporary installation as the program finds it: registry BasePath/DataPath pointing at a
-    /// temp folder whose bin\ holds app.cf7. G.Cfg and G.Http are created once, as Start does.
+    /// temp folder whose bin\ holds app.cf7, and each time zone's offset from UTC now in minutes (tzi)
+    /// from this machine's zone data. G.Cfg and G.Http are created once, as Start does.
     /// </summary>
     public static class TestEnv
     {
@@ -19,6 +22,11 @@ namespace Alvolix.Tests
             File.Copy(Path.Combine(exeDir, "app.cf7"), Path.Combine(BasePath, "bin", "app.cf7"));
             ElvoniaRegFuncs.WriteElvoniaTradApps("BasePath", BasePath);
             ElvoniaRegFuncs.WriteElvoniaTradApps("DataPath", Path.Combine(BasePath, "data"));
+            using (RegistryKey tzi = Registry.CurrentUser.CreateSubKey(@"Software\ELVONIA\" + GlobalProcs.ElvoniaFlavorName + @"\tzi"))
+            {
+                foreach (string z in new[] { "AUS Eastern Standard Time=Australia/Sydney", "Eastern Standard Time=America/New_York", "South Africa Standard Time=Africa/Johannesburg", "Singapore Standard Time=Asia/Singapore", "W. Europe Standard Time=Europe/Berlin" })
+                    tzi.SetValue(z.Split('=')[0], (int)TimeZoneInfo.FindSystemTimeZoneById(z.Split('=')[1]).GetUtcOffset(DateTime.UtcNow).TotalMinutes);
+            }
             new G(null, false);
         }
 
