@@ -274,50 +274,36 @@ namespace Alvolix.Tests
             }
         }
 
-        // Exchanges: each exchange in the colour of its state now, from the exchange information
-        // file in its own time zone; the drill-down shows the state it is in and the one that follows.
+        // Exchanges: each exchange in the colour of its state now, from the shipped exchange
+        // information file in its own time zone; the drill-down shows the state it is in and the one
+        // that follows (the ASX trades 10:00-16:00 Sydney time).
         [Fact]
         public void ExchangesPageShowsEachExchangesStateAndItsDetail()
         {
             TestEnv.Init();
-            string file = Path.Combine(TestEnv.BasePath, "bin", "exchangeinfo.xml");
-            File.WriteAllText(file,
-                "<exchange><asx>" +
-                "<s1><name>Pre-open</name><start>000000</start><end>095959</end><state>closed</state><desc>Orders queue</desc></s1>" +
-                "<s2><name>Normal Trading</name><start>100000</start><end>155959</end><state>open</state><desc>Continuous trading</desc></s2>" +
-                "<s3><name>After Hours</name><start>160000</start><end>235959</end><state>closed</state><desc>Market closed</desc></s3>" +
-                "</asx></exchange>");
-            try
+            using (MainForm form = new MainForm())
             {
-                using (MainForm form = new MainForm())
-                {
-                    DateTime sydney = G.Cfg.Utzi.AdjustedExchangeTimeNow(TZI.AUD);
-                    string[] names = { "Pre-open", "Normal Trading", "After Hours" };
-                    int now = sydney.Hour < 10 ? 0 : (sydney.Hour < 16 ? 1 : 2);
+                DateTime sydney = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById("Australia/Sydney"));
+                int now = sydney.Hour < 10 ? 0 : (sydney.Hour < 16 ? 1 : 2);
 
-                    Click(form, "labelControl20");
-                    Assert.Same(Get<TabPage>(form, "pageExchanges"), form.tabcontrolMain.SelectedTab);
-                    Assert.Equal(now == 1 ? System.Drawing.Color.Green : System.Drawing.Color.Red, Get<Control>(form, "lblASXTitle").ForeColor);
-                    Assert.Equal(System.Drawing.Color.Gray, Get<Control>(form, "lblNASDAQTitle").ForeColor);
+                Click(form, "labelControl20");
+                Assert.Same(Get<TabPage>(form, "pageExchanges"), form.tabcontrolMain.SelectedTab);
+                Assert.Equal(now == 1 ? System.Drawing.Color.Green : System.Drawing.Color.Red, Get<Control>(form, "lblASXTitle").ForeColor);
+                foreach (string exchange in new[] { "lblNASDAQTitle", "labelControl65", "lblSGXTitle", "labelExchDetJhb" })
+                    Assert.NotEqual(System.Drawing.Color.Gray, Get<Control>(form, exchange).ForeColor);
 
-                    Click(form, "pictureExchDetASX");
-                    Enter(form, "pageExchangeDetail");
-                    Assert.Equal("ASX Status Detail", Get<Control>(form, "labelExchDetTitle").Text);
-                    Assert.Equal(now == 1 ? "Open" : "Closed", Get<Control>(form, "labelExhDetStatus").Text);
-                    Assert.Equal(names[now], Get<Control>(form, "labelExchDetCurrentName").Text);
-                    Assert.Equal(names[(now + 1) % 3], Get<Control>(form, "labelExchDetNextName").Text);
-                    Assert.StartsWith(sydney.ToString("dd/MM/yyyy"), Get<Control>(form, "labelExhDetLocalTime").Text);
-                    Assert.True(Get<Timer>(form, "timerExchangeDetTZTick").Enabled);
-                    Raise(Get<TabPage>(form, "pageExchangeDetail"), "OnLeave");
-                    Assert.False(Get<Timer>(form, "timerExchangeDetTZTick").Enabled);
+                Click(form, "pictureExchDetASX");
+                Enter(form, "pageExchangeDetail");
+                Assert.Equal("ASX Status Detail", Get<Control>(form, "labelExchDetTitle").Text);
+                Assert.Equal(new[] { "Closed until 10:00", "Open until 16:00", "Closed until 23:59" }[now], Get<Control>(form, "labelExchDetCurrentStatus").Text);
+                Assert.Equal(new[] { "Open from 10:00", "Closed from 16:00", "Closed from 00:00" }[now], Get<Control>(form, "labelExchDetNextStatus").Text);
+                Assert.StartsWith(sydney.ToString("dd/MM/yyyy"), Get<Control>(form, "labelExhDetLocalTime").Text);
+                Assert.True(Get<Timer>(form, "timerExchangeDetTZTick").Enabled);
+                Raise(Get<TabPage>(form, "pageExchangeDetail"), "OnLeave");
+                Assert.False(Get<Timer>(form, "timerExchangeDetTZTick").Enabled);
 
-                    Click(form, "simpleButton7");
-                    Assert.Same(Get<TabPage>(form, "pageInformation"), form.tabcontrolMain.SelectedTab);
-                }
-            }
-            finally
-            {
-                File.Delete(file);
+                Click(form, "simpleButton7");
+                Assert.Same(Get<TabPage>(form, "pageInformation"), form.tabcontrolMain.SelectedTab);
             }
         }
 

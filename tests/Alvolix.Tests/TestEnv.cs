@@ -7,8 +7,8 @@ namespace Alvolix.Tests
 {
     /// <summary>
     /// A temporary installation as the program finds it: registry BasePath/DataPath pointing at a
-    /// temp folder whose bin\ holds app.cf7, and each time zone's offset from UTC now in minutes (tzi)
-    /// from this machine's zone data. G.Cfg and G.Http are created once, as Start does.
+    /// temp folder whose bin\ holds app.cf7 and exchangeinfo.xml, and each time zone's offset from UTC
+    /// now in minutes (tzi) from this machine's zone data. G.Cfg and G.Http are created once, as Start does.
     /// </summary>
     public static class TestEnv
     {
@@ -19,7 +19,8 @@ namespace Alvolix.Tests
             Directory.CreateDirectory(Path.Combine(BasePath, "bin"));
             Directory.CreateDirectory(Path.Combine(BasePath, "data", "bin"));
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(exeDir, "app.cf7"), Path.Combine(BasePath, "bin", "app.cf7"));
+            foreach (string f in new[] { "app.cf7", "exchangeinfo.xml" })
+                File.Copy(Path.Combine(exeDir, f), Path.Combine(BasePath, "bin", f));
             ElvoniaRegFuncs.WriteElvoniaTradApps("BasePath", BasePath);
             ElvoniaRegFuncs.WriteElvoniaTradApps("DataPath", Path.Combine(BasePath, "data"));
             using (RegistryKey tzi = Registry.CurrentUser.CreateSubKey(@"Software\ELVONIA\" + GlobalProcs.ElvoniaFlavorName + @"\tzi"))
