@@ -24,9 +24,10 @@ namespace Alvolix.Tests
             return (T)typeof(MainProcess).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mp);
         }
 
-        // Main's MainProcess, started minimised in manual mode: it keeps its Run-key entry, and the
-        // tray menu shows and hides the main window and pauses the automatic checks. (Exit ends
-        // the test host's message loops, so it is not clicked here.)
+        // Main's MainProcess, started minimised in manual mode: it keeps its Run-key entry, the
+        // tray menu shows and hides the main window and pauses the automatic checks, and a left
+        // click on the tray icon shows the main window again. (Exit ends the test host's message
+        // loops, so it is not clicked here.)
         [Fact]
         public void StartKeepsTheSettingsAndTheTrayMenuActs()
         {
@@ -53,6 +54,15 @@ namespace Alvolix.Tests
                 Assert.False(mform.Visible);
                 pause.PerformClick();
                 Assert.True(pause.Checked);
+
+                // The left button let go on the icon, as Mono's tray window hands it on: Click
+                // with plain EventArgs, then MouseClick.
+                NotifyIcon icon = Field<NotifyIcon>(mp, "m_notifyicon");
+                typeof(NotifyIcon).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(icon, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                Assert.True(mform.Visible);
+                Assert.True(pause.Checked);
+                Assert.Same(icon, Field<NotifyIcon>(mp, "m_notifyicon"));
             }
             finally
             {

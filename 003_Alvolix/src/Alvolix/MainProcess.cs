@@ -877,8 +877,8 @@ namespace Alvolix
                 m_notifyicon.Icon = Alvolix.Properties.Resources.transmit_icon;
                 m_notifyicon.ContextMenu = m_menu;
                 // A single click and a double click both go to the same handler.
-                m_notifyicon.Click += new EventHandler(m_notifyicon_DoubleClick);
-                m_notifyicon.DoubleClick += new EventHandler(m_notifyicon_DoubleClick);
+                m_notifyicon.MouseClick += new MouseEventHandler(m_notifyicon_DoubleClick);
+                m_notifyicon.MouseDoubleClick += new MouseEventHandler(m_notifyicon_DoubleClick);
                 m_notifyicon.Visible = true;
             } catch (Exception ex) {
                 Console.WriteLine("Error creating the m_notifyicon");
