@@ -6,7 +6,10 @@ using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Text;
+using System.Threading;
+using System.Windows.Forms;
 using Alvolix.Distribution;
+using Alvolix.Flags;
 using Alvolix.Utils;
 using Microsoft.Win32;
 using Pelsalia.Data;
@@ -70,6 +73,51 @@ namespace Alvolix.Tests
             Assert.Contains("There were failures distributing to related databases", messages);
             Assert.Contains(AmiBrokerTools.Status, s => s.Message == "AmiBroker must be 5.30.4.5108 or above");
             Assert.Empty(Process.GetProcessesByName("Broker"));
+        }
+
+        // Synchronize as MainProcess starts it (toggleThirdPartyBegin: ThirdPartyProcs.ProcessThirdParty
+        // on its own thread, reporting to ngCallbackProc): the sync's end reaches MainProcess's state
+        // and the main window, the status and the Synchronize button back at rest, on a success and on
+        // a failure (AmiBroker below the minimum version).
+        [Fact]
+        public void TheSyncsEndReachesMainProcessAndTheWindow()
+        {
+            TestEnv.Init();
+            ElvoniaRegFuncs.WriteElvoniaTradApps("FirstRun", true);
+            ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
+            MainProcess mp = new MainProcess(false, WindowStartStateType.Minimised, false);
+            try
+            {
+                typeof(MainProcess).GetMethod("ShowELVONIA", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mp, null);
+                MainForm form = StartTests.Field<MainForm>(mp, "mform");
+                Button sync = InformationPageTests.Get<Button>(form, "btnSynchronize");
+                foreach (var run in new[] { Tuple.Create("6.0.0.6000", UpdateStateType.success_ThirdParty, "The synchronization completed successfully"),
+                    Tuple.Create("5.20.0.0", UpdateStateType.thirdPartyFailed, "The last synchronization failed!") })
+                {
+                    ResetSync();
+                    NewInstallation(run.Item1);
+                    NewWorkspace(1);
+                    typeof(MainProcess).GetMethod("toggleThirdPartyBegin", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(mp, new object[] { true });
+                    Assert.Equal("Cancel Synchronize", sync.Text);
+                    Thread thread = StartTests.Field<Thread>(mp, "thirdpartyThread");
+                    while (thread.IsAlive)
+                        Application.DoEvents();
+                    Application.DoEvents();
+                    Assert.Equal(run.Item2, form.CurrentUpdateState);
+                    Assert.Equal(run.Item3, InformationPageTests.Get<Control>(form, "labelStatusTop").Text);
+                    Assert.Equal("Synchronize", sync.Text);
+                    Assert.True(sync.Enabled);
+                    Assert.False(StartTests.Field<bool>(mp, "currentlyDoingThirdPartySync"));
+                }
+            }
+            finally
+            {
+                G.Cfg.NgProgressProc = null;   // startThirdPartyThread pointed it at this MainProcess
+                foreach (string f in new[] { "m_notifyicon", "mform" })
+                    if (StartTests.Field<System.ComponentModel.Component>(mp, f) != null)
+                        StartTests.Field<System.ComponentModel.Component>(mp, f).Dispose();
+                mp.Dispose();
+            }
         }
 
         // Market Master export (MarketMaster.Process, which nothing in the program calls): the files

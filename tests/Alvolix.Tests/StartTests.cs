@@ -19,7 +19,7 @@ namespace Alvolix.Tests
             Assert.Equal(WindowStartStateType.NoneSpecified, Startup.ParseSwitches(new string[0], out startUpdate));
         }
 
-        private static T Field<T>(MainProcess mp, string name)
+        internal static T Field<T>(MainProcess mp, string name)
         {
             return (T)typeof(MainProcess).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mp);
         }

@@ -1,6 +1,6 @@
 namespace Alvolix {
     /// <summary>
-    /// Sent as the first argument of NgCallbackHandler. Values run from 0 to 56 with no gaps, so
+    /// Sent as the first argument of NgCallbackHandler. Values run from 0 to 51 with no gaps, so
     /// new flags should be appended to keep existing numbers unchanged.
     /// </summary>
     public enum CallbackFlag {
@@ -60,10 +60,10 @@ namespace Alvolix {
         SuccessThirdPartySync = 49,
         FailThirdPartyEXCEPTION = 50,
         Update = 51,
-        pdDistributeTPStart = 52,
-        pdLogLine = 53,
-        pdDistributeTPFail = 54,
-        pdDistributeTPOK = 55,
-        pdDistributeTPNothing = 56,
+        pdDistributeTPStart = StartedThirdPartySync,
+        pdLogLine = WriteToLog,
+        pdDistributeTPFail = FailThirdPartyEXCEPTION,
+        pdDistributeTPOK = SuccessThirdPartySync,
+        pdDistributeTPNothing = SuccessThirdPartySync,
     }
 }
