@@ -167,15 +167,12 @@ namespace Alvolix.Tests
             return messages;
         }
 
-        // A fresh user_amibroker.ngdb; the program's plug-in files in its bin folder (as installed
-        // with the program); and one client database, abtest (core_ and price_), holding an equity, an
-        // index and a navigation group that AmiBroker gets as a watch list.
+        // A fresh user_amibroker.ngdb and one client database, abtest (core_ and price_), holding an
+        // equity, an index and a navigation group that AmiBroker gets as a watch list.
         internal static void ResetSync()
         {
             TestEnv.Init();
             File.Delete(Path.Combine(TestEnv.BasePath, "data", "bin", "user_amibroker.ngdb"));
-            foreach (string plugin in new[] { "PremiumData-AmiBroker", "PremiumData-AmiBroker64", "PremiumData-AmiBrokerAFL" })
-                WriteVersioned(Path.Combine(TestEnv.BasePath, "bin", plugin + ".dll"), "3.1.0.0");
 
             File.Delete(CoreDb);
             NGDB core = new NGDB(CoreDb);
@@ -250,7 +247,7 @@ namespace Alvolix.Tests
             }
         }
 
-        // A file carrying a Windows version resource, as broker.exe and the plug-in DLLs do.
+        // A file carrying a Windows version resource, as broker.exe does.
         private static void WriteVersioned(string path, string version)
         {
             AssemblyName name = new AssemblyName(Path.GetFileNameWithoutExtension(path));

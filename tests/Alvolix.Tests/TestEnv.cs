@@ -7,8 +7,9 @@ namespace Alvolix.Tests
 {
     /// <summary>
     /// A temporary installation as the program finds it: registry BasePath/DataPath pointing at a
-    /// temp folder whose bin\ holds app.cf7 and exchangeinfo.xml, and each time zone's offset from UTC
-    /// now in minutes (tzi) from this machine's zone data. G.Cfg and G.Http are created once, as Start does.
+    /// temp folder whose bin\ holds app.cf7, exchangeinfo.xml and the plug-in placeholders, and each time
+    /// zone's offset from UTC now in minutes (tzi) from this machine's zone data. G.Cfg and G.Http are
+    /// created once, as Start does.
     /// </summary>
     public static class TestEnv
     {
@@ -21,6 +22,8 @@ namespace Alvolix.Tests
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string f in new[] { "app.cf7", "exchangeinfo.xml" })
                 File.Copy(Path.Combine(exeDir, f), Path.Combine(BasePath, "bin", f));
+            foreach (string plugin in Directory.GetFiles(exeDir, "PremiumData-*.dll"))
+                File.Copy(plugin, Path.Combine(BasePath, "bin", Path.GetFileName(plugin)));
             ElvoniaRegFuncs.WriteElvoniaTradApps("BasePath", BasePath);
             ElvoniaRegFuncs.WriteElvoniaTradApps("DataPath", Path.Combine(BasePath, "data"));
             using (RegistryKey tzi = Registry.CurrentUser.CreateSubKey(@"Software\ELVONIA\" + GlobalProcs.ElvoniaFlavorName + @"\tzi"))
