@@ -10,6 +10,8 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
+using Mono.Unix;
+using Mono.Unix.Native;
 
 namespace Pelsalia.Data
 {
@@ -28,61 +30,83 @@ namespace Pelsalia.Data
     }
 
     /// <summary>
-    /// Swaps the header of the program's database files while SQLite has them open. Files are
-    /// counted by full path, so a file opened twice (or attached) keeps SQLite's header until the
-    /// last user closes it. A file that is new or empty when opened gets the program's header too.
+    /// Swaps the header of the program's database files while SQLite has them open. A file is known
+    /// by its device and inode, not by its path: a file moved away while open (Re-download moves it
+    /// to .bak) stays its own file, and a new file at its path is opened by the header it has. Each
+    /// swapped file is held open, and its header goes back through that handle wherever it now
+    /// stands; a file opened twice (or attached) keeps SQLite's header until the last user closes it.
+    /// A file that is new or empty when opened gets the program's header too.
     /// </summary>
     internal static class SafsHeader
     {
         private static readonly byte[] Program = Encoding.ASCII.GetBytes("Alvolix SAFS 31");
         private static readonly byte[] Sqlite = Encoding.ASCII.GetBytes("SQLite format 3");
-        private static readonly Dictionary<string, int> users = new Dictionary<string, int>();
+        private static readonly Dictionary<string, Held> users = new Dictionary<string, Held>();
 
-        /// <summary>Returns the path to pass to Release, or null when the file is left alone.</summary>
+        private sealed class Held
+        {
+            internal UnixStream File;
+            internal int Users;
+        }
+
+        /// <summary>Returns the key to pass to Release, or null when the file is left alone.</summary>
         internal static string Acquire(string path)
         {
             if (string.IsNullOrEmpty(path) || path.Trim().ToLower() == ":memory:")
                 return null;
-            path = Path.GetFullPath(path);
+            UnixStream file;
+            try
+            {
+                file = new UnixFileInfo(Path.GetFullPath(path)).Open(FileMode.OpenOrCreate, FileAccess.ReadWrite, FilePermissions.DEFFILEMODE);
+            }
+            catch (Exception)
+            {
+                return null;
+            }
             lock (users)
             {
-                int n;
-                if (users.TryGetValue(path, out n))
-                    users[path] = n + 1;
-                else if (!File.Exists(path) || new FileInfo(path).Length == 0 || Swap(path, Program, Sqlite))
-                    users[path] = 1;
+                Stat st;
+                Syscall.fstat(file.Handle, out st);
+                string key = st.st_dev + ":" + st.st_ino;
+                Held held;
+                if (users.TryGetValue(key, out held))
+                    held.Users++;
+                else if (file.Length == 0 || Swap(file, Program, Sqlite))
+                    users[key] = new Held { File = file, Users = 1 };
                 else
-                    return null;
-                return path;
+                    key = null;
+                if (held != null || key == null)
+                    file.Dispose();
+                return key;
             }
         }
 
-        internal static void Release(string path)
+        internal static void Release(string key)
         {
-            if (path == null)
+            if (key == null)
                 return;
             lock (users)
             {
-                if (--users[path] > 0)
+                Held held = users[key];
+                if (--held.Users > 0)
                     return;
-                users.Remove(path);
-                Swap(path, Sqlite, Program);
+                users.Remove(key);
+                Swap(held.File, Sqlite, Program);
+                held.File.Dispose();
             }
         }
 
-        private static bool Swap(string path, byte[] from, byte[] to)
+        private static bool Swap(UnixStream file, byte[] from, byte[] to)
         {
-            if (!File.Exists(path))
-                return false;
             byte[] head = new byte[from.Length];
-            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                if (fs.Read(head, 0, head.Length) != head.Length || !head.SequenceEqual(from))
-                    return false;
+            if (file.ReadAtOffset(head, 0, head.Length, 0) != head.Length || !head.SequenceEqual(from))
+                return false;
             // The swap is no change to the data: the file keeps its time of last write.
-            DateTime written = File.GetLastWriteTimeUtc(path);
-            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.ReadWrite))
-                fs.Write(to, 0, to.Length);
-            File.SetLastWriteTimeUtc(path, written);
+            Stat st;
+            Syscall.fstat(file.Handle, out st);
+            file.WriteAtOffset(to, 0, to.Length, 0);
+            Syscall.futimens(file.Handle, new[] { new Timespec { tv_sec = st.st_atime, tv_nsec = st.st_atime_nsec },
+                new Timespec { tv_sec = st.st_mtime, tv_nsec = st.st_mtime_nsec } });
             return true;
         }
     }

@@ -169,6 +169,37 @@ namespace Alvolix.Tests
         }
 
         /// <summary>
+        /// Re-download from the Master Database page (MainForm's handler) of two databases, one of
+        /// them still held open by the update run's upgrade check as UpgradeProcs leaves it: both
+        /// come back as working databases and the next run updates them.
+        /// </summary>
+        [Fact]
+        public void RedownloadedDatabasesTakeTheNextUpdate()
+        {
+            // Of the order the subscription allows, so the upgrade check keeps it (open).
+            ServeHistory("price_asx", "pricecurrent", PriceTables("CREATE TABLE databaseinfo (dbid INTEGER, dborder INTEGER, generationdate REAL, dbstartdate REAL)",
+                "INSERT INTO databaseinfo VALUES (1, 1, 0, 0)"));
+            Assert.Equal(CallbackFlag.SuccessDownloadNewDbWithDistrib, Download(false));
+            new UpgradeProcs { callback = Callback }.RunupgradeCheck();
+            using (MainForm form = new MainForm())
+            {
+                // As MainProcess's update run: its history check downloads what is missing.
+                form.ToggleUpdate += delegate { Download(false); };
+                InformationPageTests.Enter(form, "pageDatabase");
+                foreach (System.Data.DataRow r in ((System.Data.DataTable)InformationPageTests.Get<DevExpress.XtraGrid.GridControl>(form, "gridControlDatabases").DataSource).Rows)
+                    r["selected"] = true;
+                InformationPageTests.Click(form, "mnuItemRedownload");
+            }
+            Assert.Equal(CallbackFlag.SuccessDownloadNewDbWithDistrib, flags.Last());
+            Assert.Equal(1.0, Read("core_asx", "SELECT COUNT(*) FROM asset"));
+
+            ClearCallbacks();
+            new DistributeDataClass().DistributeNgzFiles();
+            Assert.Contains(CallbackFlag.SuccessDistribution, flags);
+            Assert.Equal(2.5, Read("price_asx", "SELECT close FROM pricecurrent WHERE date = " + todayDate));
+        }
+
+        /// <summary>
         /// One history download as MainProcess.startDBDownloadThread starts it, for SegmentedType 0
         /// (parallel) or another value; its last callback flag. With cancel, the parallel run is
         /// cancelled on the first progress of a download.
