@@ -125,13 +125,23 @@ namespace DataServer
                     Serve(ctx.Request, res, File.ReadAllBytes(file));
                 else
                     res.StatusCode = 404;
+                res.Close();
             }
             catch (Exception e)
             {
+                // A client that drops the connection (a cancelled download) ends this request only;
+                // its headers may be sent already.
                 Console.Error.WriteLine(e);
-                res.StatusCode = 500;
+                try
+                {
+                    res.StatusCode = 500;
+                    res.Close();
+                }
+                catch (Exception)
+                {
+                    res.Abort();
+                }
             }
-            res.Close();
         }
 
         // userdetails: the encrypted form username, password, hwkey, machid, agentid, ... (LogonClass).

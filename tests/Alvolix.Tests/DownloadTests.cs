@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -146,11 +147,7 @@ namespace Alvolix.Tests
         [Fact]
         public void CancelStopsTheDownloadAndTheNextRunResumes()
         {
-            // Big enough that the first download is under way when it is cancelled.
-            byte[] noise = new byte[1 << 20];
-            new Random(1).NextBytes(noise);
-            string blob = "INSERT INTO padding VALUES (X'" + BitConverter.ToString(noise).Replace("-", "") + "')";
-            ServeHistory("core", "core", "CREATE TABLE padding (b BLOB)", blob);
+            ServeHistory("core", "core", "CREATE TABLE padding (b BLOB)", Padding());
 
             Assert.Equal(CallbackFlag.UserAborted, Download(true, true));
 
@@ -166,6 +163,47 @@ namespace Alvolix.Tests
             Assert.Equal(CallbackFlag.SuccessDownloadNewDbWithDistrib, Download(true));
             Assert.Equal(File.ReadAllBytes(Path.Combine(data, "work", "core.ngdb")), File.ReadAllBytes(Installed("core")));
             Assert.Contains(messages, m => m.Contains("(resumed)"));
+        }
+
+        /// <summary>
+        /// The single download cancelled as MainProcess.DistribAbort does (its thread aborted) drops
+        /// its connection in the middle of the file, and the resumed download's first request drops
+        /// another (under Mono the abort reaches the download as a failed read, and the run resumes
+        /// it from the next server url; a cancel that ends the run is followed by the next run's
+        /// download). The server, its own process as start.sh runs it, serves on: the database is
+        /// installed whole and the next update run completes.
+        /// </summary>
+        [Fact]
+        public void CancelledSingleDownloadCompletesOnTheNextRun()
+        {
+            // price_asx comes first in the single download; big enough to outlast the sockets' buffers.
+            ServeHistory("price_asx", "pricecurrent", PriceTables("CREATE TABLE padding (b BLOB)", Padding(8)));
+            server.Stop();
+            using (Process p = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" {2}", typeof(DataServer.Server).Assembly.Location, data, port))
+                { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                try
+                {
+                    p.StandardOutput.ReadLine();
+                    Download(false, true);
+                    if (!File.Exists(Installed("price_asx")))
+                    {
+                        ClearCallbacks();
+                        Download(false);
+                    }
+                    Assert.Equal(File.ReadAllBytes(Path.Combine(data, "work", "price_asx.ngdb")), File.ReadAllBytes(Installed("price_asx")));
+
+                    ClearCallbacks();
+                    new DistributeDataClass().DistributeNgzFiles();
+                    Assert.Contains(CallbackFlag.SuccessDistribution, flags);
+                    Assert.False(p.HasExited);
+                }
+                finally
+                {
+                    if (!p.HasExited)
+                        p.Kill();
+                }
+            }
         }
 
         /// <summary>
@@ -201,8 +239,8 @@ namespace Alvolix.Tests
 
         /// <summary>
         /// One history download as MainProcess.startDBDownloadThread starts it, for SegmentedType 0
-        /// (parallel) or another value; its last callback flag. With cancel, the parallel run is
-        /// cancelled on the first progress of a download.
+        /// (parallel) or another value; its last callback flag. With cancel, the run is cancelled on
+        /// the first progress of a download.
         /// </summary>
         private CallbackFlag Download(bool parallel, bool cancel = false)
         {
@@ -227,8 +265,17 @@ namespace Alvolix.Tests
                 DownloadNewDBProcs dl = new DownloadNewDBProcs();
                 dl.EventCallback = Callback;
                 Thread t = new Thread(dl.Start);
+                ManualResetEvent progressed = new ManualResetEvent(false);
+                G.Cfg.NgProgressProc = (bar, percent) =>
+                {
+                    if (cancel && bar == 0 && percent > 0 && percent < 100)
+                        progressed.Set();
+                };
                 t.Start();
+                if (cancel && progressed.WaitOne(60000))
+                    t.Abort();
                 Assert.True(t.Join(60000));
+                G.Cfg.NgProgressProc = null;
             }
             lock (flags)
                 return flags.Last();
@@ -308,6 +355,14 @@ namespace Alvolix.Tests
                 fs.Write(BitConverter.GetBytes(1), 0, 4);
                 ELVONIA.ExeUtils.LzmaEncode(new MemoryStream(File.ReadAllBytes(fn)), fs);
             }
+        }
+
+        /// <summary>Megabytes of noise: a download of them is under way when it is cancelled.</summary>
+        private static string Padding(int megabytes = 1)
+        {
+            byte[] noise = new byte[megabytes << 20];
+            new Random(1).NextBytes(noise);
+            return "INSERT INTO padding VALUES (X'" + BitConverter.ToString(noise).Replace("-", "") + "')";
         }
 
         private static string Md5Hex(byte[] b)
