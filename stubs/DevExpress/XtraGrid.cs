@@ -66,7 +66,14 @@ namespace DevExpress.XtraGrid
                 col.DataPropertyName = gc.FieldName;
                 col.HeaderText = gc.OptionsColumn.ShowCaption ? (string.IsNullOrEmpty(gc.Caption) ? gc.FieldName : gc.Caption) : "";
                 col.ToolTipText = gc.ToolTip;
-                col.Width = gc.Width;
+                // As the real grid's ColumnAutoWidth: the columns share the grid's width by their widths.
+                if (view.OptionsView.ColumnAutoWidth)
+                {
+                    col.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                    col.FillWeight = Math.Max(1, gc.Width);
+                }
+                else
+                    col.Width = gc.Width;
                 col.ReadOnly = check != null || !Editable(gc);
                 col.Resizable = gc.OptionsColumn.AllowSize ? DataGridViewTriState.True : DataGridViewTriState.False;
                 col.SortMode = view.OptionsCustomization.AllowSort && gc.OptionsColumn.AllowSort != DefaultBoolean.False
@@ -240,6 +247,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsView
     {
+        public bool ColumnAutoWidth { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
         public bool RowAutoHeight { get; set; }
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
