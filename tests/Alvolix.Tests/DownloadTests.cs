@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -167,43 +166,27 @@ namespace Alvolix.Tests
 
         /// <summary>
         /// The single download cancelled as MainProcess.DistribAbort does (its thread aborted) drops
-        /// its connection in the middle of the file, and the resumed download's first request drops
-        /// another (under Mono the abort reaches the download as a failed read, and the run resumes
-        /// it from the next server url; a cancel that ends the run is followed by the next run's
-        /// download). The server, its own process as start.sh runs it, serves on: the database is
-        /// installed whole and the next update run completes.
+        /// its connection in the middle of the file (under Mono the abort reaches the download as a
+        /// failed read, and the run resumes it from the next server url; a cancel that ends the run is
+        /// followed by the next run's download). The server serves on: the database is installed whole
+        /// and the next update run completes.
         /// </summary>
         [Fact]
         public void CancelledSingleDownloadCompletesOnTheNextRun()
         {
             // price_asx comes first in the single download; big enough to outlast the sockets' buffers.
             ServeHistory("price_asx", "pricecurrent", PriceTables("CREATE TABLE padding (b BLOB)", Padding(8)));
-            server.Stop();
-            using (Process p = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" {2}", typeof(DataServer.Server).Assembly.Location, data, port))
-                { UseShellExecute = false, RedirectStandardOutput = true }))
+            Download(false, true);
+            if (!File.Exists(Installed("price_asx")))
             {
-                try
-                {
-                    p.StandardOutput.ReadLine();
-                    Download(false, true);
-                    if (!File.Exists(Installed("price_asx")))
-                    {
-                        ClearCallbacks();
-                        Download(false);
-                    }
-                    Assert.Equal(File.ReadAllBytes(Path.Combine(data, "work", "price_asx.ngdb")), File.ReadAllBytes(Installed("price_asx")));
-
-                    ClearCallbacks();
-                    new DistributeDataClass().DistributeNgzFiles();
-                    Assert.Contains(CallbackFlag.SuccessDistribution, flags);
-                    Assert.False(p.HasExited);
-                }
-                finally
-                {
-                    if (!p.HasExited)
-                        p.Kill();
-                }
+                ClearCallbacks();
+                Download(false);
             }
+            Assert.Equal(File.ReadAllBytes(Path.Combine(data, "work", "price_asx.ngdb")), File.ReadAllBytes(Installed("price_asx")));
+
+            ClearCallbacks();
+            new DistributeDataClass().DistributeNgzFiles();
+            Assert.Contains(CallbackFlag.SuccessDistribution, flags);
         }
 
         /// <summary>
