@@ -267,7 +267,8 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A combo box; EditValue set before the items exist is selected once they do.</summary>
+    /// <summary>A combo box; EditValue is the current item. A value set before the items exist is
+    /// selected once they do, and from then on the selection is the value.</summary>
     public class ComboBoxEdit : ComboBox
     {
         object editValue;
@@ -288,7 +289,10 @@ namespace DevExpress.XtraEditors
                 return;
             int i = Items.IndexOf(editValue);
             if (i >= 0)
+            {
                 SelectedIndex = i;
+                editValue = null;
+            }
             else if (DropDownStyle != ComboBoxStyle.DropDownList)
                 Text = Convert.ToString(editValue);
         }

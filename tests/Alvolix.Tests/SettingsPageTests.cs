@@ -87,19 +87,26 @@ namespace Alvolix.Tests
             }
         }
 
+        // The window on screen: the page shows the stored choice, and opening it (its combos made
+        // then) writes nothing over it.
         [Fact]
-        public void PerformanceSettingsAreSaved()
+        public void PerformanceSettingsAreShownAndSaved()
         {
             TestEnv.Init();
-            ElvoniaRegFuncs.WriteElvoniaTradApps("ThreadPriority", 4);
+            ElvoniaRegFuncs.WriteElvoniaTradApps("ThreadPriority", 3);
             ElvoniaRegFuncs.WriteElvoniaTradApps("SegmentedType", 1);
             using (MainForm form = new MainForm())
             {
+                form.Show();
                 Click(form, "pictureBox11");
+                Application.DoEvents();
                 ComboBoxEdit cpu = Find<ComboBoxEdit>(form, "cboThreadUsage");
                 ComboBoxEdit type = Find<ComboBoxEdit>(form, "cboSegmentedDownloadType");
-                Assert.Equal("Highest", cpu.EditValue);
+                Assert.True(cpu.IsHandleCreated);
+                Assert.Equal("Above Average", cpu.EditValue);
                 Assert.Equal("Single", type.EditValue);
+                Assert.Equal(3, Convert.ToInt32(Reg("ThreadPriority", 0)));
+                Assert.Equal(1, Convert.ToInt32(Reg("SegmentedType", 0)));
 
                 cpu.SelectedIndex = 1;
                 type.SelectedIndex = 0;
