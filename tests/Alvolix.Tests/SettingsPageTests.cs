@@ -148,6 +148,8 @@ namespace Alvolix.Tests
             }
         }
 
+        // The window on screen: an edit shows Save and the warning inside their group; focus
+        // coming back to the page keeps what is being typed; a blank field saves nothing.
         [Fact]
         public void LogInDetailsAreSavedAndBlankOnesRefused()
         {
@@ -156,20 +158,35 @@ namespace Alvolix.Tests
             G.Cfg.Password = NgUtils.EnDeCode("stored pw");
             using (MainForm form = new MainForm())
             {
+                form.Show();
                 Click(form, "pictureBox14");
                 TextEdit user = Find<TextEdit>(form, "txtUsername");
                 TextEdit pw = Find<TextEdit>(form, "txtPassword1");
+                Control group = Find<Control>(form, "groupControl7");
+                Control save = Find<Control>(form, "btnPasswordSave");
+                Control warning = Find<Control>(form, "lblPasswordWarning");
                 Assert.Equal("stored user", user.Text);
                 Assert.Equal("stored pw", pw.Text);
                 Assert.Equal('*', pw.Properties.PasswordChar);
+                Assert.False(save.Visible);
 
-                user.Text = " ";
-                Assert.False(Find<Control>(form, "btnPasswordSave").Enabled);
+                user.Text = "new user";
+                pw.Text = "";
+                Assert.True(save.Visible);
+                Assert.True(warning.Visible);
+                Assert.False(save.Enabled);
+                Assert.True(group.ClientRectangle.Contains(save.Bounds));
+                Assert.True(group.ClientRectangle.Contains(warning.Bounds));
                 Click(form, "btnPasswordSave");
                 Assert.Equal("stored user", G.Cfg.UserName);
 
-                user.Text = "new user";
+                pw.Text = "new";
+                typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Find<TabPage>(form, "pageSettingsLogin"), new object[] { EventArgs.Empty });
+                Assert.Equal("new user", user.Text);
+                Assert.Equal("new", pw.Text);
                 pw.Text = "new pw";
+                Assert.True(save.Enabled);
+                Assert.False(warning.Visible);
                 Click(form, "btnPasswordSave");
                 ConfigELVONIA reloaded = new ConfigELVONIA(null);
                 Assert.Equal("new user", reloaded.UserName);

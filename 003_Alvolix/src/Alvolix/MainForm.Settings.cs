@@ -408,9 +408,16 @@ namespace Alvolix
 
         #region Log-in details
 
+        /// <summary>
+        /// Focus coming back to the page keeps what the user is typing: an edit not yet saved
+        /// shows the Save button.
+        /// </summary>
         private void pageSettingsLogin_Enter(object sender, EventArgs e)
         {
-            ShowStoredSettings(this.pageSettingsLogin);
+            if (!this.btnPasswordSave.Visible)
+            {
+                ShowStoredSettings(this.pageSettingsLogin);
+            }
         }
 
         private void txtUsername_EditValueChanged(object sender, EventArgs e)
@@ -425,7 +432,8 @@ namespace Alvolix
 
         /// <summary>
         /// An edit shows the Save button; it stays disabled, with the warning shown, until both
-        /// user name and password hold a non-blank character.
+        /// user name and password hold a non-blank character. The group, laid out for the fields
+        /// alone, grows to show them.
         /// </summary>
         private void SetPasswordSaveState()
         {
@@ -434,6 +442,7 @@ namespace Alvolix
                 return;
             }
             bool valid = this.txtUsername.Text.Trim().Length > 0 && this.txtPassword1.Text.Trim().Length > 0;
+            this.groupControl7.Height = this.btnPasswordSave.Bottom + this.btnPasswordSave.Margin.Bottom;
             this.btnPasswordSave.Visible = true;
             this.btnPasswordSave.Enabled = valid;
             this.lblPasswordWarning.Visible = !valid;
