@@ -120,6 +120,43 @@ namespace Alvolix.Tests
             }
         }
 
+        // A completed update (SuccessDistribution reaching ngCallbackProc) is followed by the sync in
+        // scheduled mode (1), where the Update Mode page shows "Synchronize Related Databases at the
+        // same time" ticked, and not in manual mode (0).
+        [Fact]
+        public void AScheduledUpdateThatCompletesIsFollowedByTheSync()
+        {
+            TestEnv.Init();
+            ElvoniaRegFuncs.WriteElvoniaTradApps("FirstRun", true);
+            MainProcess mp = new MainProcess(false, WindowStartStateType.Minimised, false);
+            try
+            {
+                typeof(MainProcess).GetMethod("ShowELVONIA", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mp, null);
+                ResetSync();
+                NewInstallation("6.0.0.6000");
+                string db = NewWorkspace(1);
+                foreach (int mode in new[] { 0, 1 })
+                {
+                    ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", mode);
+                    mp.ngCallbackProc(CallbackFlag.SuccessDistribution, 0, 0, "", true);
+                    Assert.Equal(mode == 1, StartTests.Field<bool>(mp, "currentlyDoingThirdPartySync"));
+                }
+                Thread thread = StartTests.Field<Thread>(mp, "thirdpartyThread");
+                while (thread.IsAlive)
+                    Application.DoEvents();
+                Assert.Equal(new[] { "BHP", "XJO" }, Symbols(db).Keys.OrderBy(k => k));
+            }
+            finally
+            {
+                ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
+                G.Cfg.NgProgressProc = null;
+                foreach (string f in new[] { "m_notifyicon", "mform" })
+                    if (StartTests.Field<System.ComponentModel.Component>(mp, f) != null)
+                        StartTests.Field<System.ComponentModel.Component>(mp, f).Dispose();
+                mp.Dispose();
+            }
+        }
+
         // Market Master export (MarketMaster.Process, which nothing in the program calls): the files
         // queued in the mmdailyupdate table of a subscribed price_mm database are written into the
         // Market Master folder named in Market Master's registry settings, and their rows deleted.

@@ -3083,9 +3083,9 @@ namespace Alvolix
                         }
                         catch { }
 
-                        // The synchronisation queued by toggleThirdPartyPlusUpdateBegin starts
-                        // here, without the thread check.
-                        if (doSyncAfterUpdate)
+                        // The synchronisation queued by toggleThirdPartyPlusUpdateBegin, or after
+                        // an update at the user-set time (mode 1), starts here, without the thread check.
+                        if (syncType == 1 || doSyncAfterUpdate)
                         {
                             toggleThirdPartyBegin(false);
                         }
