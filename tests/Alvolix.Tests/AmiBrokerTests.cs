@@ -78,21 +78,26 @@ namespace Alvolix.Tests
         // Synchronize as MainProcess starts it (toggleThirdPartyBegin: ThirdPartyProcs.ProcessThirdParty
         // on its own thread, reporting to ngCallbackProc): the sync's end reaches MainProcess's state
         // and the main window, the status and the Synchronize button back at rest, on a success and on
-        // a failure (AmiBroker below the minimum version).
+        // a failure (AmiBroker below the minimum version). The Related Databases box then names
+        // AmiBroker where its plug-in is installed, and shows the date of the successful sync.
         [Fact]
         public void TheSyncsEndReachesMainProcessAndTheWindow()
         {
             TestEnv.Init();
             ElvoniaRegFuncs.WriteElvoniaTradApps("FirstRun", true);
             ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
+            ElvoniaRegFuncs.WriteElvoniaTradApps("ThirdPartSync", "AmiBroker", DateTime.MinValue);   // no sync yet
             MainProcess mp = new MainProcess(false, WindowStartStateType.Minimised, false);
             try
             {
                 typeof(MainProcess).GetMethod("ShowELVONIA", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mp, null);
                 MainForm form = StartTests.Field<MainForm>(mp, "mform");
                 Button sync = InformationPageTests.Get<Button>(form, "btnSynchronize");
-                foreach (var run in new[] { Tuple.Create("6.0.0.6000", UpdateStateType.success_ThirdParty, "The synchronization completed successfully"),
-                    Tuple.Create("5.20.0.0", UpdateStateType.thirdPartyFailed, "The last synchronization failed!") })
+                Control lastSync = InformationPageTests.Get<Control>(form, "lblThirdNewDataList");
+                Application.DoEvents();
+                Assert.Equal("No", lastSync.Text);
+                foreach (var run in new[] { Tuple.Create("6.0.0.6000", UpdateStateType.success_ThirdParty, "The synchronization completed successfully", "AmiBroker"),
+                    Tuple.Create("5.20.0.0", UpdateStateType.thirdPartyFailed, "The last synchronization failed!", "None") })
                 {
                     ResetSync();
                     NewInstallation(run.Item1);
@@ -108,6 +113,8 @@ namespace Alvolix.Tests
                     Assert.Equal("Synchronize", sync.Text);
                     Assert.True(sync.Enabled);
                     Assert.False(StartTests.Field<bool>(mp, "currentlyDoingThirdPartySync"));
+                    Assert.Equal(run.Item4, InformationPageTests.Get<Control>(form, "lblThirdDBList").Text);
+                    Assert.StartsWith(DateTime.Now.ToShortDateString(), lastSync.Text);
                 }
             }
             finally

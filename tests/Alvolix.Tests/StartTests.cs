@@ -24,7 +24,8 @@ namespace Alvolix.Tests
             return (T)typeof(MainProcess).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mp);
         }
 
-        // Main's MainProcess, started minimised in manual mode: it keeps its Run-key entry, the
+        // Main's MainProcess, started minimised in manual mode after an update that found no
+        // subscription: it keeps its Run-key entry, the main window opens on that update's end state, the
         // tray menu shows and hides the main window and pauses the automatic checks, and a left
         // click on the tray icon shows the main window again. (Exit ends the test host's message
         // loops, so it is not clicked here.)
@@ -35,6 +36,7 @@ namespace Alvolix.Tests
             ElvoniaRegFuncs.WriteElvoniaTradApps("FirstRun", true);
             ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
             ElvoniaRegFuncs.WriteElvoniaTradApps("RunOnStartup", true);
+            ElvoniaRegFuncs.WriteElvoniaTradApps("CurrentState", (int)Flags.UpdateStateType.failedNoSubscription);
             MainProcess mp = new MainProcess(false, WindowStartStateType.Minimised, false);
             try
             {
@@ -50,6 +52,8 @@ namespace Alvolix.Tests
                 show.PerformClick();
                 MainForm mform = Field<MainForm>(mp, "mform");
                 Assert.True(mform.Visible);
+                Application.DoEvents();
+                Assert.Equal("No valid subscription found", InformationPageTests.Get<Control>(mform, "labelStatusTop").Text);
                 hide.PerformClick();
                 Assert.False(mform.Visible);
                 pause.PerformClick();

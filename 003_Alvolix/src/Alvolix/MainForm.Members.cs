@@ -89,7 +89,7 @@ namespace Alvolix
 
         /// <summary>
         /// Refreshes the update mode, the next-update and the last-update labels from the registry
-        /// settings, NextUpdate, PauseChecks and CurrentUpdateState.
+        /// settings, NextUpdate, PauseChecks and CurrentUpdateState, and the Related Databases box.
         /// </summary>
         public void UpdateStatusLabels()
         {
@@ -134,6 +134,12 @@ namespace Alvolix
             // means no update has finished yet.
             DateTime last = ElvoniaRegFuncs.ReadElvoniaTradApps("LastUpdate", DateTime.MinValue);
             this.lblUpdateLastUpdate.Text = "Last Update: " + (last.Year < 1900 ? "Never" : last.ToShortDateString() + " " + last.ToShortTimeString());
+
+            // The Related Databases box: the related programs installed and the last synchronization.
+            string related = ELVONIA_Third_Party_Core.ELVONIAThirdPartyControl.GetThirdPartyDBList();
+            this.lblThirdDBList.Text = related == "" ? "None" : related;
+            DateTime lastSync = ELVONIA_Third_Party_Core.ELVONIAThirdPartyControl.GetThirdPartySyncDate(Distribution.ThirdPartyDB.AmiBroker);
+            this.lblThirdNewDataList.Text = lastSync.Year < 1900 ? "No" : lastSync.ToShortDateString() + " " + lastSync.ToShortTimeString();
         }
 
         /// <summary>

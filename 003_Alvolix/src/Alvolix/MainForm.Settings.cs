@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Alvolix.Utils;
+using ELVONIA_Third_Party_Core;
 
 namespace Alvolix
 {
@@ -33,6 +34,11 @@ namespace Alvolix
             SetAgentGUILabels();
             this.lblProgramVersion.Text = G.Cfg.verStrLong;
             UpdateStatusLabels();
+            SetLabelStatusTop(CurrentUpdateState);
+            // The AmiBroker panel's changes (an installation added or removed) reach the Related Databases box.
+            ELVONIAThirdPartyControl.CallbackToMainAssembly_UpdateGUIEvent update = UpdateStatusLabels;
+            ELVONIAThirdPartyControl.DoCallbackToMainAssembly_UpdateGUI += update;
+            this.Disposed += delegate { ELVONIAThirdPartyControl.DoCallbackToMainAssembly_UpdateGUI -= update; };
         }
 
         private void MainForm_Activated(object sender, EventArgs e)
