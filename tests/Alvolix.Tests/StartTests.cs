@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -74,6 +76,50 @@ namespace Alvolix.Tests
                     if (Field<System.ComponentModel.Component>(mp, f) != null)
                         Field<System.ComponentModel.Component>(mp, f).Dispose();
                 mp.Dispose();
+            }
+        }
+
+        // A new, empty data folder chosen in the dialog MainProcess shows when the data folder
+        // cannot be read is used at the next start: Start lists its databases (none yet) and asks
+        // for no folder again.
+        [Fact]
+        public void ANewEmptyDataFolderIsUsedAtTheNextStart()
+        {
+            TestEnv.Init();
+            object dataPath = ElvoniaRegFuncs.ReadElvoniaTradApps("DataPath", "");
+            string folder = Path.Combine(TestEnv.BasePath, "emptydata");
+            Directory.CreateDirectory(folder);
+            ElvoniaRegFuncs.WriteElvoniaTradApps("FirstRun", true);
+            ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
+            ConfigELVONIA cfg = G.Cfg;
+            MainProcess mp = null;
+            try
+            {
+                InformationPageTests.Answering(f => f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick(), delegate
+                {
+                    Forms.FormBrowseForDB frm = new Forms.FormBrowseForDB(true);
+                    frm.Controls.OfType<TextBox>().Single().Text = folder;
+                    frm.ShowDialog();
+                });
+                G.Cfg = null;
+                Assert.Empty(InformationPageTests.Answering(f => f.DialogResult = DialogResult.Cancel,
+                    () => mp = new MainProcess(false, WindowStartStateType.Minimised, false)).Where(t => t.Contains("Please choose the data folder")));
+                Assert.StartsWith(folder, G.Cfg.DataPth);
+                Assert.NotNull(Field<NotifyIcon>(mp, "m_notifyicon"));
+            }
+            finally
+            {
+                if (mp != null)
+                {
+                    if (Field<System.Timers.Timer>(mp, "timerFormRestart") != null)
+                        Field<System.Timers.Timer>(mp, "timerFormRestart").Stop();
+                    foreach (string f in new[] { "m_notifyicon", "mform" })
+                        if (Field<System.ComponentModel.Component>(mp, f) != null)
+                            Field<System.ComponentModel.Component>(mp, f).Dispose();
+                    mp.Dispose();
+                }
+                ElvoniaRegFuncs.WriteElvoniaTradApps("DataPath", dataPath);
+                G.Cfg = cfg;
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Alvolix.Utils;
 
 namespace Alvolix.Forms
 {
@@ -47,6 +48,7 @@ namespace Alvolix.Forms
     private void btnOK_Click(object sender, EventArgs e)
     {
       ElvoniaRegFuncs.WriteElvoniaTradApps("DataPath", txtPath.Text);
+      NgUtils.ChkDir(NgUtils.AppendTrailingChar(txtPath.Text, '\\') + @"bin\");
     }
   }
 }
