@@ -51,7 +51,7 @@ namespace DevExpress.XtraEditors
         {
             TextOptions o = Appearance.TextOptions;
             AutoSize = autoSizeMode == LabelAutoSizeMode.Horizontal
-                || (autoSizeMode == LabelAutoSizeMode.Default && o.HAlignment == HorzAlignment.Default && o.WordWrap != WordWrap.Wrap);
+                || (autoSizeMode == LabelAutoSizeMode.Default && o.WordWrap != WordWrap.Wrap);
             if (autoSizeMode == LabelAutoSizeMode.Vertical)
                 Height = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak).Height + Padding.Vertical;
         }
@@ -59,6 +59,14 @@ namespace DevExpress.XtraEditors
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); FitSize(); }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); FitSize(); }
         protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (autoSizeMode == LabelAutoSizeMode.Vertical) FitSize(); }
+
+        // Sized to its text and anchored right only, the label keeps its right edge (the one asked for, or its own as it grows).
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (AutoSize && (Anchor & (AnchorStyles.Left | AnchorStyles.Right)) == AnchorStyles.Right)
+                x = (x == Left && width == PreferredWidth ? Right : x + width) - PreferredWidth;
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
     }
 
     public class SimpleButton : Button
