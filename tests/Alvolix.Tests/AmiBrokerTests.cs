@@ -120,10 +120,7 @@ namespace Alvolix.Tests
             finally
             {
                 G.Cfg.NgProgressProc = null;   // startThirdPartyThread pointed it at this MainProcess
-                foreach (string f in new[] { "m_notifyicon", "mform" })
-                    if (StartTests.Field<System.ComponentModel.Component>(mp, f) != null)
-                        StartTests.Field<System.ComponentModel.Component>(mp, f).Dispose();
-                mp.Dispose();
+                StartTests.Close(mp);
             }
         }
 
@@ -157,10 +154,7 @@ namespace Alvolix.Tests
             {
                 ElvoniaRegFuncs.WriteElvoniaTradApps("SyncSetting", 0);
                 G.Cfg.NgProgressProc = null;
-                foreach (string f in new[] { "m_notifyicon", "mform" })
-                    if (StartTests.Field<System.ComponentModel.Component>(mp, f) != null)
-                        StartTests.Field<System.ComponentModel.Component>(mp, f).Dispose();
-                mp.Dispose();
+                StartTests.Close(mp);
             }
         }
 

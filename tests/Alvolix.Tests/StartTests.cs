@@ -26,6 +26,15 @@ namespace Alvolix.Tests
             return (T)typeof(MainProcess).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mp);
         }
 
+        // The tray icon and the main window go with the MainProcess, so none is left behind for the next test.
+        internal static void Close(MainProcess mp)
+        {
+            foreach (string f in new[] { "m_notifyicon", "mform" })
+                if (Field<System.ComponentModel.Component>(mp, f) != null)
+                    Field<System.ComponentModel.Component>(mp, f).Dispose();
+            mp.Dispose();
+        }
+
         // Main's MainProcess, started minimised in manual mode after an update that found no
         // subscription: it keeps its Run-key entry, the main window opens on that update's end state, the
         // tray menu shows and hides the main window and pauses the automatic checks, and a left
@@ -72,10 +81,7 @@ namespace Alvolix.Tests
             }
             finally
             {
-                foreach (string f in new[] { "m_notifyicon", "mform" })
-                    if (Field<System.ComponentModel.Component>(mp, f) != null)
-                        Field<System.ComponentModel.Component>(mp, f).Dispose();
-                mp.Dispose();
+                Close(mp);
             }
         }
 
@@ -113,10 +119,7 @@ namespace Alvolix.Tests
                 {
                     if (Field<System.Timers.Timer>(mp, "timerFormRestart") != null)
                         Field<System.Timers.Timer>(mp, "timerFormRestart").Stop();
-                    foreach (string f in new[] { "m_notifyicon", "mform" })
-                        if (Field<System.ComponentModel.Component>(mp, f) != null)
-                            Field<System.ComponentModel.Component>(mp, f).Dispose();
-                    mp.Dispose();
+                    Close(mp);
                 }
                 ElvoniaRegFuncs.WriteElvoniaTradApps("DataPath", dataPath);
                 G.Cfg = cfg;
