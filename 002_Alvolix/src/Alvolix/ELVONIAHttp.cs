@@ -453,6 +453,7 @@ namespace Alvolix
                         {
                             //MD5 Did not compare
                             result = "Bad MD5";
+                            File.Delete(pn);
 
                             cfg.AddMbLine(string.Format("MD5 Error: {0}::{1}", urlDescription, fileName), true, false, true);
                         }
