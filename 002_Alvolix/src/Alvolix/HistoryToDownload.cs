@@ -47,10 +47,11 @@ namespace Alvolix
                 s = s.Replace("price_", "").Replace("core_","");
             else
             {
-                // Names without a price or core prefix must contain an underscore, or Substring
-                // throws.
+                // Names without a price or core prefix keep the text before the first underscore,
+                // or the whole name when there is none.
                 int i = s.IndexOf("_");
-                s = s.Substring(0, i);
+                if (i >= 0)
+                    s = s.Substring(0, i);
             }
             return s;
         }
