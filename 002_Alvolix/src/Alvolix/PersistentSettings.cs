@@ -252,6 +252,8 @@ namespace Alvolix
         [OnDeserializing]
         private void OnDeserializing(StreamingContext context)
         {
+            AmibrokerWatchLists = new List<string>();
+            ValidNgzDBs = new List<ValidDBClass>();
             UIShowCursorLabel = true;
             ShowMainToolbar = true;
             ShowBookToolbar = true;
@@ -707,6 +709,7 @@ namespace Alvolix
         }
     }
 
+    [Serializable]
     public class AutoHelpStateObject
     {
         public int TopicID;
