@@ -74,7 +74,7 @@ namespace Pelsalia.Tools
         DatabaseFullName = fi.FullName;
         // Strips the extension, e.g. "prices.db" becomes "prices"; Replace removes every
         // occurrence of that text.
-        this.DatabaseShortName = fi.Name.Replace(fi.Extension, "");
+        this.DatabaseShortName = fi.Extension.Length > 0 ? fi.Name.Replace(fi.Extension, "") : fi.Name;
         // Makes sure the folder exists before the connection creates the file in it.
         Directory.CreateDirectory(fi.DirectoryName);
       }
@@ -252,14 +252,20 @@ namespace Pelsalia.Tools
     public void ExecProgressSQL(string sql, SQLiteUpdateEventHandler progHandler)
     {
       PelsaliaDBCommand cmd = dbCon.CreateCommand();
-      // The handler is attached only for this statement and removed afterwards; an exception from
-      // ExecuteNonQuery skips the removal and the dispose.
+      // The handler is attached only for this statement and removed afterwards, also when
+      // ExecuteNonQuery throws.
       dbCon.Update += new SQLiteUpdateEventHandler(progHandler);
-      cmd.CommandText = sql;
-      cmd.ExecuteNonQuery();
-      cmd.Dispose();
-      cmd = null; 
-      dbCon.Update -= new SQLiteUpdateEventHandler(progHandler);
+      try
+      {
+        cmd.CommandText = sql;
+        cmd.ExecuteNonQuery();
+      }
+      finally
+      {
+        cmd.Dispose();
+        cmd = null; 
+        dbCon.Update -= new SQLiteUpdateEventHandler(progHandler);
+      }
     }
     public NGTable GetTable(string sSQL)
     {
@@ -302,8 +308,8 @@ namespace Pelsalia.Tools
       // Only one transaction at a time; nesting throws instead of starting a second one.
       if (!this.InTransaction)
       {
-        this.InTransaction = true;
         this.Transaction = dbCon.BeginTransaction();
+        this.InTransaction = true;
         return (this.Transaction);
       }
       else

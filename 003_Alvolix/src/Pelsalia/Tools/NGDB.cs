@@ -327,14 +327,20 @@ namespace Pelsalia.Tools
         public void ExecProgressSQL(string sql, SQLiteUpdateEventHandler progHandler)
         {
             PelsaliaDBCommand dbCmd = dbCon.CreateCommand();
-            // The handler stays attached to the connection if execution throws, because the
-            // removal below is then skipped.
+            // The handler is attached only for this statement and removed afterwards, also when
+            // execution throws.
             dbCon.Update += progHandler;
-            dbCmd.CommandText = sql;
-            dbCmd.ExecuteNonQuery();
-            dbCmd.Dispose();
-            dbCmd = null;
-            dbCon.Update -= progHandler;
+            try
+            {
+                dbCmd.CommandText = sql;
+                dbCmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                dbCmd.Dispose();
+                dbCmd = null;
+                dbCon.Update -= progHandler;
+            }
         }
 
         public NGTable GetTable(string sSQL)
@@ -403,8 +409,8 @@ namespace Pelsalia.Tools
         {
             if (!InTransaction)
             {
-                InTransaction = true;
                 Transaction = dbCon.BeginTransaction();
+                InTransaction = true;
 
                 return Transaction;
             }
