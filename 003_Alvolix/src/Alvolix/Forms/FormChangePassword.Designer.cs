@@ -62,6 +62,7 @@ namespace Alvolix.Forms
       // 
       this.txtPassword.Location = new System.Drawing.Point(131, 75);
       this.txtPassword.Name = "txtPassword";
+      this.txtPassword.Properties.PasswordChar = '*';
       this.txtPassword.Size = new System.Drawing.Size(130, 20);
       this.txtPassword.TabIndex = 2;
       this.txtPassword.EditValueChanged += new System.EventHandler(this.txtPassword_EditValueChanged);
