@@ -39,6 +39,10 @@ namespace Alvolix.Tests
             string install = NewInstallation("6.0.0.6000");
             string db = NewWorkspace(1, "XYZ");
             File.WriteAllText(Path.Combine(install, "Notes", "BHP.txt"), "bought at 40");
+            // AmiBroker's default watch lists: List 0 in use (its file there), List 1 unused.
+            Directory.CreateDirectory(Path.Combine(db, "WatchLists"));
+            File.WriteAllText(Path.Combine(db, "WatchLists", "List 0.tls"), "BHP\r\n");
+            File.WriteAllText(Path.Combine(db, "WatchLists", "index.txt"), "List 0\r\nList 1\r\n");
 
             List<string> messages = Sync();
             Assert.DoesNotContain("There were failures distributing to related databases", messages);
@@ -48,6 +52,7 @@ namespace Alvolix.Tests
             Assert.True(symbols["XJO"].Index);
             Assert.True(File.Exists(Path.Combine(install, "plugins", "PremiumData-AmiBroker.dll")));
             Assert.Equal(new[] { "BHP" }, File.ReadAllLines(Path.Combine(db, "WatchLists", "ASX Shares.tls")));
+            Assert.Equal(new[] { "List 0" }, File.ReadAllLines(Path.Combine(db, "WatchLists", "index.txt")));
 
             NGDB core = new NGDB(CoreDb);
             core.ExecSQL("UPDATE asset SET code='BHPX', lastupdated=2 WHERE assetid=1");
@@ -57,6 +62,22 @@ namespace Alvolix.Tests
             Assert.Equal(new[] { "BHPX", "XJO" }, Symbols(db).Keys.OrderBy(k => k));
             Assert.Contains("bought at 40", File.ReadAllText(Path.Combine(install, "Notes", "BHPX.txt")));
             Assert.Equal(new[] { "BHPX" }, File.ReadAllLines(Path.Combine(db, "WatchLists", "ASX Shares.tls")));
+        }
+
+        // A client database that can't be read (here one without the option details table) fails
+        // the sync, and AmiBroker keeps the symbols it holds from that database.
+        [Fact]
+        public void AClientDatabaseThatFailsLeavesAmiBrokersSymbols()
+        {
+            ResetSync();
+            NewInstallation("6.0.0.6000");
+            string db = NewWorkspace(1, "BHP", "XJO");
+            NGDB core = new NGDB(CoreDb);
+            core.ExecSQL("DROP TABLE assetoptiondetail");
+            core.Close();
+
+            Assert.Contains("There were failures distributing to related databases", Sync());
+            Assert.Equal(new[] { "BHP", "XJO" }, Symbols(db).Keys.OrderBy(k => k));
         }
 
         // An AmiBroker older than 5.30.4.5108 gets no plug-in, and the sync stops on

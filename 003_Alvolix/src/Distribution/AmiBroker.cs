@@ -627,7 +627,7 @@ namespace Alvolix.Distribution
 				string s;
 				string thisline = "";
 				int foundone = 0;
-				string filename = path + '\\' + "Watchlists" + '\\' + "index.txt";
+				string filename = path + '\\' + "WatchLists" + '\\' + "index.txt";
 
 				if (!File.Exists(filename))
 					return;
@@ -640,7 +640,7 @@ namespace Alvolix.Distribution
 					// copied through unchanged.
 					if (s.StartsWith("List "))
 					{
-						if (!File.Exists(path + '\\' + s))
+						if (!File.Exists(path + @"\WatchLists\" + s + ".tls"))
 						{
 							foundone = 1;
 						}
@@ -955,6 +955,8 @@ namespace Alvolix.Distribution
 					}
 					catch
 					{
+						Alvolix.G.Cfg.AddMbLine("AB: Error processing clientdb " + clientdb, true, false, true);
+						throw;
 					}
 					finally
 					{
