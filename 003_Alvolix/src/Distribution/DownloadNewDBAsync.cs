@@ -573,6 +573,7 @@ namespace Alvolix.Distribution
                 {
                     FileStream _in = null;
                     FileStream _out = null;
+                    bool backedUp = false;
                     try
                     {
 
@@ -594,6 +595,7 @@ namespace Alvolix.Distribution
                             // over its name, so the old copy survives a failed decode. Any earlier
                             // .tmp is deleted first because File.Move fails if the target exists.
                             File.Move(decompressNGDBName, decompressNGDBName + ".tmp");
+                            backedUp = true;
                         }
                         _in = new FileStream(decompressNGDBLName, FileMode.Open, FileAccess.Read);
                         _out = new FileStream(decompressNGDBName, FileMode.Create, FileAccess.Write);
@@ -611,6 +613,14 @@ namespace Alvolix.Distribution
                         if (_out != null)
                         {
                             _out.Close();
+                        }
+                        if (_out != null && File.Exists(decompressNGDBName))
+                        {
+                            File.Delete(decompressNGDBName);
+                        }
+                        if (backedUp)
+                        {
+                            File.Move(decompressNGDBName + ".tmp", decompressNGDBName);
                         }
                         G.Cfg.AddMbLine("Exception extracting ngdbName", true);
                         G.Cfg.AddMbLine(exception.ToString(), true);
