@@ -221,6 +221,33 @@ namespace Alvolix.Tests
         }
 
         /// <summary>
+        /// An installed database gone stale (last updated a year ago), its history download turned
+        /// off as a failed download leaves it, is downloaded again over the installed copy. The
+        /// server's archive is cut short (the MD5 it lists is of the cut file), so only the decode
+        /// fails: the installed database stays as it was and opens.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FailedDecodeKeepsTheInstalledDatabase(bool parallel)
+        {
+            Assert.Equal(CallbackFlag.SuccessDownloadNewDbWithDistrib, Download(parallel));
+            NGDB ngdb = new NGDB(Installed("price_asx"));
+            ngdb.ExecSQL("UPDATE lastupdate SET lastdate = " + DateTime.Today.AddYears(-1).ToOADate().ToString(CultureInfo.InvariantCulture));
+            ngdb.Close();
+            DownloadNewDBProcs.DisableDBDownload("asx");
+            byte[] installed = File.ReadAllBytes(Installed("price_asx"));
+            string lzma = Path.Combine(data, "history", "price_asx.lzma");
+            byte[] b = File.ReadAllBytes(lzma);
+            File.WriteAllBytes(lzma, b.Take(b.Length / 2).ToArray());
+
+            Download(parallel);
+
+            Assert.Equal(installed, File.ReadAllBytes(Installed("price_asx")));
+            Assert.Equal(1.0, Read("price_asx", "SELECT COUNT(*) FROM pricecurrent"));
+        }
+
+        /// <summary>
         /// One history download as MainProcess.startDBDownloadThread starts it, for SegmentedType 0
         /// (parallel) or another value; its last callback flag. With cancel, the run is cancelled on
         /// the first progress of a download.

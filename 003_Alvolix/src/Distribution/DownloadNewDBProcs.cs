@@ -306,6 +306,7 @@ namespace Alvolix.Distribution
                 if (File.Exists(ngdblName))
                 {
                     FileStream inFile = null, outFile = null;
+                    bool movedOriginal = false;
                     try
                     {
                         FileInfo fi = new FileInfo(ngdbName);
@@ -316,6 +317,7 @@ namespace Alvolix.Distribution
                             if (File.Exists(ngdbName + ".tmp"))
                                 File.Delete(ngdbName + ".tmp");
                             File.Move(ngdbName, ngdbName + ".tmp");
+                            movedOriginal = true;
                         }
 
                         inFile = new FileStream(ngdblName, FileMode.Open, FileAccess.Read);
@@ -328,7 +330,13 @@ namespace Alvolix.Distribution
                         if (inFile != null)
                             inFile.Close();
                         if (outFile != null)
+                        {
                             outFile.Close();
+                            if (File.Exists(ngdbName))
+                                File.Delete(ngdbName);
+                        }
+                        if (movedOriginal)
+                            File.Move(ngdbName + ".tmp", ngdbName);
                         G.Cfg.AddMbLine("Exception extracting ngdbName", true);
                         G.Cfg.AddMbLine(e.ToString(), true);
                         if (File.Exists(ngdblName))
@@ -525,6 +533,8 @@ namespace Alvolix.Distribution
                     while (dlsofar < size)
                     {
                         currRead = rStream.Read(buffer, 0, bufferSize);
+                        if (currRead <= 0)
+                            throw new IOException("Connection closed before the download completed");
                         //Write the <bytes read in this iteration> # of bytes out to the file
                         fl.Write(buffer, 0, currRead);
                         dlsofar += currRead;
