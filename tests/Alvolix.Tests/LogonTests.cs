@@ -152,6 +152,8 @@ namespace Alvolix.Tests
             string zip = Directory.GetFiles(Path.Combine(data, "logs"), "*.zip").Single();
             Assert.Equal(File.ReadAllBytes(G.Cfg.TempPth + "log.zip"), File.ReadAllBytes(zip));
             Assert.Contains("subject=ELVONIA: alice; Test failure", File.ReadAllLines(Path.ChangeExtension(zip, ".txt")));
+            // The log's date, from its file name (ElvoniaLog.yyyyMMdd.txt) whatever dots its folder holds.
+            Assert.Contains("date=" + Path.GetFileName(G.Cfg.LogFn).Split('.')[1], File.ReadAllLines(Path.ChangeExtension(zip, ".txt")));
             Assert.Contains("\tlogoff\talice\tok\t", File.ReadAllText(Path.Combine(data, "logons.txt")));
             Assert.Equal(0, G.Cfg.Errors);
         }

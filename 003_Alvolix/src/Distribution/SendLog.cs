@@ -38,9 +38,9 @@ namespace Alvolix.Distribution
                 string logPath = (string)logList.GetByIndex(logList.Count - 1);
                 string zipFileName = G.Cfg.TempPth + "log.zip";
                 string logDate = "";
-                // logDate is the text between the first and second dots of the full path, and
+                // logDate is the text between the first and second dots of the file name, and
                 // stays empty if there is no dot.
-                string[] fileStr = logPath.Split('.');
+                string[] fileStr = Path.GetFileName(logPath).Split('.');
                 if (fileStr.Length > 1)
                     logDate = fileStr[1];
                 if (File.Exists(zipFileName))
