@@ -39,10 +39,11 @@ namespace Alvolix.Tests
             Subscribe(DateTime.Today.AddDays(30));
             File.WriteAllText(Path.Combine(data, "editions.xml"),
                 "<editions><edition><id>101530</id><primarydb>price_asx</primarydb><type>EOD</type><tz>AUD</tz><time>18:30</time></edition></editions>");
-            // core's post-update adds a note to price_asx on every run, telling whether the user
-            // holds package 7.
+            // core's post-updates each add a note to price_asx on every run, telling whether the user
+            // holds package 7; the first also names price_us, which this user doesn't have.
             ServeHistory("core", "core", "CREATE TABLE pdupostupdate (postupdateid INTEGER PRIMARY KEY,clientdb TEXT,`table` TEXT,packageids TEXT,truequery TEXT,falsequery TEXT,recordstatus INTEGER,lastupdated INTEGER)",
-                "INSERT INTO pdupostupdate VALUES (1, 'price_asx', 'notes', '7', 'INSERT INTO notes VALUES (''subscribed'')', 'INSERT INTO notes VALUES (''not subscribed'')', 1, 0)");
+                "INSERT INTO pdupostupdate VALUES (1, 'price_asx,price_us', 'notes', '7', 'INSERT INTO notes VALUES (''subscribed'')', 'INSERT INTO notes VALUES (''not subscribed'')', 1, 0)",
+                "INSERT INTO pdupostupdate VALUES (2, 'price_asx', 'notes', '7', 'INSERT INTO notes VALUES (''subscribed'')', 'INSERT INTO notes VALUES (''not subscribed'')', 1, 0)");
             ServeHistory("price_asx", "pricecurrent", PriceTables("INSERT INTO pricecurrent VALUES (1, " + yesterdayDate + ", 1, 2, 0.5, 1.5, 100, 150, 1)"));
             ServeHistory("core_asx", "core", "CREATE TABLE asset (assetid INTEGER, code TEXT)", "INSERT INTO asset VALUES (1, 'BHP')");
             ServeHistory("price_us", "pricecurrent", PriceTables());
@@ -87,9 +88,9 @@ namespace Alvolix.Tests
             Assert.Equal(2.5, Read("price_asx", "SELECT close FROM pricecurrent WHERE date = " + todayDate));
             Assert.Equal(double.Parse(today, CultureInfo.InvariantCulture), Read("price_asx", "SELECT edition FROM lastupdate WHERE item = 'pricecurrent'"));
             Assert.Equal(101530.0, Read("price_asx", "SELECT editionid FROM lastupdate WHERE item = 'pricecurrent'"));
-            // core's post-update ran once. Which of its two queries is not checked: the
+            // core's post-updates ran once each. Which of their two queries is not checked: the
             // subscription serializer has no packageid, so every package LogonClass reads has id 0.
-            Assert.Equal(1.0, Read("price_asx", "SELECT COUNT(*) FROM notes"));
+            Assert.Equal(2.0, Read("price_asx", "SELECT COUNT(*) FROM notes"));
 
             // The next run finds nothing new, which is no failed download.
             ClearCallbacks();

@@ -956,7 +956,8 @@ namespace Alvolix.Distribution
 
 				for (int t = 1; t < dbNames.Length; t++)
 				{
-					db.ExecSQL(string.Format("DETACH d{0}", t));
+					if (dbNames[t].Length > 0 && File.Exists(Alvolix.G.Cfg.SqlDbPth + dbNames[t].Replace(".ngdb", "") + ".ngdb"))
+						db.ExecSQL(string.Format("DETACH d{0}", t));
 				}
 			}
 			finally
