@@ -563,10 +563,10 @@ namespace Distribution {
          }
          TextReader tr = new StreamReader(filename);
          while((s = tr.ReadLine()) != null) {
-            // Only "List " lines are checked against files relative to the workspace path. The
+            // Only "List " lines are checked, against their .tls files in the Watchlists folder. The
             // index is rewritten only when at least one entry was dropped.
             if(s.StartsWith("List ")) {
-               if(File.Exists(path + Path.DirectorySeparatorChar + s) == false) {
+               if(File.Exists(path + Path.DirectorySeparatorChar + "Watchlists" + Path.DirectorySeparatorChar + s + ".tls") == false) {
                   er = 1;
                } else {
                   outs += s + "\r\n";
@@ -762,17 +762,21 @@ namespace Distribution {
 
                         NGDB dbcore = null;
                         dbcore = new NGDB(databaseFilename);
+                        try {
 
-                        // attach the common core db too
-                        databaseFilename = G.Cfg.DataPth + "bin\\" + "core.ngdb";
+                            // attach the common core db too
+                            databaseFilename = G.Cfg.DataPth + "bin\\" + "core.ngdb";
 
-                        dbcore.ExecSQL("ATTACH \"" + databaseFilename + "\" AS core");
+                            dbcore.ExecSQL("ATTACH \"" + databaseFilename + "\" AS core");
 
-                        // Add throws if the same clientdb appears twice for one workspace. The
-                        // dictionary is fresh per workspace.
-                        tablemaxlastupdated.Add(clientdb, new Dictionary<string, double>());
+                            // Add throws if the same clientdb appears twice for one workspace. The
+                            // dictionary is fresh per workspace.
+                            tablemaxlastupdated.Add(clientdb, new Dictionary<string, double>());
 
-                        this.ProcessAssets(ref s, abcodes, abcodeassetid, abcodeclientdb, assetidabcode, clientdbsuffix, assetlastupdateds, ref numinserted, ref numchanges, stocks, LoadArraySingleParam, clientdb, db, dbcore, ABSymbols, ABFunda, ABFutures, ref abversion, workspaceid, tablemaxlastupdated);
+                            this.ProcessAssets(ref s, abcodes, abcodeassetid, abcodeclientdb, assetidabcode, clientdbsuffix, assetlastupdateds, ref numinserted, ref numchanges, stocks, LoadArraySingleParam, clientdb, db, dbcore, ABSymbols, ABFunda, ABFutures, ref abversion, workspaceid, tablemaxlastupdated);
+                        } finally {
+                            dbcore.Close();
+                        }
 
                         s = "Completed " + clientdb + " Running totals: Inserts: " + numinserted + " Changes: " + numchanges +
                             " Deletes: " + numdeletes;
@@ -895,7 +899,7 @@ namespace Distribution {
          foreach(string ab in tablemaxlastupdated.Keys) {
             foreach(KeyValuePair<string,double> kvp in tablemaxlastupdated[ab]) {
                string qr = string.Format(CultureInfo.CreateSpecificCulture("en-us"), "REPLACE INTO workspaceclientdbtableupdates (workspaceid,clientdb,tablename,maxlastupdated) VALUES (" +
-               workspaceid+ ",'" + SqlEscape(ab) + "','" + SqlEscape(kvp.Key) + "'," + kvp.Value + ")");
+               workspaceid+ ",'" + SqlEscape(ab) + "','" + SqlEscape(kvp.Key) + "'," + kvp.Value.ToString(CultureInfo.InvariantCulture) + ")");
                db.ExecSQL(qr);
             }
          }
@@ -1224,11 +1228,11 @@ namespace Distribution {
       foreach(string k in assettables.Keys) {
          NGTable tabx = null;
          // get those updated since last time
-         cmd = "SELECT assetid,lastupdated FROM " + k + " WHERE lastupdated > " + assettables[k];
+         cmd = "SELECT assetid,lastupdated FROM " + k + " WHERE lastupdated > " + assettables[k].ToString(CultureInfo.InvariantCulture);
          if(k == "issuer") {
             // Issuer changes are matched to every asset of that issuer, so renaming an issuer
             // re-exports all of its assets.
-            cmd = "SELECT a1.assetid,i1.lastupdated FROM issuer i1,asset a1 WHERE i1.lastupdated > " + assettables[k] + " AND i1.issuerid=a1.issuerid";
+            cmd = "SELECT a1.assetid,i1.lastupdated FROM issuer i1,asset a1 WHERE i1.lastupdated > " + assettables[k].ToString(CultureInfo.InvariantCulture) + " AND i1.issuerid=a1.issuerid";
          }
 
          if(dbcore.ExistsTable(k) == false) {
