@@ -95,6 +95,7 @@ namespace Alvolix.Distribution
                     {
 
                         Alvolix.ElvoniaRegFuncs.WriteElvoniaTradApps("ThirdPartSync", "AmiBroker", DateTime.Now);
+                        bFatalError = true;
 
                     }
 
@@ -132,8 +133,8 @@ namespace Alvolix.Distribution
 
             }
 
-            // bFatalError is never set to true, so this branch never runs and a successful run
-            // always reports nothing to do.
+            // bFatalError is set to true only when updates were distributed, so this branch reports
+            // success and any other run reports nothing to do.
             if (bFatalError)
             {
 
