@@ -26,7 +26,7 @@ namespace Alvolix.Distribution
         {
 
             bool bIsOK = true;
-            bool bFatalError = false;
+            bool bUpdatesDistributed = false;
 
             // The start callback is always sent, so the caller always sees a start followed by
             // exactly one fail, OK or nothing message unless the thread is aborted.
@@ -95,7 +95,7 @@ namespace Alvolix.Distribution
                     {
 
                         Alvolix.ElvoniaRegFuncs.WriteElvoniaTradApps("ThirdPartSync", "AmiBroker", DateTime.Now);
-                        bFatalError = true;
+                        bUpdatesDistributed = true;
 
                     }
 
@@ -133,9 +133,8 @@ namespace Alvolix.Distribution
 
             }
 
-            // bFatalError is set to true only when updates were distributed, so this branch reports
-            // success and any other run reports nothing to do.
-            if (bFatalError)
+            // A run that distributed updates reports success; any other run reports nothing to do.
+            if (bUpdatesDistributed)
             {
 
                 Alvolix.G.Cfg.NgCallbackProc(Alvolix.CallbackFlag.pdDistributeTPOK, 0, 1, "Related database distribution was succesful", true);
