@@ -28,7 +28,7 @@ namespace Alvolix
 
         public NgCallbackHandler callback = null;
 
-        private SortedList rex = new SortedList();
+        private SortedList upgradeRecords = new SortedList();
         private string amibrokerPath = "";
         private string basePath = "";
         private int agentID = 1;
@@ -103,7 +103,7 @@ namespace Alvolix
                                     ElvoniaGlobals.RunJailBreak = true;
                                 }
 
-                                rex.Add(upgrade.fn + ".lzma", upgrade);
+                                upgradeRecords.Add(upgrade.fn + ".lzma", upgrade);
                             }
                         }
                     }
@@ -120,12 +120,12 @@ namespace Alvolix
                 binCol.CopyTo(binList, 0);
                 ElvoniaRegFuncs.WriteElvoniaTradApps("binList", binList);
             }
-            if (rex.Count > 0)
+            if (upgradeRecords.Count > 0)
             {
                 StringBuilder postData = new StringBuilder("downloadupgradefiles=");
-                for (int i = 0; i < rex.Count; i++)
+                for (int i = 0; i < upgradeRecords.Count; i++)
                 {
-                    ugRec rec = (ugRec)rex.GetByIndex(i);
+                    ugRec rec = (ugRec)upgradeRecords.GetByIndex(i);
                     postData.Append(rec.remoteFolder + rec.fn + ".lzma,");
                 }
                 postData.Length -= 1;
@@ -151,9 +151,9 @@ namespace Alvolix
                     {
                         G.Cfg.AddLogLine("  Download list used during error state:");
 
-                        for (int ii = 0; ii < rex.Count; ii++)
+                        for (int ii = 0; ii < upgradeRecords.Count; ii++)
                         {
-                            ugRec rec = (ugRec)rex.GetByIndex(ii);
+                            ugRec rec = (ugRec)upgradeRecords.GetByIndex(ii);
                             G.Cfg.AddLogLine(rec.remoteFolder + rec.fn + ".lzma");
                         }
                     }
@@ -165,7 +165,7 @@ namespace Alvolix
                 }
             }
             
-            if (rex.Contains("app.cf7.lzma"))
+            if (upgradeRecords.Contains("app.cf7.lzma"))
             {
                 // reset the config object to refresh the server settings
                 NgCallbackHandler handler = G.Cfg.NgCallbackProc;
@@ -174,13 +174,13 @@ namespace Alvolix
                 G.Cfg.NgProgressProc = p;
 
             }
-            return rex.Count;
+            return upgradeRecords.Count;
         }
 
         private bool getUpgradeFiles(int SvrNr, string postdata)
         {
             
-            bool errtest = false;
+            bool upgradeFailed = false;
             List<string> deletelist = new List<string>();
             List<Alvolix.Pairs> verLog = new List<Pairs>();
 
@@ -304,7 +304,7 @@ namespace Alvolix
                     int pos = 0;
                     for (int i = 0; i < filenames.Length; i++)
                     {
-                        ugRec rec = (ugRec)rex[filenames[i]];
+                        ugRec rec = (ugRec)upgradeRecords[filenames[i]];
 
                         pos += sizes[i];
                         md5Remote = binReader.ReadBytes(Utils.NgUtils.MD5_DIGEST_LENGTH);
@@ -350,7 +350,7 @@ namespace Alvolix
                                 {
                                     G.Cfg.AddLogLine(string.Format("Error: Could not delete old backup file {0}", rec.fn));
                                     G.Cfg.IncErrorCount(20000, "Upgrade could not delete backup program", ConfigELVONIA.ELVONIAErrorType.Critical);
-                                    errtest = true;
+                                    upgradeFailed = true;
                                     break;
                                 }
                             }
@@ -361,7 +361,7 @@ namespace Alvolix
                                 {
                                     G.Cfg.AddLogLine(string.Format("Error: Could not delete old download file {0}", rec.fn));
                                     G.Cfg.IncErrorCount(20000, "Upgrade could not delete old download", ConfigELVONIA.ELVONIAErrorType.Critical);
-                                    errtest = true;
+                                    upgradeFailed = true;
                                     break;
                                 }
                             }
@@ -372,7 +372,7 @@ namespace Alvolix
                                 {
                                     G.Cfg.AddLogLine(string.Format("Error: Could not move BIN to backup {0}", rec.fn));
                                     G.Cfg.IncErrorCount(20000, "Upgrade could not move backup program", ConfigELVONIA.ELVONIAErrorType.Critical);
-                                    errtest = true;
+                                    upgradeFailed = true;
                                     break;
                                 }
                             }
@@ -405,7 +405,7 @@ namespace Alvolix
 
                                     G.Cfg.AddLogLine(string.Format("Error: Incorrect version number downloaded {0}", rec.fn ));
                                     G.Cfg.IncErrorCount(20000, "Bad upgrade file version", ConfigELVONIA.ELVONIAErrorType.Critical);
-                                    errtest = true;
+                                    upgradeFailed = true;
                                     break;
                                 }
                             }
@@ -415,7 +415,7 @@ namespace Alvolix
                             {
                                 G.Cfg.AddLogLine(string.Format("Error: Unable to move new downloaded file to BIN folder {0}", rec.fn));
                                 G.Cfg.IncErrorCount(20000, "Unable to move new program version", ConfigELVONIA.ELVONIAErrorType.Critical);
-                                errtest = true;
+                                upgradeFailed = true;
                                 break;
                             }
 
@@ -428,12 +428,12 @@ namespace Alvolix
                         {
                             G.Cfg.AddLogLine(string.Format("Error: MD5 error for downloaded file {0}", rec.fn));
                             G.Cfg.IncErrorCount(20000, "MD5 upgrade file version", ConfigELVONIA.ELVONIAErrorType.Critical);
-                            errtest = true;
+                            upgradeFailed = true;
                             break;
                         }
                     }
 
-                    if (errtest)
+                    if (upgradeFailed)
                     {
                         // --> restore the temp folders files <-- UPGRADE FAIL WITH A ROLLBACK!! :(
                         ElvoniaGlobals.RequireRestart = 0;
@@ -499,7 +499,7 @@ namespace Alvolix
             }
             else
             {
-                errtest = true;
+                upgradeFailed = true;
             }
 
             if (response != null)
@@ -507,7 +507,7 @@ namespace Alvolix
                 response.Close();
             }
 
-            return !errtest;
+            return !upgradeFailed;
         }
 
         private string ConfirmFolderIsOnWindowsDrive(string targetPath)
@@ -709,9 +709,9 @@ namespace Alvolix
             }
         }
 
-        private void addLine(int formID, string msg, int parama2)
+        private void addLine(int formID, string msg, int param2)
         {
-            callback(CallbackFlag.WriteToLog, formID, parama2, msg, true);
+            callback(CallbackFlag.WriteToLog, formID, param2, msg, true);
         }
         private void addLine(int formID, string msg)
         {
