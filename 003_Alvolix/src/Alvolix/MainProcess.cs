@@ -81,7 +81,7 @@ namespace Alvolix
         /// Tick counter for the tray-icon animation. It cycles 0..7 (see
         /// timerAnimateGraphics_Tick).
         /// </summary>
-        int trayIcon=0;
+        int trayIconFrame=0;
 
         bool doneFirstUpdate = false;
         bool inShowingELVONIA = false;
@@ -113,7 +113,7 @@ namespace Alvolix
         private MenuItem mnuDistribute;
         private MenuItem mnuPauseChecks;
         private MenuItem mnuPelsaliaTeam;
-        private int animate;
+        private int globeFrame;
         private bool inAbortState;
         private bool loaded;
         private bool userCancelled;
@@ -275,17 +275,17 @@ namespace Alvolix
         {
             get{
                 DateTime d = G.Cfg.Utzi.AdjustedLocalTimeNow;
-                DateTime def = new DateTime(d.Year,G.Cfg.Utzi.AdjustedLocalTimeNow.Month,G.Cfg.Utzi.AdjustedLocalTimeNow.Day, 20, 0, 0);
-                DateTime y = def;
+                DateTime defaultTime = new DateTime(d.Year,G.Cfg.Utzi.AdjustedLocalTimeNow.Month,G.Cfg.Utzi.AdjustedLocalTimeNow.Day, 20, 0, 0);
+                DateTime storedTime = defaultTime;
                 try
                 {
-                    y = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", def);
+                    storedTime = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", defaultTime);
                 }
                 catch
                 {
-                    y = def;
+                    storedTime = defaultTime;
                 }
-                return y;
+                return storedTime;
             }
         }
         private int httpServer
@@ -587,24 +587,24 @@ namespace Alvolix
             Microsoft.Win32.SystemEvents.SessionEnding += new Microsoft.Win32.SessionEndingEventHandler(OnShutDown);
 
             {
-                string n1 = "";
-                string n2 = "";
+                string overrideUserName = "";
+                string overridePassword = "";
                 // One-shot override credentials. Each value is read, applied and deleted at once
                 // so it is used for one start only. The settings are saved only if either value
                 // was present.
-                n1 = NgRegUtils.readRegValue(Microsoft.Win32.Registry.CurrentUser, "Software\\ELVONIA", "overrideusername", "").ToString();
-                if (n1 != "")
+                overrideUserName = NgRegUtils.readRegValue(Microsoft.Win32.Registry.CurrentUser, "Software\\ELVONIA", "overrideusername", "").ToString();
+                if (overrideUserName != "")
                 {
-                    G.Cfg.UserName = n1;
+                    G.Cfg.UserName = overrideUserName;
                     Alvolix.Utils.NgRegUtils.deleteRegValue(Microsoft.Win32.Registry.CurrentUser, "Software\\ELVONIA", "overrideusername");
                 }
-                n2 = NgRegUtils.readRegValue(Microsoft.Win32.Registry.CurrentUser, "Software\\ELVONIA", "overridepassword", "").ToString();
-                if (n2 != "")
+                overridePassword = NgRegUtils.readRegValue(Microsoft.Win32.Registry.CurrentUser, "Software\\ELVONIA", "overridepassword", "").ToString();
+                if (overridePassword != "")
                 {
-                    G.Cfg.Password = NgUtils.EnDeCode(n2);
+                    G.Cfg.Password = NgUtils.EnDeCode(overridePassword);
                     Alvolix.Utils.NgRegUtils.deleteRegValue(Microsoft.Win32.Registry.CurrentUser, "Software\\ELVONIA", "overridepassword");
                 }
-                if (n2 != "" || n1 != "")
+                if (overridePassword != "" || overrideUserName != "")
                 {
                     G.Cfg.SavePersistentSettings();
                 }
@@ -1251,61 +1251,61 @@ namespace Alvolix
         /// </summary>
         private string NeatTimeToGo(TimeSpan timeToGo)
         {
-            string e;
-            string dhr;
-            string mmin;
+            string hourSuffix;
+            string daySuffix;
+            string minuteSuffix;
             if (timeToGo.Days >= 1)
             {
                 if (timeToGo.Days > 1)
                 {
-                    dhr = "s";
+                    daySuffix = "s";
                 }
                 else
                 {
-                    dhr = "";
+                    daySuffix = "";
                 }
                 if (timeToGo.Hours > 1)
                 {
-                    e = "s";
+                    hourSuffix = "s";
                 }
                 else
                 {
-                    e = "";
+                    hourSuffix = "";
                 }
-                return timeToGo.Days + " day" + dhr + " and " + timeToGo.Hours + " hr" + e;
+                return timeToGo.Days + " day" + daySuffix + " and " + timeToGo.Hours + " hr" + hourSuffix;
 
             }
             else if (timeToGo.TotalMinutes >= 60)
             {
                 if (timeToGo.Hours > 1)
                 {
-                    e = "s";
+                    hourSuffix = "s";
                 }
                 else
                 {
-                    e = "";
+                    hourSuffix = "";
                 }
                 if (timeToGo.Minutes > 1)
                 {
-                    mmin = "s";
+                    minuteSuffix = "s";
                 }
                 else
                 {
-                    mmin = "";
+                    minuteSuffix = "";
                 }
-                return timeToGo.Hours + " hr" + e + " and " + timeToGo.Minutes + " min" + mmin;
+                return timeToGo.Hours + " hr" + hourSuffix + " and " + timeToGo.Minutes + " min" + minuteSuffix;
             }
             else
             {
                 if (timeToGo.Minutes > 1)
                 {
-                    mmin = "s";
+                    minuteSuffix = "s";
                 }
                 else
                 {
-                    mmin = "";
+                    minuteSuffix = "";
                 }
-                return timeToGo.Minutes + " minute" + mmin;
+                return timeToGo.Minutes + " minute" + minuteSuffix;
 
             }
         }
@@ -1354,21 +1354,21 @@ namespace Alvolix
             {
                 CreateMiniTrayForm();
             }
-            string em;
-            WarningIcon popi;
+            string message;
+            WarningIcon icon;
             // These empty or "on schedule" messages count as no warning, so the mini window shows
             // green.
             if (G.Cfg.PS.WarningMessage == "" || G.Cfg.PS.WarningMessage == "Editions currently on schedule." || G.Cfg.PS.WarningMessage == "Editions currently on schedule")
             {
-                em = "Waiting for update";
-                popi = WarningIcon.Green;
+                message = "Waiting for update";
+                icon = WarningIcon.Green;
             }
             else
             {
-                em = G.Cfg.PS.WarningMessage;
-                popi = WarningIcon.Warning;
+                message = G.Cfg.PS.WarningMessage;
+                icon = WarningIcon.Warning;
             }
-            trayform.Popup("...", "...", em, popi, true);
+            trayform.Popup("...", "...", message, icon, true);
             DoTrayFormTick();
 
         }
@@ -1720,7 +1720,7 @@ namespace Alvolix
             currentlyDoingThirdPartySync = true;
             CurrentState = UpdateStateType.inProgress;
             mnuPauseChecks.Visible = false;
-            animate = 0;
+            globeFrame = 0;
             timerAnimateGraphics.Start();
             if (mform != null)
             {
@@ -2051,11 +2051,11 @@ namespace Alvolix
                 {
                     NorMsgBoxEx.Show("Re-starting the application after a major module upgrade...", G.Cfg.Agent.elvoniaProductName, MessageBoxButtons.OK, MessageBoxExIcon.Information, 5000, TimeoutResult.OK, true);
                     G.Cfg.SavePersistentSettings();
-                    Process Process1 = new Process();
-                    Process1.StartInfo.UseShellExecute = true;
-                    Process1.StartInfo.FileName = G.Cfg.BinPth + "procs." + GlobalProcs.ElvoniaFlavorName + ".4.exe";
-                    Process1.StartInfo.Arguments = G.Cfg.UserName;
-                    Process1.Start();
+                    Process helperProcess = new Process();
+                    helperProcess.StartInfo.UseShellExecute = true;
+                    helperProcess.StartInfo.FileName = G.Cfg.BinPth + "procs." + GlobalProcs.ElvoniaFlavorName + ".4.exe";
+                    helperProcess.StartInfo.Arguments = G.Cfg.UserName;
+                    helperProcess.Start();
                     timerAnimateGraphics.Stop();
                     // The app closes on the automatic-close timer, after the helper process has
                     // been started.
@@ -2183,7 +2183,7 @@ namespace Alvolix
             missingDatabases = false;
             CurrentState = UpdateStateType.inProgress;
             mnuPauseChecks.Visible = false;
-            animate = 0;
+            globeFrame = 0;
             timerAnimateGraphics.Start();
             if (mform != null)
             {
@@ -3365,7 +3365,7 @@ namespace Alvolix
             inDownloadNewDB = false;
             Updating = false;
             mnuDistribute.Text = "Check for Updates";
-            animate = 0;
+            globeFrame = 0;
             mnuPauseChecks.Visible = (syncType > 0);
             timerWaitForThreadsToClose.Start();
             if (mform != null)
@@ -3812,23 +3812,23 @@ namespace Alvolix
             }
             if (animateTrayIcon == true && m_notifyicon != null)
             {
-                if (trayIcon == 3)
+                if (trayIconFrame == 3)
                 {
-                    trayIcon++;
+                    trayIconFrame++;
                     m_notifyicon.Icon = Alvolix.Properties.Resources.transmit_w1;
                 }
-                else if (trayIcon == 7)
+                else if (trayIconFrame == 7)
                 {
-                    trayIcon = 0;
+                    trayIconFrame = 0;
                     m_notifyicon.Icon = Alvolix.Properties.Resources.transmit_w2;
                 }
                 else
                 {
-                    trayIcon++;
+                    trayIconFrame++;
                 }
             }
 
-            switch (animate)
+            switch (globeFrame)
             {
                 case 1: { thisimage = Alvolix.Properties.Resources.globe2; break; }
                 case 2: { thisimage = Alvolix.Properties.Resources.globe3; break; }
@@ -3840,10 +3840,10 @@ namespace Alvolix
                 default: { thisimage = Alvolix.Properties.Resources.globe1; break; }
             }
 
-            animate++;
-            if (animate > 7)
+            globeFrame++;
+            if (globeFrame > 7)
             {
-                animate = 0;
+                globeFrame = 0;
             }
 
             if (mform != null && thisimage != null)
@@ -3885,9 +3885,9 @@ namespace Alvolix
                         }
                     }
                 }
-                catch (Exception eee1)
+                catch (Exception ex)
                 {
-                    G.Cfg.AddLogLine("CheckandChangeNISdbHeader: Unable to change header in " + EachFile.FullName + " " + eee1.Message);
+                    G.Cfg.AddLogLine("CheckandChangeNISdbHeader: Unable to change header in " + EachFile.FullName + " " + ex.Message);
 
                 }
                 finally
