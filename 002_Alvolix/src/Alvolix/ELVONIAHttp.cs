@@ -346,19 +346,19 @@ namespace Alvolix
             bool done = false;
             bool served = false;
             int error = 0;
-            int quad = 0;
+            int cascadeIndex = 0;
 
             serversTried = "";
 
             while (!done)
             {
-                quad++;
+                cascadeIndex++;
                 error++;
 
-                if (quad > 4)
-                    quad = 1;
+                if (cascadeIndex > 4)
+                    cascadeIndex = 1;
 
-                int serverNr = cascadeOrder[quad];
+                int serverNr = cascadeOrder[cascadeIndex];
 
                 serversTried = serversTried + string.Format("#{0} ", serverNr);
 

@@ -1040,29 +1040,29 @@ namespace Alvolix
             try
             {
                 // Values outside 0 to 2 are treated as 0, Manual.
-                int ndailymode = Convert.ToInt32(ElvoniaRegFuncs.ReadElvoniaTradApps("SyncSetting", 0));
-                if (ndailymode < 0 || ndailymode > 2)
-                    ndailymode = 0;
-                if (ndailymode == 1)
+                int syncSetting = Convert.ToInt32(ElvoniaRegFuncs.ReadElvoniaTradApps("SyncSetting", 0));
+                if (syncSetting < 0 || syncSetting > 2)
+                    syncSetting = 0;
+                if (syncSetting == 1)
                 {
                     // 8pm today by the adjusted local clock is the default when the stored time is
                     // unreadable.
-                    DateTime tstamp = new DateTime(G.Cfg.Utzi.AdjustedLocalTimeNow.Year, G.Cfg.Utzi.AdjustedLocalTimeNow.Month, G.Cfg.Utzi.AdjustedLocalTimeNow.Day, 20, 0, 0);	// default 8pm
+                    DateTime defaultSyncTime = new DateTime(G.Cfg.Utzi.AdjustedLocalTimeNow.Year, G.Cfg.Utzi.AdjustedLocalTimeNow.Month, G.Cfg.Utzi.AdjustedLocalTimeNow.Day, 20, 0, 0);	// default 8pm
 
-                    DateTime vUserDef = tstamp;
+                    DateTime userSyncTime = defaultSyncTime;
 
                     try
                     {
-                        vUserDef = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", tstamp);
-                        updatemode = "User Selected time: " + vUserDef.TimeOfDay;
+                        userSyncTime = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", defaultSyncTime);
+                        updatemode = "User Selected time: " + userSyncTime.TimeOfDay;
                     }
                     catch
                     {
-                        vUserDef = tstamp;
-                        updatemode = "User Selected time : " + vUserDef.TimeOfDay + " (Corrupted, set to default)";
+                        userSyncTime = defaultSyncTime;
+                        updatemode = "User Selected time : " + userSyncTime.TimeOfDay + " (Corrupted, set to default)";
                     }
                 }
-                else if (ndailymode >= 2)
+                else if (syncSetting >= 2)
                 {
                     updatemode = "Automatic Edition Schedules";
                 }

@@ -95,12 +95,12 @@ namespace Alvolix
       do
       {
 
-        // ffs is rebuilt on every pass because GetBestUrlForPage rewrites it by reference for the
+        // pageUrl is rebuilt on every pass because GetBestUrlForPage rewrites it by reference for the
         // chosen server.
-        string ffs = "elvonia/" + this.URL;
-        this.ServerNum = G.Http.GetBestUrlForPage(ref ffs, this.ServerNum);
+        string pageUrl = "elvonia/" + this.URL;
+        this.ServerNum = G.Http.GetBestUrlForPage(ref pageUrl, this.ServerNum);
 
-        bool success = G.Http.rawGetString(ffs, out data);
+        bool success = G.Http.rawGetString(pageUrl, out data);
         if (success)
         {
           // tbody tags are stripped before caching and before the callback, so the cached copy
@@ -115,12 +115,12 @@ namespace Alvolix
             {
               fn = this.Filename;
             }
-            string fn2 = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ELVONIA\\" + GlobalProcs.ElvoniaFlavorName + "\\temp\\" + fn;
-            if (File.Exists(fn2))
+            string cacheFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\ELVONIA\\" + GlobalProcs.ElvoniaFlavorName + "\\temp\\" + fn;
+            if (File.Exists(cacheFile))
             {
-              File.Delete(fn2);
+              File.Delete(cacheFile);
             }
-            TextWriter tw = new StreamWriter(fn2);
+            TextWriter tw = new StreamWriter(cacheFile);
             tw.Write(data);
             tw.Close();
           }

@@ -202,7 +202,7 @@ namespace Alvolix.Distribution
 										if (tableswritten == 1)
 										{
 
-											DateTime t32 = DateTime.Now;
+											DateTime stepStart = DateTime.Now;
 
 											// Make sure AmiBroker is solid... if found already open will use that
 											// Determines the version of AB also
@@ -245,8 +245,8 @@ namespace Alvolix.Distribution
 											currentProg = 10;
 											UpdateABProgressBar(ref currentProg, ref totalProg, cnt, inc);
 
-											TimeSpan ts = DateTime.Now - t32;
-											t32 = DateTime.Now;
+											TimeSpan ts = DateTime.Now - stepStart;
+											stepStart = DateTime.Now;
 
 											int cnt2 = 0;
 

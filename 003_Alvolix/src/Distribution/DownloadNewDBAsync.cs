@@ -153,7 +153,7 @@ namespace Alvolix.Distribution
 
             int indexOfCurrentServerSelected = -1;
 
-            bool rb = false;
+            bool posted = false;
             while (!gotfile)
             {
                 indexOfCurrentServerSelected++;
@@ -171,14 +171,14 @@ namespace Alvolix.Distribution
 
                 // postData is passed by ref. On success it holds the XML response, and that is
                 // what is parsed below.
-                rb = webrequest.Post(sb.ToString(), ref postData);
+                posted = webrequest.Post(sb.ToString(), ref postData);
 
                 if (cancelled)
                 {
                     break;
                 }
 
-                if (rb)
+                if (posted)
                 {
                     gotfile = true;
 
@@ -215,7 +215,7 @@ namespace Alvolix.Distribution
                 else
                 {
                     // After more than four failed posts the user is asked. Yes resets the count
-                    // for another round of attempts; No ends the loop with rb still false, which
+                    // for another round of attempts; No ends the loop with posted still false, which
                     // leads to FailedDownloadNewDB below.
                     if (count > 4)
                     {
@@ -232,7 +232,7 @@ namespace Alvolix.Distribution
                 }
             }
 
-            if (!rb)
+            if (!posted)
             {
                 goToFinished(CallbackFlag.FailedDownloadNewDB);
                 return;

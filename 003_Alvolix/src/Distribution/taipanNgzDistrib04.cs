@@ -361,11 +361,11 @@ namespace Alvolix.Distribution
 			if (totRateCalc > 0)
 			{
 				totRateCalc = totRateCalc / 1024;
-				TimeSpan timapsed = DateTime.Now - started;
-				int dRate = (int)(totRateCalc / (timapsed.TotalMilliseconds / 1000.0));
+				TimeSpan elapsed = DateTime.Now - started;
+				int dRate = (int)(totRateCalc / (elapsed.TotalMilliseconds / 1000.0));
 
 				Alvolix.G.Cfg.AddLogLine("Total downloaded "
-					+ totRateCalc + "KB in " + string.Format("{0:0.0}", (timapsed.TotalMilliseconds / 1000.0))
+					+ totRateCalc + "KB in " + string.Format("{0:0.0}", (elapsed.TotalMilliseconds / 1000.0))
 					+ " secs.  Rate " + dRate + " KB/sec");
 			}
 
