@@ -49,8 +49,8 @@ namespace Alvolix
         {
             string url = string.Format("{0}{1}", ServerUrls[SvrNr], script);
 
-            byte[] md51 = new byte[16];
-            byte[] md52 = new byte[16];
+            byte[] md51 = new byte[NgUtils.MD5_DIGEST_LENGTH];
+            byte[] md52 = new byte[NgUtils.MD5_DIGEST_LENGTH];
 
             int size = 0;
             int nbfiles = -1;
@@ -138,7 +138,7 @@ namespace Alvolix
                             string name = G.Cfg.NgzPth + flist.GetStr(i);
                             int fsize = (int)flist.GetObj(i);
                             downLoaded += fsize;
-                            md51 = stream.ReadBytes(16);
+                            md51 = stream.ReadBytes(NgUtils.MD5_DIGEST_LENGTH);
                             if (File.Exists(pn))
                                 File.Delete(pn);
                             FileStream fs = new FileStream(pn, FileMode.Create);
@@ -210,8 +210,8 @@ namespace Alvolix
             const int bufferSize = 32768;
             string url = string.Format("{0}getngdbfiles.php", ServerUrls[SvrNr]);
 
-            byte[] md51 = new byte[16];
-            byte[] md52 = new byte[16];
+            byte[] md51 = new byte[NgUtils.MD5_DIGEST_LENGTH];
+            byte[] md52 = new byte[NgUtils.MD5_DIGEST_LENGTH];
 
             int size = 0;
 
@@ -274,7 +274,7 @@ namespace Alvolix
                     string name = G.Cfg.NgzPth + flist.GetStr(i);
                     int fsize = (int)flist.GetObj(i);
                     downLoaded += fsize;
-                    md51 = stream.ReadBytes(16);
+                    md51 = stream.ReadBytes(NgUtils.MD5_DIGEST_LENGTH);
                     if (File.Exists(pn))
                         File.Delete(pn);
                     FileStream fs = new FileStream(pn, FileMode.Create);

@@ -153,10 +153,10 @@ namespace Alvolix
             }
             catch (WebException e)
             {
-                // 416: pn is already as long as the file on the server, or longer. It is dropped so
+                // 416 (range not satisfiable): pn is already as long as the file on the server, or longer. It is dropped so
                 // that the next attempt fetches the file whole.
                 HttpWebResponse res = e.Response as HttpWebResponse;
-                if ((res != null) && ((int)res.StatusCode == 416))
+                if ((res != null) && (res.StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable))
                     File.Delete(pn);
                 return false;
             }

@@ -980,7 +980,7 @@ namespace Alvolix
         {
             get
             {
-                object binList = ElvoniaRegFuncs.ReadElvoniaTradApps("binList", (object)null);
+                object binList = ElvoniaRegFuncs.ReadElvoniaTradApps("binList", null);
                 if (binList == null)
                     return "";
 
@@ -1053,7 +1053,7 @@ namespace Alvolix
 
                     try
                     {
-                        userSyncTime = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", defaultSyncTime);
+                        userSyncTime = ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", defaultSyncTime);
                         updatemode = "User Selected time: " + userSyncTime.TimeOfDay;
                     }
                     catch

@@ -108,7 +108,7 @@ namespace Alvolix
 
             int state = (int)CurrentUpdateState;
             string next;
-            if (state > 0 && state < (int)UpdateStateType.success)
+            if (state > (int)UpdateStateType.notStarted && state < (int)UpdateStateType.success)
             {
                 next = "Currently updating";
             }
@@ -215,7 +215,7 @@ namespace Alvolix
                 this.pictureBoxStatusIcon.BackgroundImage = Resources.green_button;
             }
 
-            if (level > 0 && level < (int)UpdateStateType.success)
+            if (level > (int)UpdateStateType.notStarted && level < (int)UpdateStateType.success)
             {
                 this.labelStatusClickFix.Visible = false;
                 return;
@@ -597,13 +597,13 @@ namespace Alvolix
                 case SubTab.AmibrokerStatus: name = "AmiBroker"; break;
                 default: return;
             }
-            if ((int)subTab < 100)
+            if (subTab < SubTab.InformationSubscription)
             {
                 this.lblSubSettings.Text = name;
                 this.subTabSettings.Visible = true;
                 this.panelBackgroundLineSettings.Visible = true;
             }
-            else if ((int)subTab < 200)
+            else if (subTab < SubTab.AmibrokerStatus)
             {
                 this.lblSubInformation.Text = name;
                 this.subTabInformation.Visible = true;

@@ -38,7 +38,7 @@ namespace Alvolix
             get
             {
                 int state = (int)CurrentUpdateState;
-                return state > 0 && state < (int)UpdateStateType.success;
+                return state > (int)UpdateStateType.notStarted && state < (int)UpdateStateType.success;
             }
         }
 

@@ -204,7 +204,7 @@ namespace Alvolix
                 DateTime n = DateTime.MinValue;
                 try
                 {
-                    n = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("LastUpdate", n);
+                    n = ElvoniaRegFuncs.ReadElvoniaTradApps("LastUpdate", n);
                 }
                 catch
                 {
@@ -279,7 +279,7 @@ namespace Alvolix
                 DateTime storedTime = defaultTime;
                 try
                 {
-                    storedTime = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", defaultTime);
+                    storedTime = ElvoniaRegFuncs.ReadElvoniaTradApps("UserDefinedSyncTime", defaultTime);
                 }
                 catch
                 {
@@ -709,7 +709,7 @@ namespace Alvolix
                 // A saved in-progress or failed state is reset. Only notStarted, negative states
                 // and the success variants survive a restart.
                 CurrentState = (UpdateStateType)ElvoniaRegFuncs.ReadElvoniaTradApps("CurrentState", UpdateStateType.notStarted);
-                if ((int)CurrentState > 0 && CurrentState != UpdateStateType.successButSomeDBMissing && CurrentState != UpdateStateType.successButSomeDBOutOfDate && CurrentState != UpdateStateType.successButSomeNgzsNotProcessed && CurrentState != UpdateStateType.success)
+                if (CurrentState > UpdateStateType.notStarted && CurrentState != UpdateStateType.successButSomeDBMissing && CurrentState != UpdateStateType.successButSomeDBOutOfDate && CurrentState != UpdateStateType.successButSomeNgzsNotProcessed && CurrentState != UpdateStateType.success)
                 {
                     // Assigns the field, not the property, because no main window exists yet.
                     currentState = UpdateStateType.notStarted;
@@ -3345,7 +3345,7 @@ namespace Alvolix
         /// </summary>
         public void CleanUp()
         {
-            if ((int)CurrentState < 0 && CurrentState != UpdateStateType.userAborted )
+            if (CurrentState < UpdateStateType.notStarted && CurrentState != UpdateStateType.userAborted )
             {
 
                 m_notifyicon.Icon = Alvolix.Properties.Resources.transmitFail;

@@ -596,7 +596,7 @@ namespace Alvolix
                 DateTime upgradeSetTo = DateTime.MinValue;
                 try
                 {
-                    upgradeSetTo = (DateTime)ElvoniaRegFuncs.ReadElvoniaTradApps("DelayUpgradeTo", upgradeSetTo);
+                    upgradeSetTo = ElvoniaRegFuncs.ReadElvoniaTradApps("DelayUpgradeTo", upgradeSetTo);
                 }
                 catch
                 {
