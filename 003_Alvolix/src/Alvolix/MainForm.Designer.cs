@@ -1,863 +1,1158 @@
-namespace Alvolix {
-    partial class MainForm {
+namespace Alvolix
+{
+    partial class MainForm
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        public MainForm()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         #region Windows Form Designer generated code
 
         /// <summary>
         /// Required method for Designer support - do not modify
         /// the contents of this method with the code editor.
+        /// The settings run on in InitializeComponentPart2 .. InitializeComponentPart8.
         /// </summary>
-        private void InitializeComponentPart5() {
-            DevExpress.Utils.SuperToolTip superToolTip5 = new DevExpress.Utils.SuperToolTip();
-            DevExpress.Utils.ToolTipTitleItem toolTipTitleItem5 = new DevExpress.Utils.ToolTipTitleItem();
-            DevExpress.Utils.ToolTipItem toolTipItem5 = new DevExpress.Utils.ToolTipItem();
-            DevExpress.Utils.SuperToolTip superToolTip2 = new DevExpress.Utils.SuperToolTip();
-            DevExpress.Utils.ToolTipTitleItem toolTipTitleItem2 = new DevExpress.Utils.ToolTipTitleItem();
-            DevExpress.Utils.ToolTipItem toolTipItem2 = new DevExpress.Utils.ToolTipItem();
-            DevExpress.Utils.SuperToolTip superToolTip3 = new DevExpress.Utils.SuperToolTip();
-            DevExpress.Utils.ToolTipTitleItem toolTipTitleItem3 = new DevExpress.Utils.ToolTipTitleItem();
-            DevExpress.Utils.ToolTipItem toolTipItem3 = new DevExpress.Utils.ToolTipItem();
-            DevExpress.Utils.SuperToolTip superToolTip4 = new DevExpress.Utils.SuperToolTip();
-            DevExpress.Utils.ToolTipTitleItem toolTipTitleItem4 = new DevExpress.Utils.ToolTipTitleItem();
-            DevExpress.Utils.ToolTipItem toolTipItem4 = new DevExpress.Utils.ToolTipItem();
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.lblUpdateLastUpdate = new DevExpress.XtraEditors.LabelControl();
+            this.lblUpdateNextUpdateList = new DevExpress.XtraEditors.LabelControl();
+            this.lblUpdateNextUpdate = new DevExpress.XtraEditors.LabelControl();
+            this.defaultToolTipController1 = new DevExpress.Utils.DefaultToolTipController(this.components);
+            this.picUpdateImage = new System.Windows.Forms.PictureBox();
+            this.groupControl5 = new DevExpress.XtraEditors.GroupControl();
+            this.labelControl12 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl11 = new DevExpress.XtraEditors.LabelControl();
+            this.cboThreadUsage = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.pictureBox3 = new System.Windows.Forms.PictureBox();
+            this.groupControl6 = new DevExpress.XtraEditors.GroupControl();
+            this.btnBrowseForDB = new DevExpress.XtraEditors.SimpleButton();
+            this.lblDatabasePath = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.pictureBox2 = new System.Windows.Forms.PictureBox();
+            this.pictureBoxStatusIcon = new System.Windows.Forms.PictureBox();
+            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
+            this.btnSwitchToMiniView = new DevExpress.XtraEditors.SimpleButton();
+            this.groupBottomLeft = new DevExpress.XtraEditors.GroupControl();
+            this.labelSupportClick = new DevExpress.XtraEditors.LabelControl();
+            this.tabcontrolMain = new System.Windows.Forms.TabControl();
+            this.labelProgramName = new DevExpress.XtraEditors.LabelControl();
+            this.tabSettings = new DevExpress.XtraEditors.PanelControl();
+            this.subTabSettings = new DevExpress.XtraEditors.PanelControl();
+            this.panelBackgroundLineSettings = new DevExpress.XtraEditors.PanelControl();
+            this.tabInformation = new DevExpress.XtraEditors.PanelControl();
+            this.subTabInformation = new DevExpress.XtraEditors.PanelControl();
+            this.tabUpdate = new DevExpress.XtraEditors.PanelControl();
+            this.panelBackgroundLineSubscription = new DevExpress.XtraEditors.PanelControl();
+            this.tabDatabase = new DevExpress.XtraEditors.PanelControl();
+            this.groupStatusTop = new DevExpress.XtraEditors.GroupControl();
+            this.tabTools = new DevExpress.XtraEditors.PanelControl();
+            this.tabRelatedDatabase = new DevExpress.XtraEditors.PanelControl();
+            this.subTabRelatedDB = new DevExpress.XtraEditors.PanelControl();
+            this.panelBackgroundLineRelatedDB = new DevExpress.XtraEditors.PanelControl();
+            this.labelCompanyName = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl53 = new DevExpress.XtraEditors.LabelControl();
+            this.lblProgramVersion = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl42 = new DevExpress.XtraEditors.LabelControl();
+            this.lblUpdateMode = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl13 = new DevExpress.XtraEditors.LabelControl();
+            this.labelRunMode = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl21 = new DevExpress.XtraEditors.LabelControl();
+            this.pageUpdate = new System.Windows.Forms.TabPage();
+            this.pageSettingMain = new System.Windows.Forms.TabPage();
+            this.pageOtherDatabases = new System.Windows.Forms.TabPage();
+            this.pageSettingCompUsage = new System.Windows.Forms.TabPage();
+            this.pageSettingUpdate = new System.Windows.Forms.TabPage();
+            this.pageSettingProgRun = new System.Windows.Forms.TabPage();
+            this.pageSettingsLogin = new System.Windows.Forms.TabPage();
+            this.pageDatabase = new System.Windows.Forms.TabPage();
+            this.pageInformation = new System.Windows.Forms.TabPage();
+            this.pageSubs = new System.Windows.Forms.TabPage();
+            this.pageSettingManualProxy = new System.Windows.Forms.TabPage();
+            this.pageSettingsBaloonTips = new System.Windows.Forms.TabPage();
+            this.pageExchanges = new System.Windows.Forms.TabPage();
+            this.pageEditions = new System.Windows.Forms.TabPage();
+            this.pageHolidays = new System.Windows.Forms.TabPage();
+            this.pageMktStkTZ = new System.Windows.Forms.TabPage();
+            this.pageExchangeDetail = new System.Windows.Forms.TabPage();
+            this.pageTools = new System.Windows.Forms.TabPage();
+            this.pageSubRelatedDBAmibroker = new System.Windows.Forms.TabPage();
+            this.panelControl2 = new DevExpress.XtraEditors.PanelControl();
+            this.panelControl18 = new DevExpress.XtraEditors.PanelControl();
+            this.groupUpdateProgress = new DevExpress.XtraEditors.GroupControl();
+            this.lblViewMasterDatabase = new DevExpress.XtraEditors.LabelControl();
+            this.groupStatusInfo = new DevExpress.XtraEditors.GroupControl();
+            this.labelViewActivityLog = new DevExpress.XtraEditors.LabelControl();
+            this.btnUpdate = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
+            this.btnSynchronize = new DevExpress.XtraEditors.SimpleButton();
+            this.lblViewRelatedDatabases = new DevExpress.XtraEditors.LabelControl();
+            this.grpServiceStatus = new DevExpress.XtraEditors.GroupControl();
+            this.grpSynchronize = new DevExpress.XtraEditors.GroupControl();
+            this.lblSystemMessage = new DevExpress.XtraEditors.LabelControl();
+            this.htmlScheduleInformation2 = new onlyconnect.HtmlEditor();
+            this.lblThirdNewDataList = new DevExpress.XtraEditors.LabelControl();
+            this.lblThirdNewData = new DevExpress.XtraEditors.LabelControl();
+            this.lblThirdDBList = new DevExpress.XtraEditors.LabelControl();
+            this.lblThirdDB = new DevExpress.XtraEditors.LabelControl();
+            this.panelControl4 = new DevExpress.XtraEditors.PanelControl();
+            this.labelControl66 = new DevExpress.XtraEditors.LabelControl();
+            this.picSettProxyConfig = new System.Windows.Forms.PictureBox();
+            this.labelControl40 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox17 = new System.Windows.Forms.PictureBox();
+            this.labelControl35 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl36 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox14 = new System.Windows.Forms.PictureBox();
+            this.pictureBox13 = new System.Windows.Forms.PictureBox();
+            this.labelControl34 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl33 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl32 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox12 = new System.Windows.Forms.PictureBox();
+            this.pictureBox11 = new System.Windows.Forms.PictureBox();
+            this.pictureBox10 = new System.Windows.Forms.PictureBox();
+            this.labelControl7 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl8 = new DevExpress.XtraEditors.LabelControl();
+            this.panelControl5 = new DevExpress.XtraEditors.PanelControl();
+            this.picRelDBMetastockDBFormat = new System.Windows.Forms.PictureBox();
+            this.lblRelDBMetastockDBFormat = new DevExpress.XtraEditors.LabelControl();
+            this.picRelDBtextDBFormat = new System.Windows.Forms.PictureBox();
+            this.lblRelDBtextDBFormat = new DevExpress.XtraEditors.LabelControl();
+            this.picRelDBAmibroker = new System.Windows.Forms.PictureBox();
+            this.lblRelDBAmibroker = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox6 = new System.Windows.Forms.PictureBox();
+            this.labelControl24 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl25 = new DevExpress.XtraEditors.LabelControl();
+            this.panelControl6 = new DevExpress.XtraEditors.PanelControl();
+            this.labelControl10 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl15 = new DevExpress.XtraEditors.LabelControl();
+            this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
+            this.pictureBox7 = new System.Windows.Forms.PictureBox();
+            this.labelControl26 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl27 = new DevExpress.XtraEditors.LabelControl();
+            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.cboSegmentedDownloadType = new DevExpress.XtraEditors.ComboBoxEdit();
+            this.panelControl7 = new DevExpress.XtraEditors.PanelControl();
+            this.labelControl5 = new DevExpress.XtraEditors.LabelControl();
+            this.grpConnectionAttemptTimeout = new DevExpress.XtraEditors.GroupControl();
+            this.labelControl14 = new DevExpress.XtraEditors.LabelControl();
+            this.groupControl3 = new DevExpress.XtraEditors.GroupControl();
+            this.groupControl2 = new DevExpress.XtraEditors.GroupControl();
+            this.pictureBox8 = new System.Windows.Forms.PictureBox();
+            this.labelControl28 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl29 = new DevExpress.XtraEditors.LabelControl();
+            this.simpleButton2 = new DevExpress.XtraEditors.SimpleButton();
+            this.lblTimeOutSeconds = new DevExpress.XtraEditors.LabelControl();
+            this.edtTimeOut = new DevExpress.XtraEditors.SpinEdit();
+            this.rdoServer4 = new DevExpress.XtraEditors.CheckEdit();
+            this.rdoServer3 = new DevExpress.XtraEditors.CheckEdit();
+            this.rdoServer2 = new DevExpress.XtraEditors.CheckEdit();
+            this.rdoServer1 = new DevExpress.XtraEditors.CheckEdit();
+            this.rdoServerDefault = new DevExpress.XtraEditors.CheckEdit();
+            this.chkScheduledUpdateRelatedDBS = new DevExpress.XtraEditors.CheckEdit();
+            this.labelControl19 = new DevExpress.XtraEditors.LabelControl();
+            this.timeEditSingleUpdateTime = new DevExpress.XtraEditors.TimeEdit();
+            this.labelUpdateChoiceOR = new DevExpress.XtraEditors.LabelControl();
+            this.radioGroupUpdateChoice = new DevExpress.XtraEditors.RadioGroup();
+            this.panelControl8 = new DevExpress.XtraEditors.PanelControl();
+            this.groupControl12 = new DevExpress.XtraEditors.GroupControl();
+            this.groupControl10 = new DevExpress.XtraEditors.GroupControl();
+            this.groupControl8 = new DevExpress.XtraEditors.GroupControl();
+            this.pictureBox9 = new System.Windows.Forms.PictureBox();
+            this.labelControl30 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl31 = new DevExpress.XtraEditors.LabelControl();
+            this.simpleButton3 = new DevExpress.XtraEditors.SimpleButton();
+            this.btnResetMiniTrayWindow = new DevExpress.XtraEditors.SimpleButton();
+            this.rdoShowWindowType = new DevExpress.XtraEditors.RadioGroup();
+            this.chkShowProgramAfterLoading = new DevExpress.XtraEditors.CheckEdit();
+            this.chkRunOnWindowsStart = new DevExpress.XtraEditors.CheckEdit();
+            this.panelControl9 = new DevExpress.XtraEditors.PanelControl();
+            this.groupControl7 = new DevExpress.XtraEditors.GroupControl();
+            this.simpleButton4 = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+            this.lblPasswordWarning = new DevExpress.XtraEditors.LabelControl();
+            this.btnShowPasswords = new DevExpress.XtraEditors.SimpleButton();
+            this.btnPasswordSave = new DevExpress.XtraEditors.SimpleButton();
+            this.txtUsername = new DevExpress.XtraEditors.TextEdit();
+            this.lblUsername = new DevExpress.XtraEditors.LabelControl();
+            this.txtPassword1 = new DevExpress.XtraEditors.TextEdit();
+            this.labelControl18 = new DevExpress.XtraEditors.LabelControl();
+            this.lblPasswordEntry = new DevExpress.XtraEditors.LabelControl();
+            this.txtPassword2 = new DevExpress.XtraEditors.TextEdit();
+            this.panelControl3 = new DevExpress.XtraEditors.PanelControl();
+            this.picMasterDBHelp = new System.Windows.Forms.PictureBox();
+            this.btnDBDelete = new DevExpress.XtraEditors.SimpleButton();
+            this.btnDBPause = new DevExpress.XtraEditors.SimpleButton();
+            this.btnDBDownload = new DevExpress.XtraEditors.SimpleButton();
+            this.gridControlDatabases = new DevExpress.XtraGrid.GridControl();
+            this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl6 = new DevExpress.XtraEditors.LabelControl();
+            this.mnuDatabase = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.gridViewDBInfo = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.repCheckBoxActive = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.repositoryItemHyperLinkEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemHyperLinkEdit();
+            this.repTextUneditable = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repCheckBoxDisabled = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+            this.mnuItemRedownload = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuItemDisableDB = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.mnuSelectAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuUnselectAll = new System.Windows.Forms.ToolStripMenuItem();
+            this.colActive = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colFinalOnly = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colDatabase = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colState = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colLastDate = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colLastEdition = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colHyperlinkAction = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colOriginalName = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colisvaliddb = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colExtent = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colSelected = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl11 = new DevExpress.XtraEditors.PanelControl();
+            this.lblWorldClock = new DevExpress.XtraEditors.LabelControl();
+            this.pictureWorldClock = new System.Windows.Forms.PictureBox();
+            this.labelActivityLog = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBoxActivityLog = new System.Windows.Forms.PictureBox();
+            this.labelControl43 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox20 = new System.Windows.Forms.PictureBox();
+            this.labelControl41 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox19 = new System.Windows.Forms.PictureBox();
+            this.labelControl20 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox18 = new System.Windows.Forms.PictureBox();
+            this.labelControl37 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox15 = new System.Windows.Forms.PictureBox();
+            this.pictureBox5 = new System.Windows.Forms.PictureBox();
+            this.labelControl22 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl23 = new DevExpress.XtraEditors.LabelControl();
+            this.panelControl12 = new DevExpress.XtraEditors.PanelControl();
+            this.gridControlSubscriptions = new DevExpress.XtraGrid.GridControl();
+            this.simpleButton5 = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl16 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl17 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox4 = new System.Windows.Forms.PictureBox();
+            this.gridViewSubscriptionStatus = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.gridColumnSub = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumnSubTo = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumnUpdateTo = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl10 = new DevExpress.XtraEditors.PanelControl();
+            this.simpleButton12 = new DevExpress.XtraEditors.SimpleButton();
+            this.groupControl11 = new DevExpress.XtraEditors.GroupControl();
+            this.pictureBox26 = new System.Windows.Forms.PictureBox();
+            this.labelControl81 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl83 = new DevExpress.XtraEditors.LabelControl();
+            this.lblManualProxyDomain = new DevExpress.XtraEditors.LabelControl();
+            this.txtManualProxyDomain = new DevExpress.XtraEditors.TextEdit();
+            this.lblManualProxyPassword = new DevExpress.XtraEditors.LabelControl();
+            this.txtManualProxyPassword = new DevExpress.XtraEditors.TextEdit();
+            this.lblManualProxyUsername = new DevExpress.XtraEditors.LabelControl();
+            this.txtManualProxyUsername = new DevExpress.XtraEditors.TextEdit();
+            this.lblManualProxyUrl = new DevExpress.XtraEditors.LabelControl();
+            this.edtManualProxyPort = new DevExpress.XtraEditors.SpinEdit();
+            this.lblManualProxyPort = new DevExpress.XtraEditors.LabelControl();
+            this.txtManualProxyURI = new DevExpress.XtraEditors.TextEdit();
+            this.rdogrpProxySelect = new DevExpress.XtraEditors.RadioGroup();
+            this.panelControl13 = new DevExpress.XtraEditors.PanelControl();
+            this.groupControl4 = new DevExpress.XtraEditors.GroupControl();
+            this.simpleButton6 = new DevExpress.XtraEditors.SimpleButton();
+            this.pictureBox16 = new System.Windows.Forms.PictureBox();
+            this.labelControl38 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl39 = new DevExpress.XtraEditors.LabelControl();
+            this.chkAnimateTrayIcon = new DevExpress.XtraEditors.CheckEdit();
+            this.chkPopBalloonOnError = new DevExpress.XtraEditors.CheckEdit();
+            this.chkPopBalloonOnDBUpdate = new DevExpress.XtraEditors.CheckEdit();
+            this.chkPopBalloonOnProgUpdate = new DevExpress.XtraEditors.CheckEdit();
+            this.panelControl16 = new DevExpress.XtraEditors.PanelControl();
+            this.pictureExchDetJhb = new System.Windows.Forms.PictureBox();
+            this.labelExchDetJhb = new DevExpress.XtraEditors.LabelControl();
+            this.pictureExchDetSGX = new System.Windows.Forms.PictureBox();
+            this.pictureExchDetNyse = new System.Windows.Forms.PictureBox();
+            this.pictureExchDetNASDAQ = new System.Windows.Forms.PictureBox();
+            this.pictureExchDetASX = new System.Windows.Forms.PictureBox();
+            this.lblSGXTitle = new DevExpress.XtraEditors.LabelControl();
+            this.lblNASDAQTitle = new DevExpress.XtraEditors.LabelControl();
+            this.lblASXTitle = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl65 = new DevExpress.XtraEditors.LabelControl();
+            this.simpleButton7 = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl44 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl45 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox21 = new System.Windows.Forms.PictureBox();
+            this.panelControl15 = new DevExpress.XtraEditors.PanelControl();
+            this.gridControlEditionSched = new DevExpress.XtraGrid.GridControl();
+            this.simpleButton8 = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl46 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl47 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox22 = new System.Windows.Forms.PictureBox();
+            this.gridViewEditionInfo = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repTimeTextEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.gridColumn4 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumn3 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumn5 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridColumn6 = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl14 = new DevExpress.XtraEditors.PanelControl();
+            this.gridControlHolidays = new DevExpress.XtraGrid.GridControl();
+            this.simpleButton9 = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl48 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl49 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox23 = new System.Windows.Forms.PictureBox();
+            this.gridViewHolidays = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.repositoryItemTextEdit3 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemTextEdit2 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.repositoryItemDateEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemDateEdit();
+            this.gridHolColumnDate = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridHolColumnHoliday = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridHolColumnExchange = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gridHolColumnOther = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.panelControl20 = new DevExpress.XtraEditors.PanelControl();
+            this.panelControl21 = new DevExpress.XtraEditors.PanelControl();
+            this.btnBackMarketInfo = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl55 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl56 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox25 = new System.Windows.Forms.PictureBox();
+            this.lblTZ_Wellington = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl67 = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Frankfurt = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Dubai = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl76 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl77 = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Rio = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl79 = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_fKansas = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_fChicago = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_fMontreal = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_fJhb = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl97 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl98 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl86 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl82 = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Toronto = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_NewYork = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_London = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Paris = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Bombay = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Taipei = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl70 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl71 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl72 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl73 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl74 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl75 = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Shanghai = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Singapore = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_HongKong = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Seoul = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Tokyo = new DevExpress.XtraEditors.LabelControl();
+            this.lblTZ_Sydney = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl63 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl62 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl61 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl60 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl59 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl58 = new DevExpress.XtraEditors.LabelControl();
+            this.panelControl22 = new DevExpress.XtraEditors.PanelControl();
+            this.panelControl23 = new DevExpress.XtraEditors.PanelControl();
+            this.simpleButton10 = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl94 = new DevExpress.XtraEditors.LabelControl();
+            this.labelExchDetTitle = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox27 = new System.Windows.Forms.PictureBox();
+            this.labelExchDetCurrentName = new DevExpress.XtraEditors.LabelControl();
+            this.labelExchDetNextName = new DevExpress.XtraEditors.LabelControl();
+            this.labelExchDetNextDesc = new DevExpress.XtraEditors.LabelControl();
+            this.labelExchDetCurrentDesc = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl9 = new DevExpress.XtraEditors.LabelControl();
+            this.labelExchDetNextStatus = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl64 = new DevExpress.XtraEditors.LabelControl();
+            this.labelExchDetCurrentStatus = new DevExpress.XtraEditors.LabelControl();
+            this.labelExhDetStatus = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl57 = new DevExpress.XtraEditors.LabelControl();
+            this.labelExhDetLocalTime = new DevExpress.XtraEditors.LabelControl();
+            this.panelControl17 = new DevExpress.XtraEditors.PanelControl();
+            this.picCalculators = new System.Windows.Forms.PictureBox();
+            this.lblCalculators = new DevExpress.XtraEditors.LabelControl();
+            this.picContContractsSettings = new System.Windows.Forms.PictureBox();
+            this.lblContContractsSettings = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl85 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl87 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox33 = new System.Windows.Forms.PictureBox();
+            this.panelControl24 = new DevExpress.XtraEditors.PanelControl();
+            this.btnAmiBrokerForceDBResync = new DevExpress.XtraEditors.SimpleButton();
+            this.btnAddAmiBrokerInstallation = new DevExpress.XtraEditors.SimpleButton();
+            this.groupControl9 = new DevExpress.XtraEditors.GroupControl();
+            this.bntReinstallAmiBroker = new DevExpress.XtraEditors.SimpleButton();
+            this.btnSubToolsReturn = new DevExpress.XtraEditors.SimpleButton();
+            this.labelControl88 = new DevExpress.XtraEditors.LabelControl();
+            this.labelControl89 = new DevExpress.XtraEditors.LabelControl();
+            this.pictureBox34 = new System.Windows.Forms.PictureBox();
+            this.htmlEditorAmiBroker = new onlyconnect.HtmlEditor();
+            this.lblSettMAIN = new DevExpress.XtraEditors.LabelControl();
+            this.lblSubSettings = new DevExpress.XtraEditors.LabelControl();
+            this.lblInformation = new DevExpress.XtraEditors.LabelControl();
+            this.lblSubInformation = new DevExpress.XtraEditors.LabelControl();
+            this.lblUpdate = new DevExpress.XtraEditors.LabelControl();
+            this.lblDatabase = new DevExpress.XtraEditors.LabelControl();
+            this.lblTools = new DevExpress.XtraEditors.LabelControl();
+            this.lblRelatedDatabase = new DevExpress.XtraEditors.LabelControl();
+            this.lblSubRelatedDB = new DevExpress.XtraEditors.LabelControl();
+            this.labelStatusTop = new DevExpress.XtraEditors.LabelControl();
+            this.labelStatusClickFix = new DevExpress.XtraEditors.LabelControl();
+            this.timerDoAction = new System.Windows.Forms.Timer(this.components);
+            this.timerStockTZTick = new System.Windows.Forms.Timer(this.components);
+            this.timerExchangeDetTZTick = new System.Windows.Forms.Timer(this.components);
+            this.timerExchInfoTick = new System.Windows.Forms.Timer(this.components);
+            this.folderBrowserDialogGeneral = new System.Windows.Forms.FolderBrowserDialog();
+            this.pbCurrent = new DevExpress.XtraEditors.ProgressBarControl();
+            this.pbTotal = new DevExpress.XtraEditors.ProgressBarControl();
+            ((System.ComponentModel.ISupportInitialize)(this.groupUpdateProgress)).BeginInit();
+            this.groupUpdateProgress.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pbCurrent.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pbTotal.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupStatusTop)).BeginInit();
+            this.groupStatusTop.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox4)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupStatusInfo)).BeginInit();
+            this.groupStatusInfo.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.picUpdateImage)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl5)).BeginInit();
+            this.groupControl5.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.cboThreadUsage.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl6)).BeginInit();
+            this.groupControl6.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxStatusIcon)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
+            this.panelControl1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupBottomLeft)).BeginInit();
+            this.groupBottomLeft.SuspendLayout();
+            this.tabcontrolMain.SuspendLayout();
+            this.pageUpdate.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl2)).BeginInit();
+            this.panelControl2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl18)).BeginInit();
+            this.panelControl18.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.grpServiceStatus)).BeginInit();
+            this.grpServiceStatus.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.grpSynchronize)).BeginInit();
+            this.grpSynchronize.SuspendLayout();
+            this.pageSettingMain.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl4)).BeginInit();
+            this.panelControl4.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.picSettProxyConfig)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox17)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox14)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox13)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox12)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox11)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox10)).BeginInit();
+            this.pageOtherDatabases.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl5)).BeginInit();
+            this.panelControl5.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.picRelDBMetastockDBFormat)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picRelDBtextDBFormat)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picRelDBAmibroker)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox6)).BeginInit();
+            this.pageSettingCompUsage.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl6)).BeginInit();
+            this.panelControl6.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl1)).BeginInit();
+            this.groupControl1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.cboSegmentedDownloadType.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox7)).BeginInit();
+            this.pageSettingUpdate.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl7)).BeginInit();
+            this.panelControl7.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.grpConnectionAttemptTimeout)).BeginInit();
+            this.grpConnectionAttemptTimeout.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.edtTimeOut.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl3)).BeginInit();
+            this.groupControl3.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.rdoServer4.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.rdoServer3.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.rdoServer2.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.rdoServer1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.rdoServerDefault.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl2)).BeginInit();
+            this.groupControl2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.chkScheduledUpdateRelatedDBS.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timeEditSingleUpdateTime.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.radioGroupUpdateChoice.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox8)).BeginInit();
+            this.pageSettingProgRun.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl8)).BeginInit();
+            this.panelControl8.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl12)).BeginInit();
+            this.groupControl12.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl10)).BeginInit();
+            this.groupControl10.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.rdoShowWindowType.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl8)).BeginInit();
+            this.groupControl8.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.chkShowProgramAfterLoading.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkRunOnWindowsStart.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox9)).BeginInit();
+            this.pageSettingsLogin.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl9)).BeginInit();
+            this.panelControl9.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl7)).BeginInit();
+            this.groupControl7.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtUsername.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPassword1.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtPassword2.Properties)).BeginInit();
+            this.pageDatabase.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl3)).BeginInit();
+            this.panelControl3.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.picMasterDBHelp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridControlDatabases)).BeginInit();
+            this.mnuDatabase.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewDBInfo)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repCheckBoxActive)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repTextUneditable)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemHyperLinkEdit1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repCheckBoxDisabled)).BeginInit();
+            this.pageInformation.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl11)).BeginInit();
+            this.panelControl11.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureWorldClock)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBoxActivityLog)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox20)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox19)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox18)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox15)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox5)).BeginInit();
+            this.pageSubs.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl12)).BeginInit();
+            this.panelControl12.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridControlSubscriptions)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewSubscriptionStatus)).BeginInit();
+            this.pageSettingManualProxy.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl10)).BeginInit();
+            this.panelControl10.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl11)).BeginInit();
+            this.groupControl11.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.txtManualProxyDomain.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtManualProxyPassword.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtManualProxyUsername.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.edtManualProxyPort.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtManualProxyURI.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.rdogrpProxySelect.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox26)).BeginInit();
+            this.pageSettingsBaloonTips.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl13)).BeginInit();
+            this.panelControl13.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl4)).BeginInit();
+            this.groupControl4.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.chkAnimateTrayIcon.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkPopBalloonOnError.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkPopBalloonOnDBUpdate.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chkPopBalloonOnProgUpdate.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox16)).BeginInit();
+            this.pageExchanges.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl16)).BeginInit();
+            this.panelControl16.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureExchDetJhb)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureExchDetSGX)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureExchDetNyse)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureExchDetNASDAQ)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureExchDetASX)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox21)).BeginInit();
+            this.pageEditions.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl15)).BeginInit();
+            this.panelControl15.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridControlEditionSched)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewEditionInfo)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repTimeTextEdit)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox22)).BeginInit();
+            this.pageHolidays.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl14)).BeginInit();
+            this.panelControl14.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridControlHolidays)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gridViewHolidays)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemDateEdit1.VistaTimeProperties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemDateEdit1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox23)).BeginInit();
+            this.pageMktStkTZ.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl20)).BeginInit();
+            this.panelControl20.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl21)).BeginInit();
+            this.panelControl21.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox25)).BeginInit();
+            this.pageExchangeDetail.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl22)).BeginInit();
+            this.panelControl22.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl23)).BeginInit();
+            this.panelControl23.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox27)).BeginInit();
+            this.pageTools.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl17)).BeginInit();
+            this.panelControl17.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.picCalculators)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picContContractsSettings)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox33)).BeginInit();
+            this.pageSubRelatedDBAmibroker.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl24)).BeginInit();
+            this.panelControl24.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.groupControl9)).BeginInit();
+            this.groupControl9.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox34)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tabSettings)).BeginInit();
+            this.tabSettings.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.subTabSettings)).BeginInit();
+            this.subTabSettings.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelBackgroundLineSettings)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tabInformation)).BeginInit();
+            this.tabInformation.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.subTabInformation)).BeginInit();
+            this.subTabInformation.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tabUpdate)).BeginInit();
+            this.tabUpdate.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelBackgroundLineSubscription)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.tabDatabase)).BeginInit();
+            this.tabDatabase.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tabTools)).BeginInit();
+            this.tabTools.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.tabRelatedDatabase)).BeginInit();
+            this.tabRelatedDatabase.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.subTabRelatedDB)).BeginInit();
+            this.subTabRelatedDB.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelBackgroundLineRelatedDB)).BeginInit();
+            this.SuspendLayout();
             // 
-            // pictureBox19
+            // groupUpdateProgress
             // 
-            this.pictureBox19.Image = global::Alvolix.Properties.Resources.editions64;
-            this.pictureBox19.Location = new System.Drawing.Point(230, 119);
-            this.pictureBox19.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureBox19.Name = "pictureBox19";
-            this.pictureBox19.Size = new System.Drawing.Size(64, 64);
-            this.pictureBox19.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox19.TabIndex = 20;
-            this.pictureBox19.TabStop = false;
-            this.pictureBox19.Click += new System.EventHandler(this.pictureBox19_Click);
-            // 
-            // labelControl20
-            // 
-            this.labelControl20.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.labelControl20.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.labelControl20.Location = new System.Drawing.Point(424, 196);
-            this.labelControl20.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl20.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl20.Name = "labelControl20";
-            this.labelControl20.Size = new System.Drawing.Size(60, 16);
-            this.labelControl20.TabIndex = 19;
-            this.labelControl20.Text = "Exchanges";
-            this.labelControl20.Click += new System.EventHandler(this.pictureBox18_Click);
-            // 
-            // pictureBox18
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureBox18, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureBox18.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.pictureBox18.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox18.Image = global::Alvolix.Properties.Resources.exchange64;
-            this.pictureBox18.Location = new System.Drawing.Point(422, 119);
-            this.pictureBox18.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureBox18.Name = "pictureBox18";
-            this.pictureBox18.Size = new System.Drawing.Size(64, 64);
-            this.pictureBox18.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox18.TabIndex = 18;
-            this.pictureBox18.TabStop = false;
-            this.pictureBox18.Click += new System.EventHandler(this.pictureBox18_Click);
-            // 
-            // labelControl37
-            // 
-            this.labelControl37.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.labelControl37.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.labelControl37.Location = new System.Drawing.Point(226, 345);
-            this.labelControl37.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl37.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl37.Name = "labelControl37";
-            this.labelControl37.Size = new System.Drawing.Size(76, 16);
-            this.labelControl37.TabIndex = 17;
-            this.labelControl37.Text = "Subscriptions";
-            this.labelControl37.Click += new System.EventHandler(this.lblSubscriptions_Click);
-            // 
-            // pictureBox15
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureBox15, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureBox15.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.pictureBox15.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureBox15.Image = global::Alvolix.Properties.Resources.subscriptions;
-            this.pictureBox15.Location = new System.Drawing.Point(230, 266);
-            this.pictureBox15.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureBox15.Name = "pictureBox15";
-            this.pictureBox15.Size = new System.Drawing.Size(64, 64);
-            this.pictureBox15.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox15.TabIndex = 16;
-            this.pictureBox15.TabStop = false;
-            this.pictureBox15.Click += new System.EventHandler(this.lblSubscriptions_Click);
-            // 
-            // pictureBox5
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureBox5, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureBox5.Image = global::Alvolix.Properties.Resources.info2;
-            this.pictureBox5.Location = new System.Drawing.Point(WM_SETREDRAW, 16);
-            this.pictureBox5.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureBox5.Name = "pictureBox5";
-            this.pictureBox5.Size = new System.Drawing.Size(64, 64);
-            this.pictureBox5.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox5.TabIndex = 13;
-            this.pictureBox5.TabStop = false;
-            // 
-            // labelControl22
-            // 
-            this.labelControl22.Appearance.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-            this.labelControl22.Location = new System.Drawing.Point(104, 16);
-            this.labelControl22.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl22.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl22.Name = "labelControl22";
-            this.labelControl22.Size = new System.Drawing.Size(122, 24);
-            this.labelControl22.TabIndex = 14;
-            this.labelControl22.Text = "Information";
-            // 
-            // labelControl23
-            // 
-            this.labelControl23.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.defaultToolTipController1.SetAllowHtmlText(this.groupUpdateProgress, DevExpress.Utils.DefaultBoolean.Default);
+            this.groupUpdateProgress.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelControl23.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
-            this.labelControl23.Location = new System.Drawing.Point(104, 47);
-            this.labelControl23.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl23.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl23.Name = "labelControl23";
-            this.labelControl23.Size = new System.Drawing.Size(347, 16);
-            this.labelControl23.TabIndex = 15;
-            this.labelControl23.Text = "Information";
+            this.groupUpdateProgress.Controls.Add(this.pbCurrent);
+            this.groupUpdateProgress.Controls.Add(this.pbTotal);
+            this.groupUpdateProgress.Location = new System.Drawing.Point(9, 274);
+            this.groupUpdateProgress.LookAndFeel.SkinName = "Office 2010 Blue";
+            this.groupUpdateProgress.LookAndFeel.UseDefaultLookAndFeel = false;
+            this.groupUpdateProgress.Margin = new System.Windows.Forms.Padding(4);
+            this.groupUpdateProgress.Name = "groupUpdateProgress";
+            this.groupUpdateProgress.Size = new System.Drawing.Size(377, 63);
+            this.groupUpdateProgress.TabIndex = 7;
+            this.groupUpdateProgress.Text = "Update Progress";
+            this.groupUpdateProgress.Visible = false;
             // 
-            // pageSubs
+            // pbCurrent
             // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pageSubs, DevExpress.Utils.DefaultBoolean.Default);
-            this.pageSubs.BackColor = System.Drawing.SystemColors.Control;
-            this.pageSubs.Controls.Add(this.panelControl12);
-            this.pageSubs.Location = new System.Drawing.Point(4, 25);
-            this.pageSubs.Margin = new System.Windows.Forms.Padding(4);
-            this.pageSubs.Name = "pageSubs";
-            this.pageSubs.Padding = new System.Windows.Forms.Padding(4);
-            this.pageSubs.Size = new System.Drawing.Size(537, 429);
-            this.pageSubs.TabIndex = 10;
-            this.pageSubs.Text = "subs";
-            // 
-            // panelControl12
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.panelControl12, DevExpress.Utils.DefaultBoolean.Default);
-            this.panelControl12.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
+            this.pbCurrent.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelControl12.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.panelControl12.Controls.Add(this.gridControlSubscriptions);
-            this.panelControl12.Controls.Add(this.simpleButton5);
-            this.panelControl12.Controls.Add(this.labelControl16);
-            this.panelControl12.Controls.Add(this.labelControl17);
-            this.panelControl12.Controls.Add(this.pictureBox4);
-            this.panelControl12.Location = new System.Drawing.Point(0, 0);
-            this.panelControl12.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.panelControl12.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.panelControl12.Margin = new System.Windows.Forms.Padding(4);
-            this.panelControl12.Name = "panelControl12";
-            this.panelControl12.Size = new System.Drawing.Size(537, 429);
-            this.panelControl12.TabIndex = 3;
+            this.pbCurrent.Location = new System.Drawing.Point(8, 22);
+            this.pbCurrent.Margin = new System.Windows.Forms.Padding(4);
+            this.pbCurrent.Name = "pbCurrent";
+            this.pbCurrent.Size = new System.Drawing.Size(361, 15);
+            this.pbCurrent.TabIndex = 0;
             // 
-            // gridControlSubscriptions
+            // pbTotal
             // 
-            this.gridControlSubscriptions.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
+            this.pbTotal.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.gridControlSubscriptions.Location = new System.Drawing.Point(40, 114);
-            this.gridControlSubscriptions.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.gridControlSubscriptions.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.gridControlSubscriptions.MainView = this.gridViewSubscriptionStatus;
-            this.gridControlSubscriptions.Margin = new System.Windows.Forms.Padding(4);
-            this.gridControlSubscriptions.Name = "gridControlSubscriptions";
-            this.gridControlSubscriptions.Size = new System.Drawing.Size(466, 241);
-            this.gridControlSubscriptions.TabIndex = 3;
-            this.gridControlSubscriptions.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
-            this.gridViewSubscriptionStatus});
+            this.pbTotal.Location = new System.Drawing.Point(8, 41);
+            this.pbTotal.Margin = new System.Windows.Forms.Padding(4);
+            this.pbTotal.Name = "pbTotal";
+            this.pbTotal.Size = new System.Drawing.Size(361, 15);
+            this.pbTotal.TabIndex = 1;
             // 
-            // gridViewSubscriptionStatus
+            // groupStatusTop
             // 
-            this.gridViewSubscriptionStatus.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
-            this.gridColumnSub,
-            this.gridColumnSubTo,
-            this.gridColumnUpdateTo});
-            this.gridViewSubscriptionStatus.FocusRectStyle = DevExpress.XtraGrid.Views.Grid.DrawFocusRectStyle.None;
-            this.gridViewSubscriptionStatus.GridControl = this.gridControlSubscriptions;
-            this.gridViewSubscriptionStatus.Name = "gridViewSubscriptionStatus";
-            this.gridViewSubscriptionStatus.OptionsCustomization.AllowColumnMoving = false;
-            this.gridViewSubscriptionStatus.OptionsCustomization.AllowColumnResizing = false;
-            this.gridViewSubscriptionStatus.OptionsCustomization.AllowFilter = false;
-            this.gridViewSubscriptionStatus.OptionsCustomization.AllowGroup = false;
-            this.gridViewSubscriptionStatus.OptionsCustomization.AllowSort = false;
-            this.gridViewSubscriptionStatus.OptionsHint.ShowColumnHeaderHints = false;
-            this.gridViewSubscriptionStatus.OptionsMenu.EnableColumnMenu = false;
-            this.gridViewSubscriptionStatus.OptionsMenu.EnableFooterMenu = false;
-            this.gridViewSubscriptionStatus.OptionsMenu.EnableGroupPanelMenu = false;
-            this.gridViewSubscriptionStatus.OptionsSelection.EnableAppearanceFocusedCell = false;
-            this.gridViewSubscriptionStatus.OptionsSelection.EnableAppearanceFocusedRow = false;
-            this.gridViewSubscriptionStatus.OptionsView.ShowGroupPanel = false;
-            this.gridViewSubscriptionStatus.OptionsView.ShowIndicator = false;
-            // 
-            // gridColumnSub
-            // 
-            this.gridColumnSub.Caption = "Packages";
-            this.gridColumnSub.FieldName = "Subscription";
-            this.gridColumnSub.Name = "gridColumnSub";
-            this.gridColumnSub.OptionsColumn.AllowEdit = false;
-            this.gridColumnSub.OptionsColumn.AllowFocus = false;
-            this.gridColumnSub.OptionsColumn.AllowGroup = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnSub.OptionsColumn.AllowIncrementalSearch = false;
-            this.gridColumnSub.OptionsColumn.AllowMerge = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnSub.OptionsColumn.AllowMove = false;
-            this.gridColumnSub.OptionsColumn.AllowSize = false;
-            this.gridColumnSub.OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnSub.OptionsColumn.ReadOnly = true;
-            this.gridColumnSub.Visible = true;
-            this.gridColumnSub.VisibleIndex = 0;
-            // 
-            // gridColumnSubTo
-            // 
-            this.gridColumnSubTo.Caption = "Subscription Status";
-            this.gridColumnSubTo.FieldName = "SubToDate";
-            this.gridColumnSubTo.Name = "gridColumnSubTo";
-            this.gridColumnSubTo.OptionsColumn.AllowEdit = false;
-            this.gridColumnSubTo.OptionsColumn.AllowFocus = false;
-            this.gridColumnSubTo.OptionsColumn.AllowGroup = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnSubTo.OptionsColumn.AllowIncrementalSearch = false;
-            this.gridColumnSubTo.OptionsColumn.AllowMerge = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnSubTo.OptionsColumn.AllowMove = false;
-            this.gridColumnSubTo.OptionsColumn.AllowSize = false;
-            this.gridColumnSubTo.OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnSubTo.OptionsColumn.ReadOnly = true;
-            this.gridColumnSubTo.Visible = true;
-            this.gridColumnSubTo.VisibleIndex = 1;
-            // 
-            // gridColumnUpdateTo
-            // 
-            this.gridColumnUpdateTo.Caption = "Update to";
-            this.gridColumnUpdateTo.FieldName = "LastUpdated";
-            this.gridColumnUpdateTo.Name = "gridColumnUpdateTo";
-            this.gridColumnUpdateTo.OptionsColumn.AllowEdit = false;
-            this.gridColumnUpdateTo.OptionsColumn.AllowFocus = false;
-            this.gridColumnUpdateTo.OptionsColumn.AllowGroup = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnUpdateTo.OptionsColumn.AllowIncrementalSearch = false;
-            this.gridColumnUpdateTo.OptionsColumn.AllowMerge = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnUpdateTo.OptionsColumn.AllowMove = false;
-            this.gridColumnUpdateTo.OptionsColumn.AllowSize = false;
-            this.gridColumnUpdateTo.OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
-            this.gridColumnUpdateTo.OptionsColumn.ReadOnly = true;
-            // 
-            // simpleButton5
-            // 
-            this.simpleButton5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.simpleButton5.Appearance.Font = new System.Drawing.Font("Tahoma", 11F);
-            this.simpleButton5.Appearance.Options.UseFont = true;
-            this.simpleButton5.Image = global::Alvolix.Properties.Resources.back;
-            this.simpleButton5.Location = new System.Drawing.Point(382, 371);
-            this.simpleButton5.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.simpleButton5.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.simpleButton5.Margin = new System.Windows.Forms.Padding(4);
-            this.simpleButton5.Name = "simpleButton5";
-            this.simpleButton5.Size = new System.Drawing.Size(124, 50);
-            this.simpleButton5.TabIndex = 20;
-            this.simpleButton5.Text = "Back";
-            this.simpleButton5.Click += new System.EventHandler(this.lblInformation_Click);
-            // 
-            // labelControl16
-            // 
-            this.labelControl16.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.defaultToolTipController1.SetAllowHtmlText(this.groupStatusTop, DevExpress.Utils.DefaultBoolean.Default);
+            this.groupStatusTop.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelControl16.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
-            this.labelControl16.Location = new System.Drawing.Point(104, 47);
-            this.labelControl16.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl16.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl16.Name = "labelControl16";
-            this.labelControl16.Size = new System.Drawing.Size(362, 16);
-            this.labelControl16.TabIndex = 6;
-            this.labelControl16.Text = "Subscription Info";
+            this.groupStatusTop.Controls.Add(this.labelStatusClickFix);
+            this.groupStatusTop.Controls.Add(this.labelStatusTop);
+            this.groupStatusTop.Location = new System.Drawing.Point(305, 13);
+            this.groupStatusTop.LookAndFeel.SkinName = "Office 2010 Blue";
+            this.groupStatusTop.LookAndFeel.UseDefaultLookAndFeel = false;
+            this.groupStatusTop.Margin = new System.Windows.Forms.Padding(4);
+            this.groupStatusTop.Name = "groupStatusTop";
+            this.groupStatusTop.Size = new System.Drawing.Size(452, 76);
+            this.groupStatusTop.TabIndex = 24;
+            this.groupStatusTop.Text = "Status";
             // 
-            // labelControl17
+            // labelStatusClickFix
             // 
-            this.labelControl17.Appearance.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-            this.labelControl17.Location = new System.Drawing.Point(104, 16);
-            this.labelControl17.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl17.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl17.Name = "labelControl17";
-            this.labelControl17.Size = new System.Drawing.Size(137, 24);
-            this.labelControl17.TabIndex = 5;
-            this.labelControl17.Text = "Subscriptions";
+            this.labelStatusClickFix.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.labelStatusClickFix.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Underline);
+            this.labelStatusClickFix.Appearance.ForeColor = System.Drawing.SystemColors.HotTrack;
+            this.labelStatusClickFix.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
+            this.labelStatusClickFix.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.None;
+            this.labelStatusClickFix.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.labelStatusClickFix.Location = new System.Drawing.Point(142, 54);
+            this.labelStatusClickFix.Margin = new System.Windows.Forms.Padding(4);
+            this.labelStatusClickFix.Name = "labelStatusClickFix";
+            this.labelStatusClickFix.Size = new System.Drawing.Size(300, 16);
+            this.labelStatusClickFix.TabIndex = 1;
+            this.labelStatusClickFix.Text = "Click here to update now";
             // 
-            // pageSettingManualProxy
+            // pictureBox4
             // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pageSettingManualProxy, DevExpress.Utils.DefaultBoolean.Default);
-            this.pageSettingManualProxy.BackColor = System.Drawing.SystemColors.Control;
-            this.pageSettingManualProxy.Controls.Add(this.panelControl10);
-            this.pageSettingManualProxy.Location = new System.Drawing.Point(4, 25);
-            this.pageSettingManualProxy.Margin = new System.Windows.Forms.Padding(4);
-            this.pageSettingManualProxy.Name = "pageSettingManualProxy";
-            this.pageSettingManualProxy.Padding = new System.Windows.Forms.Padding(4);
-            this.pageSettingManualProxy.Size = new System.Drawing.Size(537, 429);
-            this.pageSettingManualProxy.TabIndex = 8;
-            this.pageSettingManualProxy.Text = "set-prox";
-            this.pageSettingManualProxy.Enter += new System.EventHandler(this.pageSettingManualProxy_Enter);
+            this.defaultToolTipController1.SetAllowHtmlText(this.pictureBox4, DevExpress.Utils.DefaultBoolean.Default);
+            this.pictureBox4.Image = global::Alvolix.Properties.Resources.subscriptions;
+            this.pictureBox4.Location = new System.Drawing.Point(11, 16);
+            this.pictureBox4.Margin = new System.Windows.Forms.Padding(4);
+            this.pictureBox4.Name = "pictureBox4";
+            this.pictureBox4.Size = new System.Drawing.Size(64, 64);
+            this.pictureBox4.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictureBox4.TabIndex = 10;
+            this.pictureBox4.TabStop = false;
             // 
-            // panelControl10
+            // labelSupportClick
             // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.panelControl10, DevExpress.Utils.DefaultBoolean.Default);
-            this.panelControl10.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
+            this.labelSupportClick.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.labelSupportClick.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Underline);
+            this.labelSupportClick.Appearance.ForeColor = System.Drawing.SystemColors.HotTrack;
+            this.labelSupportClick.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.labelSupportClick.Location = new System.Drawing.Point(45, 526);
+            this.labelSupportClick.Margin = new System.Windows.Forms.Padding(4);
+            this.labelSupportClick.Name = "labelSupportClick";
+            this.labelSupportClick.Size = new System.Drawing.Size(98, 17);
+            this.labelSupportClick.TabIndex = 32;
+            this.labelSupportClick.Text = "Contact support";
+            // 
+            // groupStatusInfo
+            // 
+            this.defaultToolTipController1.SetAllowHtmlText(this.groupStatusInfo, DevExpress.Utils.DefaultBoolean.Default);
+            this.groupStatusInfo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelControl10.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.panelControl10.Controls.Add(this.simpleButton12);
-            this.panelControl10.Controls.Add(this.groupControl11);
-            this.panelControl10.Controls.Add(this.pictureBox26);
-            this.panelControl10.Controls.Add(this.labelControl81);
-            this.panelControl10.Controls.Add(this.labelControl83);
-            this.panelControl10.Location = new System.Drawing.Point(0, 0);
-            this.panelControl10.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.panelControl10.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.panelControl10.Margin = new System.Windows.Forms.Padding(4);
-            this.panelControl10.Name = "panelControl10";
-            this.panelControl10.Size = new System.Drawing.Size(536, 424);
-            this.panelControl10.TabIndex = 2;
-            // 
-            // simpleButton12
-            // 
-            this.simpleButton12.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.simpleButton12.Appearance.Font = new System.Drawing.Font("Tahoma", 11F);
-            this.simpleButton12.Appearance.Options.UseFont = true;
-            this.simpleButton12.Image = global::Alvolix.Properties.Resources.back;
-            this.simpleButton12.Location = new System.Drawing.Point(381, 367);
-            this.simpleButton12.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.simpleButton12.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.simpleButton12.Margin = new System.Windows.Forms.Padding(4);
-            this.simpleButton12.Name = "simpleButton12";
-            this.simpleButton12.Size = new System.Drawing.Size(124, 50);
-            this.simpleButton12.TabIndex = 22;
-            this.simpleButton12.Text = "Back";
-            this.simpleButton12.Click += new System.EventHandler(this.lblSettMAIN_Click);
-            // 
-            // groupControl11
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.groupControl11, DevExpress.Utils.DefaultBoolean.Default);
-            this.groupControl11.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.groupControl11.Controls.Add(this.lblManualProxyDomain);
-            this.groupControl11.Controls.Add(this.txtManualProxyDomain);
-            this.groupControl11.Controls.Add(this.lblManualProxyPassword);
-            this.groupControl11.Controls.Add(this.txtManualProxyPassword);
-            this.groupControl11.Controls.Add(this.lblManualProxyUsername);
-            this.groupControl11.Controls.Add(this.txtManualProxyUsername);
-            this.groupControl11.Controls.Add(this.lblManualProxyUrl);
-            this.groupControl11.Controls.Add(this.edtManualProxyPort);
-            this.groupControl11.Controls.Add(this.lblManualProxyPort);
-            this.groupControl11.Controls.Add(this.txtManualProxyURI);
-            this.groupControl11.Controls.Add(this.rdogrpProxySelect);
-            this.groupControl11.Location = new System.Drawing.Point(-27, 97);
-            this.groupControl11.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.groupControl11.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.groupControl11.Margin = new System.Windows.Forms.Padding(4);
-            this.groupControl11.Name = "groupControl11";
-            this.groupControl11.ShowCaption = false;
-            this.groupControl11.Size = new System.Drawing.Size(591, 283);
-            this.groupControl11.TabIndex = 21;
-            this.groupControl11.Text = "Server Selection";
-            // 
-            // lblManualProxyDomain
-            // 
-            this.lblManualProxyDomain.Location = new System.Drawing.Point(125, 235);
-            this.lblManualProxyDomain.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.lblManualProxyDomain.Margin = new System.Windows.Forms.Padding(4);
-            this.lblManualProxyDomain.Name = "lblManualProxyDomain";
-            this.lblManualProxyDomain.Size = new System.Drawing.Size(43, 16);
-            this.lblManualProxyDomain.TabIndex = 28;
-            this.lblManualProxyDomain.Text = "Domain";
-            // 
-            // txtManualProxyDomain
-            // 
-            this.txtManualProxyDomain.Location = new System.Drawing.Point(196, 231);
-            this.txtManualProxyDomain.Margin = new System.Windows.Forms.Padding(4);
-            this.txtManualProxyDomain.Name = "txtManualProxyDomain";
-            this.txtManualProxyDomain.Size = new System.Drawing.Size(108, 22);
-            this.txtManualProxyDomain.TabIndex = 27;
-            this.txtManualProxyDomain.EditValueChanged += new System.EventHandler(this.txtManualProxyURI_EditValueChanged);
-            // 
-            // lblManualProxyPassword
-            // 
-            this.lblManualProxyPassword.Location = new System.Drawing.Point(325, 194);
-            this.lblManualProxyPassword.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.lblManualProxyPassword.Margin = new System.Windows.Forms.Padding(4);
-            this.lblManualProxyPassword.Name = "lblManualProxyPassword";
-            this.lblManualProxyPassword.Size = new System.Drawing.Size(55, 16);
-            this.lblManualProxyPassword.TabIndex = 26;
-            this.lblManualProxyPassword.Text = "Password";
-            // 
-            // txtManualProxyPassword
-            // 
-            this.txtManualProxyPassword.Location = new System.Drawing.Point(396, 191);
-            this.txtManualProxyPassword.Margin = new System.Windows.Forms.Padding(4);
-            this.txtManualProxyPassword.Name = "txtManualProxyPassword";
-            this.txtManualProxyPassword.Size = new System.Drawing.Size(108, 22);
-            this.txtManualProxyPassword.TabIndex = 25;
-            this.txtManualProxyPassword.EditValueChanged += new System.EventHandler(this.txtManualProxyURI_EditValueChanged);
-            // 
-            // lblManualProxyUsername
-            // 
-            this.lblManualProxyUsername.Location = new System.Drawing.Point(125, 194);
-            this.lblManualProxyUsername.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.lblManualProxyUsername.Margin = new System.Windows.Forms.Padding(4);
-            this.lblManualProxyUsername.Name = "lblManualProxyUsername";
-            this.lblManualProxyUsername.Size = new System.Drawing.Size(58, 16);
-            this.lblManualProxyUsername.TabIndex = 24;
-            this.lblManualProxyUsername.Text = "Username";
-            // 
-            // txtManualProxyUsername
-            // 
-            this.txtManualProxyUsername.Location = new System.Drawing.Point(196, 191);
-            this.txtManualProxyUsername.Margin = new System.Windows.Forms.Padding(4);
-            this.txtManualProxyUsername.Name = "txtManualProxyUsername";
-            this.txtManualProxyUsername.Size = new System.Drawing.Size(108, 22);
-            this.txtManualProxyUsername.TabIndex = 23;
-            this.txtManualProxyUsername.EditValueChanged += new System.EventHandler(this.txtManualProxyURI_EditValueChanged);
-            // 
-            // lblManualProxyUrl
-            // 
-            this.lblManualProxyUrl.Location = new System.Drawing.Point(156, 155);
-            this.lblManualProxyUrl.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.lblManualProxyUrl.Margin = new System.Windows.Forms.Padding(4);
-            this.lblManualProxyUrl.Name = "lblManualProxyUrl";
-            this.lblManualProxyUrl.Size = new System.Drawing.Size(22, 16);
-            this.lblManualProxyUrl.TabIndex = 22;
-            this.lblManualProxyUrl.Text = "URL";
-            // 
-            // edtManualProxyPort
-            // 
-            this.edtManualProxyPort.EditValue = new decimal(new int[] {
-            8888,
-            0,
-            0,
-            0});
-            this.edtManualProxyPort.Location = new System.Drawing.Point(464, 151);
-            this.edtManualProxyPort.Margin = new System.Windows.Forms.Padding(4);
-            this.edtManualProxyPort.Name = "edtManualProxyPort";
-            this.edtManualProxyPort.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
-            new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.edtManualProxyPort.Size = new System.Drawing.Size(100, 22);
-            this.edtManualProxyPort.TabIndex = 21;
-            this.edtManualProxyPort.EditValueChanged += new System.EventHandler(this.txtManualProxyURI_EditValueChanged);
-            // 
-            // lblManualProxyPort
-            // 
-            this.lblManualProxyPort.Location = new System.Drawing.Point(420, 155);
-            this.lblManualProxyPort.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.lblManualProxyPort.Margin = new System.Windows.Forms.Padding(4);
-            this.lblManualProxyPort.Name = "lblManualProxyPort";
-            this.lblManualProxyPort.Size = new System.Drawing.Size(23, 16);
-            this.lblManualProxyPort.TabIndex = 20;
-            this.lblManualProxyPort.Text = "Port";
-            // 
-            // txtManualProxyURI
-            // 
-            this.txtManualProxyURI.Location = new System.Drawing.Point(196, 151);
-            this.txtManualProxyURI.Margin = new System.Windows.Forms.Padding(4);
-            this.txtManualProxyURI.Name = "txtManualProxyURI";
-            this.txtManualProxyURI.Size = new System.Drawing.Size(196, 22);
-            this.txtManualProxyURI.TabIndex = 16;
-            this.txtManualProxyURI.EditValueChanged += new System.EventHandler(this.txtManualProxyURI_EditValueChanged);
-            // 
-            // rdogrpProxySelect
-            // 
-            this.rdogrpProxySelect.EditValue = 1;
-            this.rdogrpProxySelect.Location = new System.Drawing.Point(73, 15);
-            this.rdogrpProxySelect.Margin = new System.Windows.Forms.Padding(4);
-            this.rdogrpProxySelect.Name = "rdogrpProxySelect";
-            this.rdogrpProxySelect.Properties.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.rdogrpProxySelect.Properties.Appearance.Options.UseBackColor = true;
-            this.rdogrpProxySelect.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this.rdogrpProxySelect.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(((object)(0)), "No proxy"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(((object)(1)), "Auto detect proxy settings (recommended)"),
-            new DevExpress.XtraEditors.Controls.RadioGroupItem(((object)(2)), "Manual proxy configuration:")});
-            this.rdogrpProxySelect.Size = new System.Drawing.Size(339, 129);
-            this.rdogrpProxySelect.TabIndex = 15;
-            this.rdogrpProxySelect.SelectedIndexChanged += new System.EventHandler(this.rdogrpProxySelect_SelectedIndexChanged);
-            // 
-            // pictureBox26
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureBox26, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureBox26.Image = global::Alvolix.Properties.Resources.users_comments65;
-            this.pictureBox26.Location = new System.Drawing.Point(WM_SETREDRAW, 16);
-            this.pictureBox26.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureBox26.Name = "pictureBox26";
-            this.pictureBox26.Size = new System.Drawing.Size(64, 64);
-            this.pictureBox26.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox26.TabIndex = 18;
-            this.pictureBox26.TabStop = false;
-            // 
-            // labelControl81
-            // 
-            this.labelControl81.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelControl81.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
-            this.labelControl81.Location = new System.Drawing.Point(104, 46);
-            this.labelControl81.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl81.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl81.Name = "labelControl81";
-            this.labelControl81.Size = new System.Drawing.Size(401, 32);
-            this.labelControl81.TabIndex = 20;
-            this.labelControl81.Text = "Select the proxy method for connection to the Internet and doing an update.";
-            // 
-            // labelControl83
-            // 
-            this.labelControl83.Appearance.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-            this.labelControl83.Location = new System.Drawing.Point(104, 16);
-            this.labelControl83.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl83.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl83.Name = "labelControl83";
-            this.labelControl83.Size = new System.Drawing.Size(202, 24);
-            this.labelControl83.TabIndex = 19;
-            this.labelControl83.Text = "Proxy Configuration";
-            // 
-            // pageSettingsBaloonTips
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pageSettingsBaloonTips, DevExpress.Utils.DefaultBoolean.Default);
-            this.pageSettingsBaloonTips.BackColor = System.Drawing.SystemColors.Control;
-            this.pageSettingsBaloonTips.Controls.Add(this.panelControl13);
-            this.pageSettingsBaloonTips.Location = new System.Drawing.Point(4, 25);
-            this.pageSettingsBaloonTips.Margin = new System.Windows.Forms.Padding(4);
-            this.pageSettingsBaloonTips.Name = "pageSettingsBaloonTips";
-            this.pageSettingsBaloonTips.Padding = new System.Windows.Forms.Padding(4);
-            this.pageSettingsBaloonTips.Size = new System.Drawing.Size(537, 429);
-            this.pageSettingsBaloonTips.TabIndex = WM_SETREDRAW;
-            this.pageSettingsBaloonTips.Text = "set-baltip";
-            // 
-            // panelControl13
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.panelControl13, DevExpress.Utils.DefaultBoolean.Default);
-            this.panelControl13.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelControl13.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.panelControl13.Controls.Add(this.groupControl4);
-            this.panelControl13.Controls.Add(this.simpleButton6);
-            this.panelControl13.Controls.Add(this.pictureBox16);
-            this.panelControl13.Controls.Add(this.labelControl38);
-            this.panelControl13.Controls.Add(this.labelControl39);
-            this.panelControl13.Location = new System.Drawing.Point(0, 0);
-            this.panelControl13.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.panelControl13.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.panelControl13.Margin = new System.Windows.Forms.Padding(4);
-            this.panelControl13.Name = "panelControl13";
-            this.panelControl13.Size = new System.Drawing.Size(536, 429);
-            this.panelControl13.TabIndex = 3;
-            // 
-            // groupControl4
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.groupControl4, DevExpress.Utils.DefaultBoolean.Default);
-            this.groupControl4.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.groupControl4.Controls.Add(this.chkAnimateTrayIcon);
-            this.groupControl4.Controls.Add(this.chkPopBalloonOnError);
-            this.groupControl4.Controls.Add(this.chkPopBalloonOnDBUpdate);
-            this.groupControl4.Controls.Add(this.chkPopBalloonOnProgUpdate);
-            this.groupControl4.Location = new System.Drawing.Point(-28, 79);
-            this.groupControl4.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.groupControl4.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.groupControl4.Margin = new System.Windows.Forms.Padding(4);
-            this.groupControl4.Name = "groupControl4";
-            this.groupControl4.ShowCaption = false;
-            this.groupControl4.Size = new System.Drawing.Size(599, 258);
-            this.groupControl4.TabIndex = 22;
-            this.groupControl4.Text = "groupControl4";
-            // 
-            // chkAnimateTrayIcon
-            // 
-            this.chkAnimateTrayIcon.EditValue = true;
-            this.chkAnimateTrayIcon.Location = new System.Drawing.Point(40, 209);
-            this.chkAnimateTrayIcon.Margin = new System.Windows.Forms.Padding(4);
-            this.chkAnimateTrayIcon.Name = "chkAnimateTrayIcon";
-            this.chkAnimateTrayIcon.Properties.Caption = "Animate the Tray Icon when updates occur";
-            this.chkAnimateTrayIcon.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
-            this.chkAnimateTrayIcon.Size = new System.Drawing.Size(488, 22);
-            toolTipTitleItem5.Text = "Animated Tray Icon";
-            toolTipItem5.LeftIndent = 6;
-            superToolTip5.Items.Add(toolTipTitleItem5);
-            superToolTip5.Items.Add(toolTipItem5);
-            this.chkAnimateTrayIcon.SuperTip = superToolTip5;
-            this.chkAnimateTrayIcon.TabIndex = 23;
-            this.chkAnimateTrayIcon.CheckedChanged += new System.EventHandler(this.OnPopBalloonChanged);
-            // 
-            // chkPopBalloonOnError
-            // 
-            this.chkPopBalloonOnError.EditValue = true;
-            this.chkPopBalloonOnError.Location = new System.Drawing.Point(40, 21);
-            this.chkPopBalloonOnError.Margin = new System.Windows.Forms.Padding(4);
-            this.chkPopBalloonOnError.Name = "chkPopBalloonOnError";
-            this.chkPopBalloonOnError.Properties.Caption = "Pop-up a balloon if an error occurs";
-            this.chkPopBalloonOnError.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
-            this.chkPopBalloonOnError.Size = new System.Drawing.Size(495, 22);
-            toolTipTitleItem2.Text = "Pop-up error balloons";
-            toolTipItem2.LeftIndent = 6;
-            toolTipItem2.Text = "Toggle the display of error balloons. \r\n\r\nIt is recommended that you leave this " +
-    "setting on.";
-            superToolTip2.Items.Add(toolTipTitleItem2);
-            superToolTip2.Items.Add(toolTipItem2);
-            this.chkPopBalloonOnError.SuperTip = superToolTip2;
-            this.chkPopBalloonOnError.TabIndex = 22;
-            this.chkPopBalloonOnError.CheckedChanged += new System.EventHandler(this.OnPopBalloonChanged);
-            // 
-            // chkPopBalloonOnDBUpdate
-            // 
-            this.chkPopBalloonOnDBUpdate.EditValue = true;
-            this.chkPopBalloonOnDBUpdate.Location = new System.Drawing.Point(40, 146);
-            this.chkPopBalloonOnDBUpdate.Margin = new System.Windows.Forms.Padding(4);
-            this.chkPopBalloonOnDBUpdate.Name = "chkPopBalloonOnDBUpdate";
-            this.chkPopBalloonOnDBUpdate.Properties.Caption = "Pop-up a balloon when a database is updated";
-            this.chkPopBalloonOnDBUpdate.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
-            this.chkPopBalloonOnDBUpdate.Size = new System.Drawing.Size(488, 22);
-            toolTipTitleItem3.Text = "Pop-up database update balloon";
-            toolTipItem3.LeftIndent = 6;
-            superToolTip3.Items.Add(toolTipTitleItem3);
-            superToolTip3.Items.Add(toolTipItem3);
-            this.chkPopBalloonOnDBUpdate.SuperTip = superToolTip3;
-            this.chkPopBalloonOnDBUpdate.TabIndex = 20;
-            this.chkPopBalloonOnDBUpdate.CheckedChanged += new System.EventHandler(this.OnPopBalloonChanged);
-            // 
-            // chkPopBalloonOnProgUpdate
-            // 
-            this.chkPopBalloonOnProgUpdate.EditValue = true;
-            this.chkPopBalloonOnProgUpdate.Location = new System.Drawing.Point(40, 84);
-            this.chkPopBalloonOnProgUpdate.Margin = new System.Windows.Forms.Padding(4);
-            this.chkPopBalloonOnProgUpdate.Name = "chkPopBalloonOnProgUpdate";
-            this.chkPopBalloonOnProgUpdate.Properties.Caption = "Pop-up a balloon when the application is upgraded";
-            this.chkPopBalloonOnProgUpdate.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Standard;
-            this.chkPopBalloonOnProgUpdate.Size = new System.Drawing.Size(495, 22);
-            toolTipTitleItem4.Text = "Pop-up upgrade balloon";
-            toolTipItem4.LeftIndent = 6;
-            toolTipItem4.Text = "Toggle the display of a balloon when the program upgrades itself.";
-            superToolTip4.Items.Add(toolTipTitleItem4);
-            superToolTip4.Items.Add(toolTipItem4);
-            this.chkPopBalloonOnProgUpdate.SuperTip = superToolTip4;
-            this.chkPopBalloonOnProgUpdate.TabIndex = 19;
-            this.chkPopBalloonOnProgUpdate.CheckedChanged += new System.EventHandler(this.OnPopBalloonChanged);
-            // 
-            // simpleButton6
-            // 
-            this.simpleButton6.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.simpleButton6.Appearance.Font = new System.Drawing.Font("Tahoma", 11F);
-            this.simpleButton6.Appearance.Options.UseFont = true;
-            this.simpleButton6.Image = global::Alvolix.Properties.Resources.back;
-            this.simpleButton6.Location = new System.Drawing.Point(381, 371);
-            this.simpleButton6.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.simpleButton6.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.simpleButton6.Margin = new System.Windows.Forms.Padding(4);
-            this.simpleButton6.Name = "simpleButton6";
-            this.simpleButton6.Size = new System.Drawing.Size(124, 50);
-            this.simpleButton6.TabIndex = 21;
-            this.simpleButton6.Text = "Back";
-            this.simpleButton6.Click += new System.EventHandler(this.lblSettMAIN_Click);
-            // 
-            // pictureBox16
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureBox16, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureBox16.Image = global::Alvolix.Properties.Resources.comment;
-            this.pictureBox16.Location = new System.Drawing.Point(WM_SETREDRAW, 16);
-            this.pictureBox16.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureBox16.Name = "pictureBox16";
-            this.pictureBox16.Size = new System.Drawing.Size(64, 64);
-            this.pictureBox16.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureBox16.TabIndex = 13;
-            this.pictureBox16.TabStop = false;
-            // 
-            // labelControl38
-            // 
-            this.labelControl38.Appearance.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-            this.labelControl38.Location = new System.Drawing.Point(104, 16);
-            this.labelControl38.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl38.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl38.Name = "labelControl38";
-            this.labelControl38.Size = new System.Drawing.Size(122, 24);
-            this.labelControl38.TabIndex = 14;
-            this.labelControl38.Text = "Balloon Tips";
-            // 
-            // labelControl39
-            // 
-            this.labelControl39.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelControl39.AutoSizeMode = DevExpress.XtraEditors.LabelAutoSizeMode.Vertical;
-            this.labelControl39.Location = new System.Drawing.Point(104, 47);
-            this.labelControl39.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelControl39.Margin = new System.Windows.Forms.Padding(4);
-            this.labelControl39.Name = "labelControl39";
-            this.labelControl39.Size = new System.Drawing.Size(401, 48);
-            this.labelControl39.TabIndex = 15;
-            this.labelControl39.Text = "A balloon tip is a small window that pops up out of the Windows System Tray to pr" +
-    "ovide you with information. Use this section to control which balloon tips appe" +
-    "ar.";
-            // 
-            // pageExchanges
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pageExchanges, DevExpress.Utils.DefaultBoolean.Default);
-            this.pageExchanges.BackColor = System.Drawing.SystemColors.Control;
-            this.pageExchanges.Controls.Add(this.panelControl16);
-            this.pageExchanges.Location = new System.Drawing.Point(4, 25);
-            this.pageExchanges.Margin = new System.Windows.Forms.Padding(4);
-            this.pageExchanges.Name = "pageExchanges";
-            this.pageExchanges.Padding = new System.Windows.Forms.Padding(4);
-            this.pageExchanges.Size = new System.Drawing.Size(537, 429);
-            this.pageExchanges.TabIndex = 12;
-            this.pageExchanges.Text = "infoexch";
-            // 
-            // panelControl16
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.panelControl16, DevExpress.Utils.DefaultBoolean.Default);
-            this.panelControl16.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.panelControl16.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.panelControl16.Controls.Add(this.pictureExchDetJhb);
-            this.panelControl16.Controls.Add(this.labelExchDetJhb);
-            this.panelControl16.Controls.Add(this.pictureExchDetSGX);
-            this.panelControl16.Controls.Add(this.pictureExchDetNyse);
-            this.panelControl16.Controls.Add(this.pictureExchDetNASDAQ);
-            this.panelControl16.Controls.Add(this.pictureExchDetASX);
-            this.panelControl16.Controls.Add(this.lblSGXTitle);
-            this.panelControl16.Controls.Add(this.lblNASDAQTitle);
-            this.panelControl16.Controls.Add(this.lblASXTitle);
-            this.panelControl16.Controls.Add(this.labelControl65);
-            this.panelControl16.Controls.Add(this.simpleButton7);
-            this.panelControl16.Controls.Add(this.labelControl44);
-            this.panelControl16.Controls.Add(this.labelControl45);
-            this.panelControl16.Controls.Add(this.pictureBox21);
-            this.panelControl16.Location = new System.Drawing.Point(0, 0);
-            this.panelControl16.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.panelControl16.LookAndFeel.UseDefaultLookAndFeel = false;
-            this.panelControl16.Margin = new System.Windows.Forms.Padding(4);
-            this.panelControl16.Name = "panelControl16";
-            this.panelControl16.Size = new System.Drawing.Size(536, 430);
-            this.panelControl16.TabIndex = 3;
-            // 
-            // pictureExchDetJhb
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureExchDetJhb, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureExchDetJhb.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.pictureExchDetJhb.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureExchDetJhb.Image = global::Alvolix.Properties.Resources.page_process;
-            this.pictureExchDetJhb.Location = new System.Drawing.Point(230, 267);
-            this.pictureExchDetJhb.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureExchDetJhb.Name = "pictureExchDetJhb";
-            this.pictureExchDetJhb.Size = new System.Drawing.Size(64, 64);
-            this.pictureExchDetJhb.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureExchDetJhb.TabIndex = 75;
-            this.pictureExchDetJhb.TabStop = false;
-            this.pictureExchDetJhb.Tag = "jhb";
-            this.pictureExchDetJhb.Click += new System.EventHandler(this.drillDownToExchangeDisplay);
-            // 
-            // labelExchDetJhb
-            // 
-            this.labelExchDetJhb.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.labelExchDetJhb.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.labelExchDetJhb.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.labelExchDetJhb.Location = new System.Drawing.Point(221, 345);
-            this.labelExchDetJhb.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.labelExchDetJhb.Margin = new System.Windows.Forms.Padding(4);
-            this.labelExchDetJhb.Name = "labelExchDetJhb";
-            this.labelExchDetJhb.Size = new System.Drawing.Size(87, 17);
-            this.labelExchDetJhb.TabIndex = 74;
-            this.labelExchDetJhb.Tag = "jhb";
-            this.labelExchDetJhb.Text = "Johannesburg";
-            this.labelExchDetJhb.Click += new System.EventHandler(this.drillDownToExchangeDisplay);
-            // 
-            // pictureExchDetSGX
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureExchDetSGX, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureExchDetSGX.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.pictureExchDetSGX.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureExchDetSGX.Image = global::Alvolix.Properties.Resources.page_process;
-            this.pictureExchDetSGX.Location = new System.Drawing.Point(42, 267);
-            this.pictureExchDetSGX.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureExchDetSGX.Name = "pictureExchDetSGX";
-            this.pictureExchDetSGX.Size = new System.Drawing.Size(64, 64);
-            this.pictureExchDetSGX.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureExchDetSGX.TabIndex = 73;
-            this.pictureExchDetSGX.TabStop = false;
-            this.pictureExchDetSGX.Tag = "sgx";
-            this.pictureExchDetSGX.Click += new System.EventHandler(this.drillDownToExchangeDisplay);
-            // 
-            // pictureExchDetNyse
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureExchDetNyse, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureExchDetNyse.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.pictureExchDetNyse.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureExchDetNyse.Image = global::Alvolix.Properties.Resources.page_process;
-            this.pictureExchDetNyse.Location = new System.Drawing.Point(422, 120);
-            this.pictureExchDetNyse.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureExchDetNyse.Name = "pictureExchDetNyse";
-            this.pictureExchDetNyse.Size = new System.Drawing.Size(64, 64);
-            this.pictureExchDetNyse.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureExchDetNyse.TabIndex = 72;
-            this.pictureExchDetNyse.TabStop = false;
-            this.pictureExchDetNyse.Tag = "nyse";
-            this.pictureExchDetNyse.Click += new System.EventHandler(this.drillDownToExchangeDisplay);
-            // 
-            // pictureExchDetNASDAQ
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureExchDetNASDAQ, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureExchDetNASDAQ.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.pictureExchDetNASDAQ.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureExchDetNASDAQ.Image = global::Alvolix.Properties.Resources.page_process;
-            this.pictureExchDetNASDAQ.Location = new System.Drawing.Point(230, 120);
-            this.pictureExchDetNASDAQ.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureExchDetNASDAQ.Name = "pictureExchDetNASDAQ";
-            this.pictureExchDetNASDAQ.Size = new System.Drawing.Size(64, 64);
-            this.pictureExchDetNASDAQ.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureExchDetNASDAQ.TabIndex = 71;
-            this.pictureExchDetNASDAQ.TabStop = false;
-            this.pictureExchDetNASDAQ.Tag = "nasdaq";
-            this.pictureExchDetNASDAQ.Click += new System.EventHandler(this.drillDownToExchangeDisplay);
-            // 
-            // pictureExchDetASX
-            // 
-            this.defaultToolTipController1.SetAllowHtmlText(this.pictureExchDetASX, DevExpress.Utils.DefaultBoolean.Default);
-            this.pictureExchDetASX.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.pictureExchDetASX.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.pictureExchDetASX.Image = global::Alvolix.Properties.Resources.page_process;
-            this.pictureExchDetASX.Location = new System.Drawing.Point(42, 120);
-            this.pictureExchDetASX.Margin = new System.Windows.Forms.Padding(4);
-            this.pictureExchDetASX.Name = "pictureExchDetASX";
-            this.pictureExchDetASX.Size = new System.Drawing.Size(64, 64);
-            this.pictureExchDetASX.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
-            this.pictureExchDetASX.TabIndex = 70;
-            this.pictureExchDetASX.TabStop = false;
-            this.pictureExchDetASX.Tag = "asx";
-            this.pictureExchDetASX.Click += new System.EventHandler(this.drillDownToExchangeDisplay);
-            // 
-            // lblSGXTitle
-            // 
-            this.lblSGXTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.lblSGXTitle.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblSGXTitle.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.lblSGXTitle.Location = new System.Drawing.Point(61, 347);
-            this.lblSGXTitle.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.lblSGXTitle.Margin = new System.Windows.Forms.Padding(4);
-            this.lblSGXTitle.Name = "lblSGXTitle";
-            this.lblSGXTitle.Size = new System.Drawing.Size(25, 17);
-            this.lblSGXTitle.TabIndex = 68;
-            this.lblSGXTitle.Tag = "sgx";
-            this.lblSGXTitle.Text = "SGX";
-            this.lblSGXTitle.Click += new System.EventHandler(this.drillDownToExchangeDisplay);
-            // 
-            // lblNASDAQTitle
-            // 
-            this.lblNASDAQTitle.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.None));
-            this.lblNASDAQTitle.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblNASDAQTitle.Appearance.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.lblNASDAQTitle.Location = new System.Drawing.Point(236, 196);
-            this.lblNASDAQTitle.LookAndFeel.SkinName = "Office 2010 Blue";
-            this.lblNASDAQTitle.Margin = new System.Windows.Forms.Padding(4);
-            this.lblNASDAQTitle.Name = "lblNASDAQTitle";
-            this.lblNASDAQTitle.Size = new System.Drawing.Size(53, 17);
-            this.lblNASDAQTitle.TabIndex = 67;
-            this.lblNASDAQTitle.Tag = "nasdaq";
-            this.lblNASDAQTitle.Text = "NASDAQ";
+            this.groupStatusInfo.Controls.Add(this.lblUpdateLastUpdate);
+            this.groupStatusInfo.Controls.Add(this.lblUpdateNextUpdateList);
+            this.groupStatusInfo.Controls.Add(this.lblUpdateNextUpdate);
+            this.groupStatusInfo.Location = new System.Drawing.Point(9, 274);
+            this.groupStatusInfo.LookAndFeel.SkinName = "Office 2010 Blue";
+            this.groupStatusInfo.LookAndFeel.UseDefaultLookAndFeel = false;
+            this.groupStatusInfo.Margin = new System.Windows.Forms.Padding(4);
+            this.groupStatusInfo.Name = "groupStatusInfo";
+            this.groupStatusInfo.ShowCaption = false;
+            this.groupStatusInfo.Size = new System.Drawing.Size(377, 63);
+            this.groupStatusInfo.TabIndex = 6;
+            // 
+            // lblUpdateLastUpdate
+            // 
+            this.lblUpdateLastUpdate.Location = new System.Drawing.Point(8, 37);
+            this.InitializeComponentPart2();
+            this.InitializeComponentPart3();
+            this.InitializeComponentPart4();
+            this.InitializeComponentPart5();
+            this.InitializeComponentPart6();
+            this.InitializeComponentPart7();
+            this.InitializeComponentPart8();
         }
 
         #endregion
+
+        private DevExpress.XtraEditors.LabelControl lblUpdateLastUpdate;
+        private DevExpress.XtraEditors.LabelControl lblUpdateNextUpdateList;
+        private DevExpress.XtraEditors.LabelControl lblUpdateNextUpdate;
+        private DevExpress.Utils.DefaultToolTipController defaultToolTipController1;
+        private System.Windows.Forms.PictureBox picUpdateImage;
+        private DevExpress.XtraEditors.GroupControl groupControl5;
+        private DevExpress.XtraEditors.LabelControl labelControl12;
+        private DevExpress.XtraEditors.LabelControl labelControl11;
+        private DevExpress.XtraEditors.ComboBoxEdit cboThreadUsage;
+        private System.Windows.Forms.PictureBox pictureBox3;
+        private DevExpress.XtraEditors.GroupControl groupControl6;
+        private DevExpress.XtraEditors.SimpleButton btnBrowseForDB;
+        private DevExpress.XtraEditors.LabelControl lblDatabasePath;
+        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox pictureBox2;
+        private System.Windows.Forms.PictureBox pictureBoxStatusIcon;
+        private DevExpress.XtraEditors.PanelControl panelControl1;
+        public DevExpress.XtraEditors.SimpleButton btnSwitchToMiniView;
+        private DevExpress.XtraEditors.GroupControl groupBottomLeft;
+        private DevExpress.XtraEditors.LabelControl labelSupportClick;
+        public System.Windows.Forms.TabControl tabcontrolMain;
+        private DevExpress.XtraEditors.LabelControl labelProgramName;
+        public DevExpress.XtraEditors.PanelControl tabSettings;
+        private DevExpress.XtraEditors.PanelControl subTabSettings;
+        private DevExpress.XtraEditors.PanelControl panelBackgroundLineSettings;
+        private DevExpress.XtraEditors.PanelControl tabInformation;
+        private DevExpress.XtraEditors.PanelControl subTabInformation;
+        public DevExpress.XtraEditors.PanelControl tabUpdate;
+        private DevExpress.XtraEditors.PanelControl panelBackgroundLineSubscription;
+        public DevExpress.XtraEditors.PanelControl tabDatabase;
+        private DevExpress.XtraEditors.GroupControl groupStatusTop;
+        private DevExpress.XtraEditors.PanelControl tabTools;
+        private DevExpress.XtraEditors.PanelControl tabRelatedDatabase;
+        private DevExpress.XtraEditors.PanelControl subTabRelatedDB;
+        private DevExpress.XtraEditors.PanelControl panelBackgroundLineRelatedDB;
+        private DevExpress.XtraEditors.LabelControl labelCompanyName;
+        private DevExpress.XtraEditors.LabelControl labelControl53;
+        private DevExpress.XtraEditors.LabelControl lblProgramVersion;
+        private DevExpress.XtraEditors.LabelControl labelControl42;
+        private DevExpress.XtraEditors.LabelControl lblUpdateMode;
+        private DevExpress.XtraEditors.LabelControl labelControl13;
+        private DevExpress.XtraEditors.LabelControl labelRunMode;
+        private DevExpress.XtraEditors.LabelControl labelControl21;
+        public System.Windows.Forms.TabPage pageUpdate;
+        private System.Windows.Forms.TabPage pageSettingMain;
+        private System.Windows.Forms.TabPage pageOtherDatabases;
+        private System.Windows.Forms.TabPage pageSettingCompUsage;
+        private System.Windows.Forms.TabPage pageSettingUpdate;
+        private System.Windows.Forms.TabPage pageSettingProgRun;
+        public System.Windows.Forms.TabPage pageSettingsLogin;
+        public System.Windows.Forms.TabPage pageDatabase;
+        private System.Windows.Forms.TabPage pageInformation;
+        private System.Windows.Forms.TabPage pageSubs;
+        private System.Windows.Forms.TabPage pageSettingManualProxy;
+        private System.Windows.Forms.TabPage pageSettingsBaloonTips;
+        private System.Windows.Forms.TabPage pageExchanges;
+        private System.Windows.Forms.TabPage pageEditions;
+        private System.Windows.Forms.TabPage pageHolidays;
+        private System.Windows.Forms.TabPage pageMktStkTZ;
+        private System.Windows.Forms.TabPage pageExchangeDetail;
+        private System.Windows.Forms.TabPage pageTools;
+        private System.Windows.Forms.TabPage pageSubRelatedDBAmibroker;
+        private DevExpress.XtraEditors.PanelControl panelControl2;
+        private DevExpress.XtraEditors.PanelControl panelControl18;
+        private DevExpress.XtraEditors.GroupControl groupUpdateProgress;
+        private DevExpress.XtraEditors.LabelControl lblViewMasterDatabase;
+        private DevExpress.XtraEditors.GroupControl groupStatusInfo;
+        public DevExpress.XtraEditors.LabelControl labelViewActivityLog;
+        public DevExpress.XtraEditors.SimpleButton btnUpdate;
+        private DevExpress.XtraEditors.LabelControl labelControl1;
+        public DevExpress.XtraEditors.SimpleButton btnSynchronize;
+        private DevExpress.XtraEditors.LabelControl lblViewRelatedDatabases;
+        private DevExpress.XtraEditors.GroupControl grpServiceStatus;
+        private DevExpress.XtraEditors.GroupControl grpSynchronize;
+        private DevExpress.XtraEditors.LabelControl lblSystemMessage;
+        private onlyconnect.HtmlEditor htmlScheduleInformation2;
+        private DevExpress.XtraEditors.LabelControl lblThirdNewDataList;
+        private DevExpress.XtraEditors.LabelControl lblThirdNewData;
+        private DevExpress.XtraEditors.LabelControl lblThirdDBList;
+        private DevExpress.XtraEditors.LabelControl lblThirdDB;
+        private DevExpress.XtraEditors.PanelControl panelControl4;
+        private DevExpress.XtraEditors.LabelControl labelControl66;
+        private System.Windows.Forms.PictureBox picSettProxyConfig;
+        private DevExpress.XtraEditors.LabelControl labelControl40;
+        private System.Windows.Forms.PictureBox pictureBox17;
+        private DevExpress.XtraEditors.LabelControl labelControl35;
+        private DevExpress.XtraEditors.LabelControl labelControl36;
+        private System.Windows.Forms.PictureBox pictureBox14;
+        private System.Windows.Forms.PictureBox pictureBox13;
+        private DevExpress.XtraEditors.LabelControl labelControl34;
+        private DevExpress.XtraEditors.LabelControl labelControl33;
+        private DevExpress.XtraEditors.LabelControl labelControl32;
+        private System.Windows.Forms.PictureBox pictureBox12;
+        private System.Windows.Forms.PictureBox pictureBox11;
+        private System.Windows.Forms.PictureBox pictureBox10;
+        private DevExpress.XtraEditors.LabelControl labelControl7;
+        private DevExpress.XtraEditors.LabelControl labelControl8;
+        private DevExpress.XtraEditors.PanelControl panelControl5;
+        private System.Windows.Forms.PictureBox picRelDBMetastockDBFormat;
+        private DevExpress.XtraEditors.LabelControl lblRelDBMetastockDBFormat;
+        private System.Windows.Forms.PictureBox picRelDBtextDBFormat;
+        private DevExpress.XtraEditors.LabelControl lblRelDBtextDBFormat;
+        private System.Windows.Forms.PictureBox picRelDBAmibroker;
+        private DevExpress.XtraEditors.LabelControl lblRelDBAmibroker;
+        private System.Windows.Forms.PictureBox pictureBox6;
+        private DevExpress.XtraEditors.LabelControl labelControl24;
+        private DevExpress.XtraEditors.LabelControl labelControl25;
+        private DevExpress.XtraEditors.PanelControl panelControl6;
+        private DevExpress.XtraEditors.LabelControl labelControl10;
+        private DevExpress.XtraEditors.LabelControl labelControl15;
+        private DevExpress.XtraEditors.GroupControl groupControl1;
+        private System.Windows.Forms.PictureBox pictureBox7;
+        private DevExpress.XtraEditors.LabelControl labelControl26;
+        private DevExpress.XtraEditors.LabelControl labelControl27;
+        private DevExpress.XtraEditors.SimpleButton simpleButton1;
+        private DevExpress.XtraEditors.ComboBoxEdit cboSegmentedDownloadType;
+        private DevExpress.XtraEditors.PanelControl panelControl7;
+        private DevExpress.XtraEditors.LabelControl labelControl5;
+        private DevExpress.XtraEditors.GroupControl grpConnectionAttemptTimeout;
+        private DevExpress.XtraEditors.LabelControl labelControl14;
+        private DevExpress.XtraEditors.GroupControl groupControl3;
+        private DevExpress.XtraEditors.GroupControl groupControl2;
+        private System.Windows.Forms.PictureBox pictureBox8;
+        private DevExpress.XtraEditors.LabelControl labelControl28;
+        private DevExpress.XtraEditors.LabelControl labelControl29;
+        private DevExpress.XtraEditors.SimpleButton simpleButton2;
+        private DevExpress.XtraEditors.LabelControl lblTimeOutSeconds;
+        private DevExpress.XtraEditors.SpinEdit edtTimeOut;
+        private DevExpress.XtraEditors.CheckEdit rdoServer4;
+        private DevExpress.XtraEditors.CheckEdit rdoServer3;
+        private DevExpress.XtraEditors.CheckEdit rdoServer2;
+        private DevExpress.XtraEditors.CheckEdit rdoServer1;
+        private DevExpress.XtraEditors.CheckEdit rdoServerDefault;
+        private DevExpress.XtraEditors.CheckEdit chkScheduledUpdateRelatedDBS;
+        private DevExpress.XtraEditors.LabelControl labelControl19;
+        private DevExpress.XtraEditors.TimeEdit timeEditSingleUpdateTime;
+        private DevExpress.XtraEditors.LabelControl labelUpdateChoiceOR;
+        private DevExpress.XtraEditors.RadioGroup radioGroupUpdateChoice;
+        private DevExpress.XtraEditors.PanelControl panelControl8;
+        private DevExpress.XtraEditors.GroupControl groupControl12;
+        private DevExpress.XtraEditors.GroupControl groupControl10;
+        private DevExpress.XtraEditors.GroupControl groupControl8;
+        private System.Windows.Forms.PictureBox pictureBox9;
+        private DevExpress.XtraEditors.LabelControl labelControl30;
+        private DevExpress.XtraEditors.LabelControl labelControl31;
+        private DevExpress.XtraEditors.SimpleButton simpleButton3;
+        private DevExpress.XtraEditors.SimpleButton btnResetMiniTrayWindow;
+        private DevExpress.XtraEditors.RadioGroup rdoShowWindowType;
+        private DevExpress.XtraEditors.CheckEdit chkShowProgramAfterLoading;
+        private DevExpress.XtraEditors.CheckEdit chkRunOnWindowsStart;
+        private DevExpress.XtraEditors.PanelControl panelControl9;
+        private DevExpress.XtraEditors.GroupControl groupControl7;
+        private DevExpress.XtraEditors.SimpleButton simpleButton4;
+        private DevExpress.XtraEditors.LabelControl labelControl4;
+        private DevExpress.XtraEditors.LabelControl labelControl3;
+        private DevExpress.XtraEditors.LabelControl lblPasswordWarning;
+        private DevExpress.XtraEditors.SimpleButton btnShowPasswords;
+        private DevExpress.XtraEditors.SimpleButton btnPasswordSave;
+        private DevExpress.XtraEditors.TextEdit txtUsername;
+        private DevExpress.XtraEditors.LabelControl lblUsername;
+        private DevExpress.XtraEditors.TextEdit txtPassword1;
+        private DevExpress.XtraEditors.LabelControl labelControl18;
+        private DevExpress.XtraEditors.LabelControl lblPasswordEntry;
+        private DevExpress.XtraEditors.TextEdit txtPassword2;
+        private DevExpress.XtraEditors.PanelControl panelControl3;
+        private System.Windows.Forms.PictureBox picMasterDBHelp;
+        private DevExpress.XtraEditors.SimpleButton btnDBDelete;
+        private DevExpress.XtraEditors.SimpleButton btnDBPause;
+        private DevExpress.XtraEditors.SimpleButton btnDBDownload;
+        private DevExpress.XtraGrid.GridControl gridControlDatabases;
+        private DevExpress.XtraEditors.LabelControl labelControl2;
+        private DevExpress.XtraEditors.LabelControl labelControl6;
+        private System.Windows.Forms.ContextMenuStrip mnuDatabase;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewDBInfo;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repCheckBoxActive;
+        private DevExpress.XtraEditors.Repository.RepositoryItemHyperLinkEdit repositoryItemHyperLinkEdit1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repTextUneditable;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repCheckBoxDisabled;
+        private System.Windows.Forms.ToolStripMenuItem mnuItemRedownload;
+        private System.Windows.Forms.ToolStripMenuItem mnuItemDisableDB;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem mnuSelectAll;
+        private System.Windows.Forms.ToolStripMenuItem mnuUnselectAll;
+        private DevExpress.XtraGrid.Columns.GridColumn colActive;
+        private DevExpress.XtraGrid.Columns.GridColumn colFinalOnly;
+        private DevExpress.XtraGrid.Columns.GridColumn colDatabase;
+        private DevExpress.XtraGrid.Columns.GridColumn colState;
+        private DevExpress.XtraGrid.Columns.GridColumn colLastDate;
+        private DevExpress.XtraGrid.Columns.GridColumn colLastEdition;
+        private DevExpress.XtraGrid.Columns.GridColumn colHyperlinkAction;
+        private DevExpress.XtraGrid.Columns.GridColumn colOriginalName;
+        private DevExpress.XtraGrid.Columns.GridColumn colisvaliddb;
+        private DevExpress.XtraGrid.Columns.GridColumn colExtent;
+        private DevExpress.XtraGrid.Columns.GridColumn colSelected;
+        private DevExpress.XtraEditors.PanelControl panelControl11;
+        private DevExpress.XtraEditors.LabelControl lblWorldClock;
+        private System.Windows.Forms.PictureBox pictureWorldClock;
+        public DevExpress.XtraEditors.LabelControl labelActivityLog;
+        public System.Windows.Forms.PictureBox pictureBoxActivityLog;
+        private DevExpress.XtraEditors.LabelControl labelControl43;
+        private System.Windows.Forms.PictureBox pictureBox20;
+        private DevExpress.XtraEditors.LabelControl labelControl41;
+        private System.Windows.Forms.PictureBox pictureBox19;
+        private DevExpress.XtraEditors.LabelControl labelControl20;
+        private System.Windows.Forms.PictureBox pictureBox18;
+        private DevExpress.XtraEditors.LabelControl labelControl37;
+        private System.Windows.Forms.PictureBox pictureBox15;
+        private System.Windows.Forms.PictureBox pictureBox5;
+        private DevExpress.XtraEditors.LabelControl labelControl22;
+        private DevExpress.XtraEditors.LabelControl labelControl23;
+        private DevExpress.XtraEditors.PanelControl panelControl12;
+        private DevExpress.XtraGrid.GridControl gridControlSubscriptions;
+        private DevExpress.XtraEditors.SimpleButton simpleButton5;
+        private DevExpress.XtraEditors.LabelControl labelControl16;
+        private DevExpress.XtraEditors.LabelControl labelControl17;
+        private System.Windows.Forms.PictureBox pictureBox4;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewSubscriptionStatus;
+        private DevExpress.XtraGrid.Columns.GridColumn gridColumnSub;
+        private DevExpress.XtraGrid.Columns.GridColumn gridColumnSubTo;
+        private DevExpress.XtraGrid.Columns.GridColumn gridColumnUpdateTo;
+        private DevExpress.XtraEditors.PanelControl panelControl10;
+        private DevExpress.XtraEditors.SimpleButton simpleButton12;
+        private DevExpress.XtraEditors.GroupControl groupControl11;
+        private System.Windows.Forms.PictureBox pictureBox26;
+        private DevExpress.XtraEditors.LabelControl labelControl81;
+        private DevExpress.XtraEditors.LabelControl labelControl83;
+        private DevExpress.XtraEditors.LabelControl lblManualProxyDomain;
+        private DevExpress.XtraEditors.TextEdit txtManualProxyDomain;
+        private DevExpress.XtraEditors.LabelControl lblManualProxyPassword;
+        private DevExpress.XtraEditors.TextEdit txtManualProxyPassword;
+        private DevExpress.XtraEditors.LabelControl lblManualProxyUsername;
+        private DevExpress.XtraEditors.TextEdit txtManualProxyUsername;
+        private DevExpress.XtraEditors.LabelControl lblManualProxyUrl;
+        private DevExpress.XtraEditors.SpinEdit edtManualProxyPort;
+        private DevExpress.XtraEditors.LabelControl lblManualProxyPort;
+        private DevExpress.XtraEditors.TextEdit txtManualProxyURI;
+        private DevExpress.XtraEditors.RadioGroup rdogrpProxySelect;
+        private DevExpress.XtraEditors.PanelControl panelControl13;
+        private DevExpress.XtraEditors.GroupControl groupControl4;
+        private DevExpress.XtraEditors.SimpleButton simpleButton6;
+        private System.Windows.Forms.PictureBox pictureBox16;
+        private DevExpress.XtraEditors.LabelControl labelControl38;
+        private DevExpress.XtraEditors.LabelControl labelControl39;
+        private DevExpress.XtraEditors.CheckEdit chkAnimateTrayIcon;
+        private DevExpress.XtraEditors.CheckEdit chkPopBalloonOnError;
+        private DevExpress.XtraEditors.CheckEdit chkPopBalloonOnDBUpdate;
+        private DevExpress.XtraEditors.CheckEdit chkPopBalloonOnProgUpdate;
+        private DevExpress.XtraEditors.PanelControl panelControl16;
+        private System.Windows.Forms.PictureBox pictureExchDetJhb;
+        private DevExpress.XtraEditors.LabelControl labelExchDetJhb;
+        private System.Windows.Forms.PictureBox pictureExchDetSGX;
+        private System.Windows.Forms.PictureBox pictureExchDetNyse;
+        private System.Windows.Forms.PictureBox pictureExchDetNASDAQ;
+        private System.Windows.Forms.PictureBox pictureExchDetASX;
+        private DevExpress.XtraEditors.LabelControl lblSGXTitle;
+        private DevExpress.XtraEditors.LabelControl lblNASDAQTitle;
+        private DevExpress.XtraEditors.LabelControl lblASXTitle;
+        private DevExpress.XtraEditors.LabelControl labelControl65;
+        private DevExpress.XtraEditors.SimpleButton simpleButton7;
+        private DevExpress.XtraEditors.LabelControl labelControl44;
+        private DevExpress.XtraEditors.LabelControl labelControl45;
+        private System.Windows.Forms.PictureBox pictureBox21;
+        private DevExpress.XtraEditors.PanelControl panelControl15;
+        private DevExpress.XtraGrid.GridControl gridControlEditionSched;
+        private DevExpress.XtraEditors.SimpleButton simpleButton8;
+        private DevExpress.XtraEditors.LabelControl labelControl46;
+        private DevExpress.XtraEditors.LabelControl labelControl47;
+        private System.Windows.Forms.PictureBox pictureBox22;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewEditionInfo;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repTimeTextEdit;
+        private DevExpress.XtraGrid.Columns.GridColumn gridColumn4;
+        private DevExpress.XtraGrid.Columns.GridColumn gridColumn3;
+        private DevExpress.XtraGrid.Columns.GridColumn gridColumn5;
+        private DevExpress.XtraGrid.Columns.GridColumn gridColumn6;
+        private DevExpress.XtraEditors.PanelControl panelControl14;
+        private DevExpress.XtraGrid.GridControl gridControlHolidays;
+        private DevExpress.XtraEditors.SimpleButton simpleButton9;
+        private DevExpress.XtraEditors.LabelControl labelControl48;
+        private DevExpress.XtraEditors.LabelControl labelControl49;
+        private System.Windows.Forms.PictureBox pictureBox23;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridViewHolidays;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit3;
+        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit2;
+        private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit repositoryItemDateEdit1;
+        private DevExpress.XtraGrid.Columns.GridColumn gridHolColumnDate;
+        private DevExpress.XtraGrid.Columns.GridColumn gridHolColumnHoliday;
+        private DevExpress.XtraGrid.Columns.GridColumn gridHolColumnExchange;
+        private DevExpress.XtraGrid.Columns.GridColumn gridHolColumnOther;
+        private DevExpress.XtraEditors.PanelControl panelControl20;
+        private DevExpress.XtraEditors.PanelControl panelControl21;
+        private DevExpress.XtraEditors.SimpleButton btnBackMarketInfo;
+        private DevExpress.XtraEditors.LabelControl labelControl55;
+        private DevExpress.XtraEditors.LabelControl labelControl56;
+        private System.Windows.Forms.PictureBox pictureBox25;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Wellington;
+        private DevExpress.XtraEditors.LabelControl labelControl67;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Frankfurt;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Dubai;
+        private DevExpress.XtraEditors.LabelControl labelControl76;
+        private DevExpress.XtraEditors.LabelControl labelControl77;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Rio;
+        private DevExpress.XtraEditors.LabelControl labelControl79;
+        private DevExpress.XtraEditors.LabelControl lblTZ_fKansas;
+        private DevExpress.XtraEditors.LabelControl lblTZ_fChicago;
+        private DevExpress.XtraEditors.LabelControl lblTZ_fMontreal;
+        private DevExpress.XtraEditors.LabelControl lblTZ_fJhb;
+        private DevExpress.XtraEditors.LabelControl labelControl97;
+        private DevExpress.XtraEditors.LabelControl labelControl98;
+        private DevExpress.XtraEditors.LabelControl labelControl86;
+        private DevExpress.XtraEditors.LabelControl labelControl82;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Toronto;
+        private DevExpress.XtraEditors.LabelControl lblTZ_NewYork;
+        private DevExpress.XtraEditors.LabelControl lblTZ_London;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Paris;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Bombay;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Taipei;
+        private DevExpress.XtraEditors.LabelControl labelControl70;
+        private DevExpress.XtraEditors.LabelControl labelControl71;
+        private DevExpress.XtraEditors.LabelControl labelControl72;
+        private DevExpress.XtraEditors.LabelControl labelControl73;
+        private DevExpress.XtraEditors.LabelControl labelControl74;
+        private DevExpress.XtraEditors.LabelControl labelControl75;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Shanghai;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Singapore;
+        private DevExpress.XtraEditors.LabelControl lblTZ_HongKong;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Seoul;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Tokyo;
+        private DevExpress.XtraEditors.LabelControl lblTZ_Sydney;
+        private DevExpress.XtraEditors.LabelControl labelControl63;
+        private DevExpress.XtraEditors.LabelControl labelControl62;
+        private DevExpress.XtraEditors.LabelControl labelControl61;
+        private DevExpress.XtraEditors.LabelControl labelControl60;
+        private DevExpress.XtraEditors.LabelControl labelControl59;
+        private DevExpress.XtraEditors.LabelControl labelControl58;
+        private DevExpress.XtraEditors.PanelControl panelControl22;
+        private DevExpress.XtraEditors.PanelControl panelControl23;
+        private DevExpress.XtraEditors.SimpleButton simpleButton10;
+        private DevExpress.XtraEditors.LabelControl labelControl94;
+        private DevExpress.XtraEditors.LabelControl labelExchDetTitle;
+        private System.Windows.Forms.PictureBox pictureBox27;
+        private DevExpress.XtraEditors.LabelControl labelExchDetCurrentName;
+        private DevExpress.XtraEditors.LabelControl labelExchDetNextName;
+        private DevExpress.XtraEditors.LabelControl labelExchDetNextDesc;
+        private DevExpress.XtraEditors.LabelControl labelExchDetCurrentDesc;
+        private DevExpress.XtraEditors.LabelControl labelControl9;
+        private DevExpress.XtraEditors.LabelControl labelExchDetNextStatus;
+        private DevExpress.XtraEditors.LabelControl labelControl64;
+        private DevExpress.XtraEditors.LabelControl labelExchDetCurrentStatus;
+        private DevExpress.XtraEditors.LabelControl labelExhDetStatus;
+        private DevExpress.XtraEditors.LabelControl labelControl57;
+        private DevExpress.XtraEditors.LabelControl labelExhDetLocalTime;
+        private DevExpress.XtraEditors.PanelControl panelControl17;
+        private System.Windows.Forms.PictureBox picCalculators;
+        private DevExpress.XtraEditors.LabelControl lblCalculators;
+        private System.Windows.Forms.PictureBox picContContractsSettings;
+        private DevExpress.XtraEditors.LabelControl lblContContractsSettings;
+        private DevExpress.XtraEditors.LabelControl labelControl85;
+        private DevExpress.XtraEditors.LabelControl labelControl87;
+        private System.Windows.Forms.PictureBox pictureBox33;
+        private DevExpress.XtraEditors.PanelControl panelControl24;
+        private DevExpress.XtraEditors.SimpleButton btnAmiBrokerForceDBResync;
+        private DevExpress.XtraEditors.SimpleButton btnAddAmiBrokerInstallation;
+        private DevExpress.XtraEditors.GroupControl groupControl9;
+        private DevExpress.XtraEditors.SimpleButton bntReinstallAmiBroker;
+        private DevExpress.XtraEditors.SimpleButton btnSubToolsReturn;
+        private DevExpress.XtraEditors.LabelControl labelControl88;
+        private DevExpress.XtraEditors.LabelControl labelControl89;
+        private System.Windows.Forms.PictureBox pictureBox34;
+        private onlyconnect.HtmlEditor htmlEditorAmiBroker;
+        private DevExpress.XtraEditors.LabelControl lblSettMAIN;
+        private DevExpress.XtraEditors.LabelControl lblSubSettings;
+        private DevExpress.XtraEditors.LabelControl lblInformation;
+        private DevExpress.XtraEditors.LabelControl lblSubInformation;
+        private DevExpress.XtraEditors.LabelControl lblUpdate;
+        private DevExpress.XtraEditors.LabelControl lblDatabase;
+        private DevExpress.XtraEditors.LabelControl lblTools;
+        private DevExpress.XtraEditors.LabelControl lblRelatedDatabase;
+        private DevExpress.XtraEditors.LabelControl lblSubRelatedDB;
+        private DevExpress.XtraEditors.LabelControl labelStatusTop;
+        public DevExpress.XtraEditors.LabelControl labelStatusClickFix;
+        private System.Windows.Forms.Timer timerDoAction;
+        private System.Windows.Forms.Timer timerStockTZTick;
+        private System.Windows.Forms.Timer timerExchangeDetTZTick;
+        private System.Windows.Forms.Timer timerExchInfoTick;
+        private System.Windows.Forms.FolderBrowserDialog folderBrowserDialogGeneral;
+        private DevExpress.XtraEditors.ProgressBarControl pbCurrent;
+        private DevExpress.XtraEditors.ProgressBarControl pbTotal;
     }
 }
