@@ -573,8 +573,7 @@ namespace Alvolix
 
                         response.Close();
 
-                        HttpWebResponse response2 = (HttpWebResponse)request2.GetResponse();
-                        response = response2;
+                        response = (HttpWebResponse)request2.GetResponse();
                     }
                 }
                 else

@@ -100,8 +100,7 @@ namespace Alvolix
         string pageUrl = "elvonia/" + this.URL;
         this.ServerNum = G.Http.GetBestUrlForPage(ref pageUrl, this.ServerNum);
 
-        bool success = G.Http.rawGetString(pageUrl, out data);
-        if (success)
+        if (G.Http.rawGetString(pageUrl, out data))
         {
           // tbody tags are stripped before caching and before the callback, so the cached copy
           // matches what the panel receives.

@@ -862,8 +862,7 @@ namespace Alvolix
         /// </summary>
         private void createNotificationTrayIcon() {
             if (invokerControl.InvokeRequired) {
-                InvokerEmptyHandler myInvoker = new InvokerEmptyHandler(createNotificationTrayIcon);
-                invokerControl.Invoke(myInvoker);
+                invokerControl.Invoke(new InvokerEmptyHandler(createNotificationTrayIcon));
                 return;
             }
             try {
@@ -3606,8 +3605,7 @@ namespace Alvolix
                 {
                     if (active)
                     {
-                        DateTime dat = System.DateTime.Now;
-                        DateTime sixMonthEarlier = dat.AddMonths(-6);
+                        DateTime sixMonthEarlier = System.DateTime.Now.AddMonths(-6);
                         if (sixMonthEarlier > lastTradingDayFromDB)
                         {
                             dbOutOfDate = true;

@@ -204,8 +204,7 @@ namespace ELVONIA {
 					downloadCheckItems.RemoveAt(i);
 				}
 			}
-			bool returnVal = ( downloadCheckItems.Count == 0);
-			return returnVal;
+			return downloadCheckItems.Count == 0;
 		}
 
 		public static string ProductName {

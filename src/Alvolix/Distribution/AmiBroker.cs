@@ -447,8 +447,7 @@ namespace Alvolix.Distribution
 			{
 				Alvolix.G.Cfg.AddLogLine("Exception in amibroker");
 				Alvolix.G.Cfg.IncErrorCount(100, "AB: AB Error", Alvolix.ConfigELVONIA.ELVONIAErrorType.Normal);
-				string s2 = "Exception in AB: " + ex.Message + " " + ex.StackTrace;
-				Alvolix.G.Cfg.AddMbLine(s2, true, false, true);
+				Alvolix.G.Cfg.AddMbLine("Exception in AB: " + ex.Message + " " + ex.StackTrace, true, false, true);
 				this.brokerType = null;
 				// abpid is only set when exactly one Broker process was seen after start-up, so a
 				// kill never targets an ambiguous process.

@@ -887,8 +887,7 @@ namespace Alvolix.Distribution
         {
             try
             {
-                FileInfo f = new FileInfo(GetFullDBPath(dbname));
-                return (f.Length == 0);
+                return new FileInfo(GetFullDBPath(dbname)).Length == 0;
             }
             catch
             {

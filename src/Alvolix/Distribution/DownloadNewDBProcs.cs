@@ -499,8 +499,7 @@ namespace Alvolix.Distribution
 
                         hwr.Close();
 
-                        HttpWebResponse hwr2 = (HttpWebResponse)req2.GetResponse();
-                        hwr = hwr2;
+                        hwr = (HttpWebResponse)req2.GetResponse();
                     }
                 }
                 else
@@ -687,9 +686,7 @@ namespace Alvolix.Distribution
         {
             try
             {
-                string coredbname = "core_" + exchange;
-
-                return FileIsEmpty(coredbname);
+                return FileIsEmpty("core_" + exchange);
             }
             catch (System.Exception)
             {
@@ -701,9 +698,7 @@ namespace Alvolix.Distribution
         {
             try
             {
-                FileInfo fileinfo = new FileInfo(GetFullDBPath(dbname));
-
-                return fileinfo.Length == 0;
+                return new FileInfo(GetFullDBPath(dbname)).Length == 0;
             }
             catch (System.Exception)
             {
