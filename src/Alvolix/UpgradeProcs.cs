@@ -323,10 +323,7 @@ namespace Alvolix
                             int requestSize = Math.Min(size, blockSize);
                             int bytesFromStream = responseStream.Read(buffer, 0, requestSize);
                             if (bytesFromStream <= 0) break;
-                            if (bytesFromStream > 0)
-                            {
-                                tempfile.Write(buffer, 0, bytesFromStream);
-                            }
+                            tempfile.Write(buffer, 0, bytesFromStream);
                             size -= bytesFromStream;
                         }
                         tempfile.Close();
