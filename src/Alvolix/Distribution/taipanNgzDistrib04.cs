@@ -907,6 +907,7 @@ namespace Alvolix.Distribution
 			try
 			{
 				db = new Pelsalia.Tools.NGDB(dbPath);
+				bool[] attached = new bool[dbNames.Length];
 				for (int t = 1; t < dbNames.Length; t++)
 				{
 					if (dbNames[t].Length > 0)
@@ -915,6 +916,7 @@ namespace Alvolix.Distribution
 						if (File.Exists(attachDb + ".ngdb"))
 						{
 							db.ExecSQL(string.Format("ATTACH \"{0}.ngdb\" AS d{1}", attachDb, t));
+							attached[t] = true;
 						}
 					}
 				}
@@ -956,7 +958,7 @@ namespace Alvolix.Distribution
 
 				for (int t = 1; t < dbNames.Length; t++)
 				{
-					if (dbNames[t].Length > 0 && File.Exists(Alvolix.G.Cfg.SqlDbPth + dbNames[t].Replace(".ngdb", "") + ".ngdb"))
+					if (attached[t])
 						db.ExecSQL(string.Format("DETACH d{0}", t));
 				}
 			}
