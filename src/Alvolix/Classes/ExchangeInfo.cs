@@ -118,6 +118,7 @@ namespace Alvolix.Classes
                 if (e.ExchangeName == eci.ExchangeName && e.ID == eci.ID) searchFlag = true;
                 else if (e.ExchangeName == eci.ExchangeName && searchFlag == true && nextDesiredEvent == e.State)
                 {
+                    eciNext = e;
                     return e.Start;
                 }
             }
